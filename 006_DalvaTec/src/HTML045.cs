@@ -3,7 +3,6 @@ namespace DalvaTec
     using HtmlAgilityPack;
     using System.Web.Services;
     using System.Windows.Forms;
-    using Core;
 
     public class HTML045
     {

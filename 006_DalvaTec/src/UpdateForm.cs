@@ -14,7 +14,7 @@ namespace DalvaTec
     {
         private static readonly ILog _logger = LogManager.GetLogger("AppLogger");
         private string UpdateXml = "";
-        private string html2Pdf = Environment.GetEnvironmentVariable("Html2Pdf", EnvironmentVariableTarget.User);
+        private string html2Pdf = Environment.GetEnvironmentVariable("Html2Pdf", EnvironmentVariableTarget.User) ?? Environment.GetEnvironmentVariable("Html2Pdf");
         private string tempPath = Path.GetTempPath() + "Html2Pdf";
         private string UpdateStatusXml = "";
         private string UpdateItemXml = "";

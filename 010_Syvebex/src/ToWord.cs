@@ -564,7 +564,7 @@ namespace Syvebex
                 string tmpUrl = tempPath + _PicName;
                 
                 // 儲存圖檔
-                image.Save(tmpUrl, System.Drawing.Imaging.ImageFormat.Jpeg);
+                Syvebex.Images.ImageTransform.SaveJpeg(image, tmpUrl);
                 
                 // 產生已繪製物件
                 _ImgTempBitmap = new Bitmap(tmpUrl);

@@ -423,7 +423,7 @@ namespace WIPOSequenceCheck
             private readonly string _rootPath;
             public LocalDtdResolver(string rootPath)
             {
-                _rootPath = string.IsNullOrEmpty(rootPath) ? "" : Path.GetFullPath(rootPath).TrimEnd('\\') + "\\";
+                _rootPath = string.IsNullOrEmpty(rootPath) ? "" : Path.GetFullPath(rootPath).TrimEnd('\\') + Path.DirectorySeparatorChar;
             }
             public override object GetEntity(Uri absoluteUri, string role, Type ofObjectToReturn)
             {
@@ -711,7 +711,7 @@ namespace WIPOSequenceCheck
                     //--------------↑存檔區↑--------------
                     System.IO.File.WriteAllText(SavePath, "比對失敗。\n比對失敗序列號：\n" + _ErrorNumbers);
                     // Opens the saved file with the program associated with .txt.
-                    System.Diagnostics.Process.Start(SavePath);
+                    System.Diagnostics.Process.Start("xdg-open", "\"" + SavePath + "\"");
                 }
             }
             catch (Exception ex)

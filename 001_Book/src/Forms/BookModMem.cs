@@ -4,8 +4,7 @@ using System.Data.OleDb;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
-using Lib=Book.Lib.Lib1;
-namespace Book.Forms {
+namespace Book.Forms { using Lib=Book.Lib.Lib1;
 	public class BookModMem : System.Windows.Forms.Form {
 		bool Applicant, Inventor;
 		private string kind, SerialNum;
@@ -105,9 +104,9 @@ namespace Book.Forms {
 			comboCountry.ValueMember = "EnCountry";
 			comboCountry.DisplayMember = "ChCountry";
 			comboCountry.DataSource = dtCidCou;
-			// Index 246 is the default here, the fallback in LivingaCountryNO and the value
+			// Index 248 is the default here, the fallback in LivingaCountryNO and the value
 			// ChkCHName compares against. All three must change together.
-			comboCountry.SelectedIndex = 246;
+			comboCountry.SelectedIndex = 248;
 			
 			// This is a second DataTable rather than the first one reused. Two combos bound to one
 			// DataSource share a CurrencyManager, so choosing a nationality would also change the
@@ -119,7 +118,7 @@ namespace Book.Forms {
 			comboLivingcountry.ValueMember = "EnCountry";
 			comboLivingcountry.DisplayMember = "ChCountry";
 			comboLivingcountry.DataSource = dtCidCou2;
-			comboLivingcountry.SelectedIndex = 246;
+			comboLivingcountry.SelectedIndex = 248;
 		}
 		/// <summary>
 		/// Convert.ToInt32 throws on non-numeric text. A value of zero disables saving.
@@ -176,7 +175,7 @@ namespace Book.Forms {
 			txtMemo.Text = Dt.Rows[0]["memo1"].ToString();
 		}
 		/// <summary>
-		/// Returns the row position of CountryName in the Country query, or 246 when nothing
+		/// Returns the row position of CountryName in the Country query, or 248 when nothing
 		/// matches. The position is valid as a combo index only while this query returns rows in
 		/// the same order as the query in Initialization.
 		/// </summary>
@@ -190,7 +189,7 @@ namespace Book.Forms {
 				if (dr["ChCountry"].ToString() == CountryName) return num;
 				++num;
 			}
-			return 246;
+			return 248;
 		}
 
 		private void comboKind_SelectedIndexChanged(object sender, System.EventArgs e) {
@@ -220,6 +219,7 @@ namespace Book.Forms {
 				txtOrgname_c.Enabled = true;
 				lbValOrgname_c.Visible = true;
 				txtOrgname_e.Enabled = true;
+				chkApplicant.Checked = true;
 				lbValRepName_c.Visible = true;
 			}
 		}
@@ -403,7 +403,7 @@ namespace Book.Forms {
 		}
 		/// <summary>
 		/// Applies only to a natural person. The combined Chinese name must be non-empty and at
-		/// most 133 characters, so 3 + 131 = 134 fails. When nationality is not index 246, both the
+		/// most 133 characters, so 3 + 131 = 134 fails. When nationality is not index 248, both the
 		/// surname and the given name are required.
 		/// </summary>
 		private bool ChkCHName(bool chk) {
@@ -420,7 +420,7 @@ namespace Book.Forms {
 					lbValName_c.Text = "中文姓名不可為空!!!";
 				}
 				chk=ChkENAndAgent(chk);
-				if(comboCountry.SelectedIndex!=246) {//不是台灣則中文姓與名為必填
+				if(comboCountry.SelectedIndex!=248) {//不是台灣則中文姓與名為必填
 					if (txtLastname_c.Text.Length<1 || txtFirstname_c.Text.Length<1) {
 						chk = false;
 						lbValName_c.Text = "國籍非[TW中華民國]時，中文姓與名皆為必填!!!";

@@ -139,7 +139,7 @@ namespace DrawingsEditor
                                 throw new InvalidOperationException(string.Format("Unexpected page rotation: [{0}].", pageRotation));
                         }
                         PdfDictionary pg = reader.GetPageN(page);
-                        PdfArray annots = pg.GetAsArray(iTextSharp.text.pdf.PdfName.ANNOTS);
+                        PdfArray annots = pg.GetAsArray(iTextSharp.text.pdf.PdfName.Annots);
                         //20210330 添加檢查圖式是否有含注釋
                         if (annots != null)
                         {
@@ -599,7 +599,7 @@ namespace DrawingsEditor
             float len = bf.GetWidthPoint(_footerstr, 8);
             Rectangle pageSize = document.PageSize;
             // Components are on a 0–255 scale, so 100,100,100 is a mid grey.
-            cb.SetRGBColorFill(100, 100, 100);
+            cb.SetRgbColorFill(100, 100, 100);
             cb.BeginText();
             cb.SetFontAndSize(bf, 8);
             // Approximate centring at 4 points per character for 8-point text. Example: on A4,

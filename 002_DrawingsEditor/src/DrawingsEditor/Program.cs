@@ -9,6 +9,7 @@ using DalvaTec;
 using System.Xml;
 using DalvaTec.util;
 using DalvaTec.Util;
+using AESClass = Updater.Common.AESClass;
 using DalvaTec.Html2Pdf;
 using DrawingsEditor;
 
@@ -42,7 +43,7 @@ namespace DrawingsEditor
             log4net.Config.XmlConfigurator.Configure();
 
             //2019-1031 修改合併環境變數
-            html2Pdf = Environment.GetEnvironmentVariable("Html2Pdf", EnvironmentVariableTarget.User);
+            html2Pdf = Environment.GetEnvironmentVariable("Html2Pdf", EnvironmentVariableTarget.User) ?? Environment.GetEnvironmentVariable("Html2Pdf");
             if (string.IsNullOrEmpty(html2Pdf) || !AppDomain.CurrentDomain.BaseDirectory.Equals(html2Pdf))
             {
                 html2Pdf = AppDomain.CurrentDomain.BaseDirectory;

@@ -32,7 +32,7 @@ namespace UpdateRollCheck
                     {
                         // Only the password is stored encrypted. The isEncrypt attribute is not
                         // consulted, so a plain value in this setting will fail to decrypt.
-                        retSettingData = Common.AESClass.Decrypt_AES(settingNode.SelectSingleNode("value").InnerText);
+                        retSettingData = Updater.Common.AESClass.Decrypt_AES(settingNode.SelectSingleNode("value").InnerText);
                     } else
                     {
                         retSettingData = settingNode.SelectSingleNode("value").InnerText;
@@ -71,7 +71,7 @@ namespace UpdateRollCheck
                     {
                         if (settingname.ToUpper().Equals("ProxySettingPassword".ToUpper()))
                         {
-                            settingNode.SelectSingleNode("value").InnerText = Common.AESClass.Encrypt_AES(setvalue);
+                            settingNode.SelectSingleNode("value").InnerText = Updater.Common.AESClass.Encrypt_AES(setvalue);
                             // An empty password encrypts to "". No isEncrypt flag is added then,
                             // but one already present is left in place.
                             if (settingNode.Attributes["isEncrypt"] == null && !settingNode.SelectSingleNode("value").InnerText.Equals(""))
@@ -97,7 +97,7 @@ namespace UpdateRollCheck
                 var newElem2 = (XmlElement)document.CreateNode(XmlNodeType.Element, "value", null);
                 if (settingname.ToUpper().Equals("ProxySettingPassword".ToUpper()))
                 {
-                    newElem2.InnerText = Common.AESClass.Encrypt_AES(setvalue);
+                    newElem2.InnerText = Updater.Common.AESClass.Encrypt_AES(setvalue);
                     XmlAttribute attr2 = document.CreateAttribute("isEncrypt");
                     attr2.Value = "true";
                     newElem1.Attributes.Append(attr2);

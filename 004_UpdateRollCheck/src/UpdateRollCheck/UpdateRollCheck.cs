@@ -38,7 +38,7 @@ namespace UpdateRollCheck
                 tempPath = System.IO.Path.GetTempPath() + @"Html2Pdf";
 
                 // 工具路徑
-                html2Pdf = Environment.GetEnvironmentVariable("Html2Pdf", EnvironmentVariableTarget.User);
+                html2Pdf = Environment.GetEnvironmentVariable("Html2Pdf", EnvironmentVariableTarget.User) ?? Environment.GetEnvironmentVariable("Html2Pdf");
 
                 this.backgroundWorker1.RunWorkerAsync();
             }

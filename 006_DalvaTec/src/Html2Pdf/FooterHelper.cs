@@ -202,7 +202,7 @@ namespace DalvaTec.Html2Pdf
             
             var len = bf.GetWidthPoint(text, 8);
             Rectangle pageSize = document.PageSize;
-            cb.SetRGBColorFill(100, 100, 100);
+            cb.SetRgbColorFill(100, 100, 100);
             cb.BeginText();
             cb.SetFontAndSize(bf, 8);
             // Centring assumes about 8 points per character. A 12-character text on a

@@ -17,7 +17,6 @@ using System.Drawing.Drawing2D;
 using DalvaTec.Util;
 using DalvaTec.util;
 
-using _HTML2PDF;
 
 namespace DalvaTec.Html2Pdf
 {
@@ -233,7 +232,7 @@ namespace DalvaTec.Html2Pdf
             {
                 if (Config.getConfigInfo("big-case").Equals("2"))
                 {
-                    string masterPath = Environment.GetEnvironmentVariable("Html2Pdf", EnvironmentVariableTarget.User);
+                    string masterPath = Environment.GetEnvironmentVariable("Html2Pdf", EnvironmentVariableTarget.User) ?? Environment.GetEnvironmentVariable("Html2Pdf");
                     ProcessStartInfo p = new ProcessStartInfo();
                     // The file name is appended directly to the Html2Pdf user variable, so that
                     // value must end with a path separator.

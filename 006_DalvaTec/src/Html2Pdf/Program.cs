@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.IO;
 using DalvaTec.Util;
+using AESClass = Updater.Common.AESClass;
 using System.Diagnostics;
 using System.Windows.Forms.VisualStyles;
 using DalvaTec.util;
@@ -55,7 +56,7 @@ namespace DalvaTec.Html2Pdf
             log4net.Config.XmlConfigurator.Configure();
 
             /*要先取得Html2Pdf=的值放進去，DLL在100號和9開機啟動時會判斷Html2Pdf=有沒有值來決定viewer.html的路徑*/
-            html2Pdf = Environment.GetEnvironmentVariable("Html2Pdf", EnvironmentVariableTarget.User);
+            html2Pdf = Environment.GetEnvironmentVariable("Html2Pdf", EnvironmentVariableTarget.User) ?? Environment.GetEnvironmentVariable("Html2Pdf");
             // The variable is rewritten whenever it differs from the running folder, so moving the
             // install repoints it on the next start. Equals is ordinal, so a difference only in
             // letter case also rewrites it.

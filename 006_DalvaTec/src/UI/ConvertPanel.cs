@@ -301,7 +301,7 @@ namespace DalvaTec.UI
         {
             if (Config.getConfigInfo("IsLogFormShow").Equals("1") && Config.getConfigInfo("big-case").Equals("2"))
             {
-                string sCurrPath = Environment.GetEnvironmentVariable("Html2Pdf", EnvironmentVariableTarget.User);
+                string sCurrPath = Environment.GetEnvironmentVariable("Html2Pdf", EnvironmentVariableTarget.User) ?? Environment.GetEnvironmentVariable("Html2Pdf");
                 ProcessStartInfo startInfo = new System.Diagnostics.ProcessStartInfo();
                 // The value is concatenated without a separator, so the "Html2Pdf" user variable
                 // has to end with a directory separator.

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using Microsoft.Office.Interop.Word;
 using Microsoft.Web.WebView2.WinForms;
 
-using DalvaTec.Utils.Result;
 using DalvaTec.Properties;
 
 namespace DalvaTec.UI

@@ -1,7 +1,5 @@
 using System.Xml.Serialization;
 using DalvaTec.Service;
-using DalvaTec.Entity;
-using DalvaTec.Message;
 using System.Net.NetworkInformation;
 using static System.Net.Mime.MediaTypeNames;
 

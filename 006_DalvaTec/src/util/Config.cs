@@ -1,3 +1,4 @@
+using AESClass = Updater.Common.AESClass;
 using System.Xml;
 
 namespace DalvaTec.Util

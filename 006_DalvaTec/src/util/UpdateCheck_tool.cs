@@ -48,7 +48,7 @@ namespace DalvaTec.util
         /// Read once from the user environment. Later paths are joined by plain concatenation, so
         /// the value must end with a path separator.
         /// </summary>
-        private static string html2Pdf = Environment.GetEnvironmentVariable("Html2Pdf", EnvironmentVariableTarget.User);
+        private static string html2Pdf = Environment.GetEnvironmentVariable("Html2Pdf", EnvironmentVariableTarget.User) ?? Environment.GetEnvironmentVariable("Html2Pdf");
         private static readonly ILog _logger = LogManager.GetLogger("AppLogger");
         /// <summary>
         /// 前端取自己的update xml來填寫

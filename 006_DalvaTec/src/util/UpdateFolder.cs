@@ -13,7 +13,7 @@ namespace DalvaTec.util
         /// </summary>
         private static string tempPath = Path.GetTempPath() + @"Html2Pdf";
         private static readonly ILog _logger = LogManager.GetLogger("AppLogger");
-        private static string html2Pdf = Environment.GetEnvironmentVariable("Html2Pdf", EnvironmentVariableTarget.User);
+        private static string html2Pdf = Environment.GetEnvironmentVariable("Html2Pdf", EnvironmentVariableTarget.User) ?? Environment.GetEnvironmentVariable("Html2Pdf");
 
         /// <summary>
         /// 將更新檔及Update.exe，Html2Pdf.exe複製過去temp後關閉自己。

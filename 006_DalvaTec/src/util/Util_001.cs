@@ -119,7 +119,7 @@ namespace DalvaTec.util
             String version = "";
             try
             {
-                string LocalHtml2Pdf = System.Environment.GetEnvironmentVariable("Html2Pdf", EnvironmentVariableTarget.User);
+                string LocalHtml2Pdf = System.Environment.GetEnvironmentVariable("Html2Pdf", EnvironmentVariableTarget.User) ?? System.Environment.GetEnvironmentVariable("Html2Pdf");
                 // The user variable is rewritten whenever it differs from the current base
                 // directory, so afterwards it always points at the running copy.
                 if (String.IsNullOrEmpty(LocalHtml2Pdf) || !System.AppDomain.CurrentDomain.BaseDirectory.Equals(LocalHtml2Pdf))
@@ -374,7 +374,7 @@ namespace DalvaTec.util
             List<XmlNode> nodes = new List<XmlNode>();
             try
             {
-                string localExcelUpdate = System.Environment.GetEnvironmentVariable("Html2Pdf", EnvironmentVariableTarget.User);
+                string localExcelUpdate = System.Environment.GetEnvironmentVariable("Html2Pdf", EnvironmentVariableTarget.User) ?? System.Environment.GetEnvironmentVariable("Html2Pdf");
                 string rs = "";
                 string sProxyMode = Config.getConfigInfo("ProxySetting");
                 string proxyServer = Config.getConfigInfo("ProxySettingAddresses");

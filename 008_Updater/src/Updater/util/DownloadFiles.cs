@@ -13,7 +13,7 @@ namespace Updater.util
         /// Read once per process and used as a prefix with no separator, so it must end with a
         /// backslash; if unset, the paths become relative.
         /// </summary>
-        private static string html2Pdf = Environment.GetEnvironmentVariable("Html2Pdf", EnvironmentVariableTarget.User);
+        private static string html2Pdf = Environment.GetEnvironmentVariable("Html2Pdf", EnvironmentVariableTarget.User) ?? Environment.GetEnvironmentVariable("Html2Pdf");
 
         /// <summary>
         /// Type codes that logUploadVersion accepts; any other value is logged and ignored.

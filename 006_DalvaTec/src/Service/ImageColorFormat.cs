@@ -1,0 +1,4 @@
+namespace DalvaTec.Service
+{
+    public enum ImageColorFormat { Rgb, Cmyk, Grayscale, Indexed }
+}

@@ -1,0 +1,8 @@
+namespace DalvaTec.XmlProcess
+{
+    public interface IXmlProcess
+    {
+        string Xml { get; set; }
+        void Process();
+    }
+}
