@@ -68,7 +68,7 @@ namespace Html2PdfCMD
 						Console.WriteLine("指令格式:表單編號 HTML檔案路徑 [show=1]");
 						Console.WriteLine("H:查詢表單編號表");
 						Console.WriteLine("exit or 0:結束");
-						string cmd = Console.ReadLine();
+						string cmd = Console.ReadLine() ?? "0";
 						cmd = cmd.Trim();
 
 						// isShow is set only from the startup arguments, never from the typed
@@ -195,6 +195,7 @@ namespace Html2PdfCMD
 				{
 					XmlNode curNode = mappingDoc.DocumentElement.SelectSingleNode("./form/file[text()='" + mappingFileName + "']");
 					string curFormName = curNode.Attributes["name"].InnerText;
+					ConvertHTML2PDF.FormCode = curNode.Attributes["code"].InnerText;
 					ArrayList imagesXmlList = new ArrayList();
 					Html2XmlParser html2Xml = new Html2XmlParser(mappingPath, htmlPath, Linkpdf);
 					// The 專利說明書 group skips the pre-validation step.
@@ -209,7 +210,7 @@ namespace Html2PdfCMD
 								sPreMsg += temp + "\n";
 							}
 							sPreMsg += "請移除或是修正!!!";
-							Console.WriteLine("-1|+" + DateTime.Now.ToString("yyyy/MM/dd hh:mm:ss") + "|+" + sPreMsg);
+							Console.WriteLine("-1|+" + DateTime.Now.ToString("yyyy/MM/dd hh:mm:ss") + "|+" + sPreMsg.Replace("\n", " "));
 							return;
 						}
 					}
@@ -268,9 +269,10 @@ namespace Html2PdfCMD
 					validator.Valid();
 
 					string valResult = validator.m_LogIn.ToString();
+					foreach (DalvaTec.Service.CyriMex msg in validator.MegCollect) valResult += msg.showMsgInBox();
 					if (!validator.ValidResult)
 					{
-						Console.WriteLine("-1|+" + DateTime.Now.ToString("yyyy/MM/dd hh:mm:ss") + "|+驗證失敗!!!\n" + valResult);
+						Console.WriteLine("-1|+" + DateTime.Now.ToString("yyyy/MM/dd hh:mm:ss") + "|+驗證失敗!!! " + valResult.Replace("\n", " "));
 
 						// errMessage.txt beside the executable is overwritten on every validation
 						// failure.
@@ -349,11 +351,11 @@ namespace Html2PdfCMD
 				// IO errors print only the message. Any other error also prints the stack trace.
 				if (Ex is IOException)
 				{
-					Console.WriteLine("-1|+" + DateTime.Now.ToString("yyyy/MM/dd hh:mm:ss") + "|+轉檔失敗!!!\n" + Ex.Message);
+					Console.WriteLine("-1|+" + DateTime.Now.ToString("yyyy/MM/dd hh:mm:ss") + "|+轉檔失敗!!! " + Ex.Message.Replace("\n", " "));
 				}
 				else
 				{
-					Console.WriteLine("-1|+" + DateTime.Now.ToString("yyyy/MM/dd hh:mm:ss") + "|+轉檔失敗!!!\n" + Ex.Message + "\n\n詳細訊息：\n" + Ex.StackTrace);
+					Console.WriteLine("-1|+" + DateTime.Now.ToString("yyyy/MM/dd hh:mm:ss") + "|+轉檔失敗!!! " + (Ex.Message + " 詳細訊息：" + Ex.StackTrace).Replace("\n", " "));
 				}
 			}
 		} //end RunHTML2XML
