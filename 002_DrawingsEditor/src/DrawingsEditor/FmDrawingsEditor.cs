@@ -213,7 +213,7 @@ namespace DrawingsEditor
                         int iFormatPixel = (int)image.PixelFormat;
 
                         // 判斷格式是不是為RGB。
-                        if (iFormatPixel == (int)PixelFormat.Format32bppRgb || iFormatPixel == (int)PixelFormat.Format32bppCmyk)
+                        if (iFormatPixel == (int)PixelFormat.Format32bppRgb || iFormatPixel == 8207)
                         {
                             imgMsgData += "<br/>[非RGB格式] ";
                             valid = false;

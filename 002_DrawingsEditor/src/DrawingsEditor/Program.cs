@@ -117,7 +117,7 @@ namespace DrawingsEditor
 
                         //抓server上的product.xml
                         XmlDocument docnew = new XmlDocument();
-                        docnew.Load("https://downloads.example/module045/product.xml");
+                        docnew.Load(Config.ServerUrl("https://downloads.example/module045/product.xml"));
                         XmlNodeList nodeListnew = docnew.SelectNodes("//goods-book");
                         String sServerVer = nodeListnew[0].Attributes["version"].InnerText;
                         if (Int32.Parse(sServerVer) > Int32.Parse(sLocalVer))
@@ -151,7 +151,7 @@ namespace DrawingsEditor
                             {
                                 //抓最新的版本號碼
                                 XmlDocument docnew = new XmlDocument();
-                                docnew.Load("https://downloads.example/module045/product.xml");
+                                docnew.Load(Config.ServerUrl("https://downloads.example/module045/product.xml"));
                                 XmlNodeList nodeListnew = docnew.SelectNodes("//goods-book");
                                 String sServerVer = nodeListnew[0].Attributes["version"].InnerText;
                                 _logger.Info(String.Format("更新product.xml --sServerVersion={0} ; 當前更新時間={1}", sServerVer, DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss")));
@@ -341,9 +341,7 @@ namespace DrawingsEditor
                     _logger.Info(String.Format("無{0}，請更新", sType));
 
                     //load config
-                    XmlDocument xdoc = new XmlDocument();
-                    xdoc.Load(sServerMainFileURL);
-                    xdoc.Save(Path.Combine(html2Pdf, sLocalMainFile));
+                    new System.Net.WebClient().DownloadFile(Config.ServerUrl(sServerMainFileURL), Path.Combine(html2Pdf, sLocalMainFile));
                 }
 
                 bStatus = true;
