@@ -242,17 +242,15 @@ namespace Book
             return b;
         }
 
+        /// <summary>Columns are "name=header"; an empty header hides the column.</summary>
         private DataGridView AddGrid(string name, string title, int x, int y, int w, int h, params string[] columns)
         {
             Controls.Add(new Label { Text = title, Location = new Point(x, y), AutoSize = true });
-            var dgv = new DataGridView
+            var dgv = new DataGridView { Name = name, Location = new Point(x, y + 18), Size = new Size(w, h), AllowUserToAddRows = false, RowHeadersVisible = false };
+            foreach (string[] c in columns.Select(c => c.Split('=')))
             {
-                Name = name, Location = new Point(x, y + 18), Size = new Size(w, h), AllowUserToAddRows = false,
-                RowHeadersVisible = false, SelectionMode = DataGridViewSelectionMode.FullRowSelect
-            };
-            foreach (string c in columns) dgv.Columns.Add(c, c == "SN" || c == "kind" ? c : c.StartsWith("seq") ? "序號" : c == "kseq" ? "同類序號" : c == "kindname" ? "種類" : "名稱");
-            if (dgv.Columns.Contains("SN")) dgv.Columns["SN"].Visible = false;
-            if (dgv.Columns.Contains("kind")) dgv.Columns["kind"].Visible = false;
+                dgv.Columns[dgv.Columns.Add(c[0], c[1])].Visible = c[1] != "";
+            }
             Controls.Add(dgv);
             return dgv;
         }
@@ -270,7 +268,6 @@ namespace Book
             // Mono's DataGridView raises ColumnHeaderMouseClick but does not hand the click to the header cell.
             if (Type.GetType("Mono.Runtime") != null)
                 dgv.ColumnHeaderMouseClick += (s, e) => { if (e.ColumnIndex == 0) typeof(DataGridViewCell).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(header, new object[] { e }); };
-            dgv.SelectionMode = DataGridViewSelectionMode.CellSelect;
         }
 
         private void InitializeComponent()
@@ -294,9 +291,9 @@ namespace Book
             AddButton("修改代理人", 127, 558, btnModAgent_Click);
             AddButton("刪除代理人", 242, 558, btnDelete_Click);
             AddButton("選入", 357, 558, btnChoose_Click);
-            dataGridView4 = AddGrid("dataGridView4", "申請人", 590, 45, 300, 150, "kind", "kseq", "seq", "kindname", "name", "SN");
-            dataGridView5 = AddGrid("dataGridView5", "發明人", 590, 235, 300, 120, "seq2", "name", "SN");
-            dataGridView6 = AddGrid("dataGridView6", "代理人", 590, 395, 300, 120, "seq5", "name", "SN");
+            dataGridView4 = AddGrid("dataGridView4", "申請人", 590, 45, 300, 150, "kind=", "kseq=同類序號", "seq=序號", "kindname=種類", "name=名稱", "SN=");
+            dataGridView5 = AddGrid("dataGridView5", "發明人", 590, 235, 300, 120, "seq2=序號", "name=名稱", "SN=");
+            dataGridView6 = AddGrid("dataGridView6", "代理人", 590, 395, 300, 120, "seq5=序號", "name=名稱", "SN=");
             foreach (DataGridView dgv in new[] { dataGridView4, dataGridView5, dataGridView6 })
             {
                 AddButton("上移", 900, dgv.Top + 10, btnMove_Click, dgv);
