@@ -119,7 +119,7 @@ namespace DalvaTec.VerifyTool
                                 {
                                     String[] files = null;
                                     if (picSourcePathArray.Length == 1)
-                                        picSourcePathArray[0].ToString();
+                                        files = new[] { picSourcePathArray[0].ToString() };
                                     else
                                         files = Directory.GetFiles(picSourcePathArray[0].ToString(), fileTitle + picSourcePathArray[1].ToString());
                                     Bitmap rawImgFile = new Bitmap(files[0]);
@@ -548,7 +548,7 @@ namespace DalvaTec.VerifyTool
                                     string ss = System.Text.Encoding.Default.GetString(bitmap.GetPropertyItem(34675).Value);
                                     if (ss.IndexOf("CMYK") > -1)
                                     {
-                                        fileName += "<br/>[非JPG格式]"; ;
+                                        fileName += "<br/>[非RGB格式]"; ;
                                         flag = false;
                                     }
                                 }
