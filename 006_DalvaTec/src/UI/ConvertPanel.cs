@@ -50,7 +50,7 @@ namespace DalvaTec.UI
         /// inside an open run is kept, so "【a【b】" gives one entry. A trailing unclosed run is
         /// discarded.
         /// </summary>
-        private List<string> getKeyWords(string allTxt)
+        public static List<string> getKeyWords(string allTxt)
         {
             char start = '【';
             char end = '】';
