@@ -42,14 +42,17 @@ namespace Syvebex
         /// </summary>
         public string strTmpFile = "";
 
-        private readonly PictureBox picImage = new PictureBox();
+        /// <summary>
+        /// The image is painted on a plain panel: libgdiplus leaves a double-buffered control
+        /// (a PictureBox) blank when a 24-bit image covers all of it.
+        /// </summary>
+        private readonly Panel picImage = new Panel();
         private bool cutting;
         private Point cutStart;
         private Rectangle cutRect;
 
         public PictureSingleViewerControl()
         {
-            picImage.SizeMode = PictureBoxSizeMode.AutoSize;
             picImage.MouseDown += picImage_MouseDown;
             picImage.MouseMove += picImage_MouseMove;
             picImage.MouseUp += picImage_MouseUp;
@@ -95,6 +98,7 @@ namespace Syvebex
             using (SaveFileDialog dlg = new SaveFileDialog())
             {
                 dlg.Filter = "JPEG (*.jpg)|*.jpg";
+                dlg.InitialDirectory = Path.GetDirectoryName(ImgFileName);
                 dlg.FileName = Path.GetFileNameWithoutExtension(ImgFileName) + ".jpg";
                 if (dlg.ShowDialog() == DialogResult.OK)
                 {
@@ -195,6 +199,8 @@ namespace Syvebex
 
         private void picImage_Paint(object sender, PaintEventArgs e)
         {
+            if (_ImgTempBitmap == null) return;
+            e.Graphics.DrawImage(_ImgTempBitmap, 0, 0, _ImgTempBitmap.Width, _ImgTempBitmap.Height);
             if (cutting && !cutRect.IsEmpty)
             {
                 using (Pen pen = new Pen(Color.Red) { DashStyle = DashStyle.Dash })
@@ -263,12 +269,15 @@ namespace Syvebex
         }
 
         /// <summary>
-        /// Shows a copy in frmShowPic, which disposes the bitmap it is given.
+        /// Shows a copy in frmShowPic, which disposes the bitmap it is given. The copy is 32-bit,
+        /// which libgdiplus paints in frmShowPic's PictureBox.
         /// </summary>
         private void ShowPreview()
         {
             frmShowPic preview = new frmShowPic();
-            preview.setBitmap((Bitmap)_ImgTempBitmap.Clone());
+            Bitmap copy = new Bitmap(_ImgTempBitmap);
+            copy.SetResolution(_ImgTempBitmap.HorizontalResolution, _ImgTempBitmap.VerticalResolution);
+            preview.setBitmap(copy);
             preview.Owner = FindForm();
             preview.Show();
         }
@@ -279,7 +288,7 @@ namespace Syvebex
             _ImgTempBitmap = bmp;
             _ImgSourceWidth = bmp.Width;
             _ImgSourceHeight = bmp.Height;
-            picImage.Image = bmp;
+            picImage.Size = bmp.Size;
             picImage.Invalidate();
             if (old != null && old != bmp) old.Dispose();
         }

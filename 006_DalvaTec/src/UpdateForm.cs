@@ -24,7 +24,7 @@ namespace DalvaTec
         {
             UpdateStatusXml = html2Pdf + "Config\\UpdateRecord.xml";
             UpdateItemXml = html2Pdf + "UpdateZip\\Html2Pdf-update-items.xml";
-            UpdaterEXE = tempPath + "\\Html2PdfUpdater.exe";
+            UpdaterEXE = Path.Combine(tempPath, "Html2PdfUpdater.exe");
             UpdateXml = updateXml;
             InitializeComponent();
         }
@@ -166,7 +166,7 @@ namespace DalvaTec
             if (File.Exists(UpdateItemXml))
             {
                 docDoc.Load(UpdateItemXml);
-                OS = docDoc.InnerText;
+                OS = docDoc.OuterXml;
                 bool isZipAllExisted=CheckZipCount(docDoc);
                 _logger.Info("[更新FLOW]_確認資料夾下更新ZIP檔是否皆存在(30)：" + isZipAllExisted);
                 if (docDoc.SelectNodes("//URL").Count > 0 && isZipAllExisted != false)
@@ -220,7 +220,7 @@ namespace DalvaTec
             if (File.Exists(UpdateItemXml))
             {
                 tt.Load(UpdateItemXml);
-                OS = tt.InnerText;
+                OS = tt.OuterXml;
                 bool isZipAllExisted = true;
                 if (tt.SelectNodes("//URL").Count > 0)
                 {

@@ -110,7 +110,7 @@ namespace syvebex.MSWord2Pdf
                 // program. It gets up to 10 seconds and is then terminated.
                 ProcessStartInfo pi = new ProcessStartInfo();
                 pi.WorkingDirectory = StartupPath;
-                pi.FileName = "Html2Pdf.exe";
+                pi.FileName = Path.Combine(StartupPath, "Html2Pdf.exe");
                 pi.WindowStyle = ProcessWindowStyle.Hidden;
                 Process p = new Process();
                 p.StartInfo = pi;
@@ -167,7 +167,7 @@ namespace syvebex.MSWord2Pdf
                 Console.WriteLine("*****                              /C:申請書合併轉檔");
                 Console.WriteLine("***** 或輸入 exit or 0:結束轉檔");
                 Console.WriteLine("***** 請輸入參數... ");
-                string iCmd = Console.ReadLine().Trim();
+                string iCmd = (Console.ReadLine() ?? "0").Trim();
                 _logger.Info($"---------輸入指令 = {iCmd} ");
                 WriteLog($"---------輸入指令 = {iCmd} ");
                 if (iCmd.Equals("0") || iCmd.Equals("exit"))
@@ -462,6 +462,7 @@ namespace syvebex.MSWord2Pdf
                 WriteLog("文件內容無法辨識，請選擇正確的文件編輯!!!\n");
                 return;
             }
+            ConvertHTML2PDF.FormCode = mappingDoc.DocumentElement.SelectSingleNode("./form/file[text()='" + mappingFile + "']").Attributes["code"].InnerText;
 
             ConvertHTML2PDF convert = new ConvertHTML2PDF();
 
@@ -484,12 +485,13 @@ namespace syvebex.MSWord2Pdf
 
                     if (!convert.CombConvert4MSO_MSWord(combConvertXPath, htmlPath))
                     {
+                        CreateFailXml("");
                         return;
                     }
                 }
                 else if (mp.queryFormType())//單一檔案轉換
                 {
-                    if (!convert.convertSingleFile4MSO_MSWord(htmlPath)) return;
+                    if (!convert.convertSingleFile4MSO_MSWord(htmlPath)) { CreateFailXml(""); return; }
                 }
                 else
                 {
@@ -616,6 +618,7 @@ namespace syvebex.MSWord2Pdf
                     }
                 }
             }
+            else throw new Exception($"【{srcPath}】:另存HTML失敗!!!");
             try
             {
                 // The temp folder is removed before success is reported. An IOException here is
@@ -1675,7 +1678,7 @@ namespace syvebex.MSWord2Pdf
         }
 
         //依原始檔案及其目錄結構複製整個檔案
-        private static void DirectoryCopy(string sourceDirName, string destDirName, bool copySubDirs)
+        internal static void DirectoryCopy(string sourceDirName, string destDirName, bool copySubDirs)
         {
 
             DirectoryInfo dir = new DirectoryInfo(sourceDirName);
@@ -1719,7 +1722,7 @@ namespace syvebex.MSWord2Pdf
         /// This opens the HTML as a hidden web page in Word, accepts all revisions and exports it
         /// to a PDF with the same base name. Errors are swallowed and false is returned.
         /// </summary>
-        private static bool HTML2PDF(string filePath)
+        internal static bool HTML2PDF(string filePath)
         {
             bool ret = false;
             var outputPath = filePath.Substring(0, filePath.LastIndexOf(".htm")) + ".pdf";

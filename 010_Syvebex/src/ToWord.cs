@@ -404,7 +404,7 @@ namespace Syvebex
             // _AppTempDir is the application's persistent image folder. tempPath, under the user
             // temp folder, only holds preview renders.
             _AppTempDir = AppDomain.CurrentDomain.BaseDirectory + "ImgTmp\\";
-            tempPath = System.IO.Path.GetTempPath() + "ImgTmp\\";
+            tempPath = System.IO.Path.GetTempPath() + "ImgTmp" + System.IO.Path.DirectorySeparatorChar;
             _PicName = "";
             strTmpFile = "";
             InitializeComponent();

@@ -13,7 +13,11 @@ namespace WIPOSequenceCheck
         public Main_WIPOSequenceCheck()
         {
             InitializeComponent();
+            // Mono binds the grid again when its handle is made, which drops NewDGV's column settings.
+            _ = dgv_CkeckState.Handle;
             NewDGV();
+            // Mono's AutoSizeRowsMode fits one unwrapped line without the padding: size the rows again.
+            ReLoad_DGV();
         }
         #region 成員變數
         string _TW_SequenceFilePath = "";
@@ -79,7 +83,7 @@ namespace WIPOSequenceCheck
         {
             dgv_DataTable.Columns.Add("項次",typeof(int));
             dgv_DataTable.Columns.Add("項目",typeof(string));
-            dgv_DataTable.Columns.Add("結果",typeof(Image));
+            dgv_DataTable.Columns.Add("結果",typeof(Bitmap));
             dgv_DataTable.Columns.Add("比對結果說明",typeof(string));
             //設定每一個Column的屬性。
             this.dgv_DataTable.Columns["項次"].Unique = true;
@@ -142,7 +146,13 @@ namespace WIPOSequenceCheck
                 {
                     dgv_CkeckState.Rows[i].Cells["比對結果說明"].Style.ForeColor = System.Drawing.Color.Black;
                 }
+                // Row and header heights for Mono: wrapped text plus the cell padding and Mono's text inset.
+                int height = 0;
+                foreach (DataGridViewCell cell in dgv_CkeckState.Rows[i].Cells)
+                    height = Math.Max(height, TextRenderer.MeasureText(cell.FormattedValue as string, cell.InheritedStyle.Font, new Size(cell.OwningColumn.Width - 4, 0), TextFormatFlags.WordBreak).Height);
+                dgv_CkeckState.Rows[i].Height = height + 28;
             }
+            dgv_CkeckState.ColumnHeadersHeight = 30;
             this.Refresh();
         }
         private void SET_DGV()

@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Xunit;
 using MainForm = WIPOSequenceCheck.Main_WIPOSequenceCheck;
@@ -16,8 +15,7 @@ namespace Tests.WIPOSequenceCheck
     public class SequenceCheckTests : IDisposable
     {
         const BindingFlags F = BindingFlags.NonPublic | BindingFlags.Instance;
-        static readonly string Data = Path.Combine(Path.GetDirectoryName(Here()), "data");
-        static string Here([CallerFilePath] string p = "") => p;
+        static readonly string Data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WIPOSequenceCheck", "data");
         readonly string tmp = Path.Combine(Path.GetTempPath(), "wipotest" + Guid.NewGuid().ToString("N"));
         readonly MainForm form = new MainForm();
         readonly List<string> messages = new List<string>();
@@ -31,10 +29,11 @@ namespace Tests.WIPOSequenceCheck
 
         void Click(string handler)
         {
+            var before = Application.OpenForms.Cast<Form>().ToList();
             var t = new Timer { Interval = 200 };
             t.Tick += (s, e) =>
             {
-                Form d = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x != form);
+                Form d = Application.OpenForms.Cast<Form>().FirstOrDefault(x => !before.Contains(x));
                 if (d == null) return;
                 var text = (string)d.GetType().GetField("msgbox_text", F)?.GetValue(d);
                 messages.Add(text ?? d.Text);
@@ -101,6 +100,11 @@ namespace Tests.WIPOSequenceCheck
             string tw = Path.Combine(Data, "TW_SequenceListing.xml");
             Assert.Equal("╳|比對失敗。\n比對失敗序列號：\n2,3", Check(tw, Path.Combine(Data, "EN_Mismatch.xml"))[2]);
             Assert.True(Field<Button>("btn_ExportSeqNum").Visible);
+            // The grid as Mono shows it: NewDGV's widths, an icon column, the three lines of row 3 in view.
+            var grid = Field<DataGridView>("dgv_CkeckState");
+            Assert.Equal(new[] { 48, 165, 48, 340 }, grid.Columns.Cast<DataGridViewColumn>().Select(c => c.Width));
+            Assert.IsType<DataGridViewImageColumn>(grid.Columns["結果"]);
+            Assert.True(grid.Rows[2].Height >= 3 * grid.DefaultCellStyle.Font.Height + 18);
 
             string en12 = Write("en12.xml", TwelveOfThird(Xml("EN_SequenceListing.xml"), "GLFGAIAGFI"));
             Assert.Equal("╳|比對失敗。\n比對序列號異常：\n序列號總數比對不符!!", Check(tw, en12)[2]);
@@ -112,7 +116,7 @@ namespace Tests.WIPOSequenceCheck
         {
             // xdg-open stand-in that records the file it is asked to open.
             string opened = Path.Combine(tmp, "opened"), path = Environment.GetEnvironmentVariable("PATH");
-            File.WriteAllText(Path.Combine(tmp, "xdg-open"), "#!/bin/sh\nprintf '%s' \"$1\" > '" + opened + "'\n");
+            File.WriteAllText(Path.Combine(tmp, "xdg-open"), "#!/bin/sh\nprintf '%s' \"$1\" > '" + opened + ".part' && mv '" + opened + ".part' '" + opened + "'\n");
             Process.Start("chmod", "+x " + Path.Combine(tmp, "xdg-open")).WaitForExit();
             string tw = Write("tw12.xml", TwelveOfThird(Xml("TW_SequenceListing.xml"), "GLFGAIAGFI"));
             string en = Write("en12.xml", TwelveOfThird(Xml("EN_SequenceListing.xml"), "GLFGAIAGFL"));

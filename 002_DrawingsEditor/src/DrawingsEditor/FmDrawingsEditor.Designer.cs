@@ -220,7 +220,6 @@ namespace DrawingsEditor {
             // 
             // panel3
             // 
-            this.panel3.AutoSize = true;
             this.panel3.Controls.Add(this.btnExpPdf);
             this.panel3.Controls.Add(this.btnExpHtml);
             this.panel3.Dock = System.Windows.Forms.DockStyle.Bottom;

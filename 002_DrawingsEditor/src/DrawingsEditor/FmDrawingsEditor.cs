@@ -76,10 +76,11 @@ namespace DrawingsEditor
                 fildic.Clear();
                 // The name check must run first: it fills tempdic, and the format check only reads
                 // what is in tempdic.
-                if (!checkFileNameValid(openFileDialog1.FileNames)) return;
-                if (!ProSpecificationDrawings(tempdic))
+                if (!checkFileNameValid(openFileDialog1.FileNames) || !ProSpecificationDrawings(tempdic))
                 {
                     //圖式不符合規範，不顯示圖式
+                    current = -1;
+                    count = 0;
                     fildic.Clear();
                     fileList.Clear();
                     btnNext.Enabled = fileList.Count > 0;
@@ -682,7 +683,7 @@ namespace DrawingsEditor
                 ProcessStartInfo proInfo = new ProcessStartInfo();
                 proInfo.Arguments = transtype + " \"" + htmlFullName + "\"";
                 proInfo.WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory;
-                proInfo.FileName = "Html2PdfCMD.exe";
+                proInfo.FileName = proInfo.WorkingDirectory + "Html2PdfCMD.exe";
                 proInfo.RedirectStandardOutput = true;
                 proInfo.CreateNoWindow = true;
                 proInfo.UseShellExecute = false;

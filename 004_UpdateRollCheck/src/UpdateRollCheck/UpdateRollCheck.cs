@@ -193,7 +193,7 @@ namespace UpdateRollCheck
                 if (doc.SelectNodes("//URL").Count > 0 && doc.SelectSingleNode("//URL").InnerText != "")
                 {
                     timer1.Enabled = false;
-                    DownLoadUpdateFile();
+                    System.Threading.Tasks.Task.Run(DownLoadUpdateFile).GetAwaiter().GetResult();
                     
                     //下載完成，準備進行複製檔案
                     string Status = getUpdateStatus();
@@ -224,7 +224,7 @@ namespace UpdateRollCheck
             catch (Exception ex)
             {
                 UpdateStatus("00");
-                System.IO.Directory.Delete(html2Pdf + @"UpdateZip\", true);
+                if (Directory.Exists(html2Pdf + @"UpdateZip\")) System.IO.Directory.Delete(html2Pdf + @"UpdateZip\", true);
                 _logger.Error(string.Format("[更新FLOW]_背景輪巡機制更新失敗。{0}{1}", ex.Message, ex.StackTrace));
                 if (ex.Message.IndexOf("雜湊值比對錯誤") > -1)
                 {
@@ -277,7 +277,7 @@ namespace UpdateRollCheck
                 }
 
                 ProcessStartInfo StartInfo = new ProcessStartInfo();
-                StartInfo = new ProcessStartInfo(tempPath + @"\Html2PdfUpdater.exe");
+                StartInfo = new ProcessStartInfo(Path.Combine(tempPath, "Html2PdfUpdater.exe"));
 
                 Process.Start(StartInfo);
                 backgroundWorker1.CancelAsync();

@@ -147,7 +147,7 @@ namespace DalvaTec.Html2Pdf
 
                         /*2.讀取線上的版號*/
                         XmlDocument docServer = new XmlDocument();
-                        docServer.Load("https://downloads.example/downloads/module045/product.xml");
+                        docServer.Load(Config.ServerUrl("https://downloads.example/downloads/module045/product.xml"));
                         XmlNodeList listServer = docServer.SelectNodes("//goods-book");
                         string sServerVersion = listServer[0].Attributes["version"].InnerText;
 
@@ -169,9 +169,9 @@ namespace DalvaTec.Html2Pdf
                     result = DialogResult.OK;
 
                     XmlDocument LocalDocForShow = new XmlDocument();
-                    LocalDocForShow.Load(Path.Combine(html2Pdf, "product.xml"));
+                    if (addOrUpdateFlag == "update") LocalDocForShow.Load(Path.Combine(html2Pdf, "product.xml"));
                     XmlNodeList listLocalForShow = LocalDocForShow.SelectNodes("//goods-book");
-                    string sLocalVersionForShow = listLocalForShow[0].Attributes["version"].InnerText;
+                    string sLocalVersionForShow = listLocalForShow[0]?.Attributes["version"].InnerText;
 
                     // An empty or "1" switch allows the update; any other value turns it off.
                     if (DalvaTec.Util.Config.getConfigInfo("updateProductSwitch") == "1" || DalvaTec.Util.Config.getConfigInfo("updateProductSwitch") == "")
@@ -184,7 +184,7 @@ namespace DalvaTec.Html2Pdf
                         if (result == DialogResult.OK)
                         {
                             XmlDocument docServer = new XmlDocument();
-                            docServer.Load("https://downloads.example/downloads/module045/product.xml");
+                            docServer.Load(Config.ServerUrl("https://downloads.example/downloads/module045/product.xml"));
                             XmlNodeList listServer = docServer.SelectNodes("//goods-book");
                             string sServerVersion = listServer[0].Attributes["version"].InnerText;
                             
@@ -399,10 +399,8 @@ namespace DalvaTec.Html2Pdf
                 {
                     _logger.Info(String.Format("無{0}，請更新", sType));
 
-                    XmlDocument doc = new XmlDocument();
-                    doc.Load(sUrl);
                     // sPath is already rooted, so Path.Combine returns it unchanged.
-                    doc.Save(Path.Combine(html2Pdf, sPath));
+                    new WebClient().DownloadFile(Config.ServerUrl(sUrl), Path.Combine(html2Pdf, sPath));
                 }
 
                 result = true;

@@ -14,7 +14,7 @@ namespace DalvaTec.UpdateService
     {
         public ClientUpdateService()
         {
-            this.Url = "https://updates.example/S045/services/ClientUpdateService";
+            this.Url = Util.Config.ServerUrl("https://updates.example/S045/services/ClientUpdateService");
         }
 
         [SoapDocumentMethod("urn:queryVersionHandler", RequestNamespace = "http://services.S045/", ResponseNamespace = "http://services.S045/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]

@@ -229,7 +229,7 @@ namespace DalvaTec.Util
             intChinese = Char.ConvertToUtf32(inChar, 0);//轉換unicode
             // With Default or 950, the ranges are compared against the Unicode code point, not
             // against encoded bytes.
-            if (System.Text.Encoding.Default == encoding || System.Text.Encoding.GetEncoding(950) == encoding)
+            if (System.Text.Encoding.Default == encoding && System.Text.Encoding.UTF8 != encoding || System.Text.Encoding.GetEncoding(950) == encoding)
             {
                 //FA40-FEFE
                 int lbdBh = Convert.ToInt32("FA40", 16);

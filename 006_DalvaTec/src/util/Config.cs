@@ -101,5 +101,17 @@ namespace DalvaTec.Util
             xmlDoc.Save(configFilePath);
         }
 
+        /// <summary>
+        /// The address with its scheme and host replaced by the UpdateServerUrl setting; unchanged when that is empty.
+        /// Read from Config\config.xml while config.xml is not there yet.
+        /// </summary>
+        public static string ServerUrl(string url)
+        {
+            string dir = System.AppDomain.CurrentDomain.BaseDirectory;
+            XmlDocument xmlDoc = new XmlDocument();
+            xmlDoc.Load(System.IO.File.Exists(dir + "config.xml") ? dir + "config.xml" : System.IO.Path.Combine(dir, "Config", "config.xml"));
+            string server = xmlDoc.SelectSingleNode("configuration/setting[@name='UpdateServerUrl']/value")?.InnerText ?? "";
+            return server == "" ? url : server.TrimEnd('/') + url.Substring(url.IndexOf('/', 8));
+        }
     }
 }

@@ -68,7 +68,7 @@ namespace DalvaTec.util
                     // is what hides the window.
                     ProcessStartInfo start = new ProcessStartInfo
                     {
-                        FileName = tempPath + @"\Html2PdfUpdaterCheck.exe",
+                        FileName = Path.Combine(tempPath, "Html2PdfUpdaterCheck.exe"),
                         CreateNoWindow = true,
                         UseShellExecute = true,
                         WindowStyle = ProcessWindowStyle.Hidden

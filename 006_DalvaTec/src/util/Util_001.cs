@@ -86,7 +86,7 @@ namespace DalvaTec.util
                 _logger.Warn(string.Format("開始連線(HTML2PDF)：{0}", DateTime.Now.ToString()));
                 using (MyWebClient wc = new MyWebClient())
                 {
-                    dd = wc.DownloadString("https://service.example/S045/S045UtilServert");
+                    dd = wc.DownloadString(Config.ServerUrl("https://service.example/S045/S045UtilServert"));
                     string[] searchStr = { "<ServerTimetamp>", "</ServerTimetamp>" };
                     // Splitting on both tags with empty entries removed makes items[1] the
                     // timestamp only when some text comes before the opening tag. For example,
@@ -498,7 +498,7 @@ namespace DalvaTec.util
                 {
                     string postData = HttpUtility.UrlEncode(sURI.ToString().Replace("https://service.example/", ""));
                     
-                    rs = webClient.DownloadString(string.Format("https://service.example/S040/Download045File?func=checkOne&path={0}", postData));
+                    rs = webClient.DownloadString(Config.ServerUrl(string.Format("https://service.example/S040/Download045File?func=checkOne&path={0}", postData)));
                     // Any reply containing "ERROR" anywhere is treated as failure and turned into
                     // "".
                     if (rs.IndexOf("ERROR") >= 0)

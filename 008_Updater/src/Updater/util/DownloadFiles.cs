@@ -3,6 +3,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Web;
+using DalvaTec.VerifyTool;
 
 namespace Updater.util
 {
@@ -166,7 +167,7 @@ namespace Updater.util
         /// </summary>
         public static void logUploadVersion(int type, string identifyId, string UpdateWay)
         {
-            string url = "https://portal.example/S045/UpdateVersionLogServlet";
+            string url = Common.ServerUrl("https://portal.example/S045/UpdateVersionLogServlet");
 
             string callUrl = "";
             string typeText = ""; //作業描述
