@@ -164,6 +164,25 @@ namespace Tests.Startup
         }
 
         [Fact]
+        public void ProxyPassword_EncryptedAtStart_ReadBackThroughConfig()
+        {
+            var doc = new XmlDocument();
+            doc.Load(Base + "config.xml");
+            var node = (XmlElement)doc.SelectSingleNode("//setting[@name='ProxySettingPassword']");
+            node.RemoveAttribute("isEncrypt");
+            node.SelectSingleNode("value").InnerText = "p@ss 密碼";
+            doc.Save(Base + "config.xml");
+
+            RunMain();
+
+            doc.Load(Base + "config.xml");
+            node = (XmlElement)doc.SelectSingleNode("//setting[@name='ProxySettingPassword']");
+            Assert.Equal("true", node.GetAttribute("isEncrypt"));
+            Assert.NotEqual("p@ss 密碼", node.InnerText);
+            Assert.Equal("p@ss 密碼", Config.getConfigInfo("ProxySettingPassword"));
+        }
+
+        [Fact]
         public void HashCheck_ServerHashMatchesOnlyTheSameBytes()
         {
             string copy = Path.Combine(site, "copy.zip");
