@@ -64,10 +64,10 @@ namespace Tests.UpdateRollCheck
             Folder[0].SetValue(null, inst);
             Folder[1].SetValue(null, temp);
             stand = new Process { StartInfo = new ProcessStartInfo("mono", $"\"{Path.Combine(Base, "UpdateServer.exe")}\" \"{site}\" {port} 1") { UseShellExecute = false, RedirectStandardOutput = true } };
-            stand.Start();
-            Assert.StartsWith("UpdateServer listening", stand.StandardOutput.ReadLine());
             stand.OutputDataReceived += (s, e) => { lock (served) served.AppendLine(e.Data); };
+            stand.Start();
             stand.BeginOutputReadLine();
+            Assert.True(WaitFor(() => Served("UpdateServer listening") == 1, 10));
         }
 
         public void Dispose()

@@ -1609,7 +1609,7 @@ namespace ConvertParser
                 collectMsg = collectMsg + msg.showMsgInBox();
             }
             File.WriteAllText(System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, collectFile), collectMsg);
-            Process.Start(System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, collectFile));
+            Process.Start("xdg-open", "\"" + System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, collectFile) + "\"");
             ErrorWin ew = new ErrorWin(vc.MegCollect);
             if (ew.ShowDialog() == DialogResult.Yes)
             {
@@ -2869,7 +2869,7 @@ namespace ConvertParser
 
             if (RootName != null && RootName != string.Empty)
             {
-                if (RootName.Substring(RootName.Length - 3) == "申請書" || RootName == "專簡A" || RootName == "專簡B" || RootName == "商簡A" || RootName == "商簡B")
+                if (RootName.EndsWith("申請書") || RootName == "專簡A" || RootName == "專簡B" || RootName == "商簡A" || RootName == "商簡B")
                 {
                     foreach (string item in AllKeyWords)
                     {
@@ -2880,7 +2880,7 @@ namespace ConvertParser
                         }
                     }
                 }
-                else if (RootName.Substring(0, 2) == "發明" || RootName.Substring(0, 2) == "新型" || RootName.Substring(0, 2) == "設計" || RootName.Substring(0, 4) == "衍生設計")
+                else if (RootName.StartsWith("發明") || RootName.StartsWith("新型") || RootName.StartsWith("設計") || RootName.StartsWith("衍生設計"))
                 {
                     foreach (string item in AllKeyWords)
                     {

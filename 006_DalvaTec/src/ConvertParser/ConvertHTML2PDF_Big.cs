@@ -1732,7 +1732,7 @@ namespace ConvertParser
             // The message file goes to the application folder and is opened with its default
             // program.
             File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, errfilename), outxml);
-            Process.Start(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, errfilename));
+            Process.Start("xdg-open", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, errfilename) + "\"");
             ErrorWin f = new ErrorWin(vc.MegCollect);
             // Yes stops the run with MyException. Any other answer lets conversion continue.
             if (f.ShowDialog() == DialogResult.Yes)
