@@ -222,10 +222,10 @@ namespace syvebex.MSWord2Pdf
                 {
                     if (Directory.Exists(param1))
                     {
-                        // On Windows, "*.doc" also matches .docx, and "*.htm" also matches .html,
-                        // because of the three-letter extension rule. The extension check then
-                        // keeps only these exact types.
-                        string[] paths = Directory.GetFiles(param1, "*.doc");
+                        // "*.doc*" also matches .docx, and "*.htm*" also matches .html, on every
+                        // system (only Windows widens a three-letter extension by itself). The
+                        // extension check then keeps only these exact types.
+                        string[] paths = Directory.GetFiles(param1, "*.doc*");
 
                         for (int i = 0; i < paths.Length; i++)
                         {
@@ -235,7 +235,7 @@ namespace syvebex.MSWord2Pdf
                                 vPaths.Add(paths[i]);
                             }
                         }
-                        paths = Directory.GetFiles(param1, "*.htm");
+                        paths = Directory.GetFiles(param1, "*.htm*");
                         for (int i = 0; i < paths.Length; i++)
                         {
                             string ext = Path.GetExtension(paths[i]).ToLower();
@@ -374,8 +374,6 @@ namespace syvebex.MSWord2Pdf
                 big.Convert_Word2PDF(srcPath);
 
                 stopWatch.Stop();
-
-                CreateSuccessXml();
             }
             catch (Exception ex)
             {
@@ -462,7 +460,6 @@ namespace syvebex.MSWord2Pdf
                 WriteLog("文件內容無法辨識，請選擇正確的文件編輯!!!\n");
                 return;
             }
-            ConvertHTML2PDF.FormCode = mappingDoc.DocumentElement.SelectSingleNode("./form/file[text()='" + mappingFile + "']").Attributes["code"].InnerText;
 
             ConvertHTML2PDF convert = new ConvertHTML2PDF();
 

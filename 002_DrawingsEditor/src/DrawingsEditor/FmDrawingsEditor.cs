@@ -683,7 +683,7 @@ namespace DrawingsEditor
                 ProcessStartInfo proInfo = new ProcessStartInfo();
                 proInfo.Arguments = transtype + " \"" + htmlFullName + "\"";
                 proInfo.WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory;
-                proInfo.FileName = proInfo.WorkingDirectory + "Html2PdfCMD.exe";
+                proInfo.FileName = Path.Combine(proInfo.WorkingDirectory, "Html2PdfCMD.exe");
                 proInfo.RedirectStandardOutput = true;
                 proInfo.CreateNoWindow = true;
                 proInfo.UseShellExecute = false;

@@ -56,7 +56,7 @@ namespace DalvaTec.Html2Pdf
                 html = File.ReadAllText(src, encoding);
             }
             // 字型一律用中文字型，Word 指定的字型在這台機器上沒有
-            html = Regex.Replace(html, "font-family:[^;\"']*", "");
+            html = Regex.Replace(html, "font-family:[^;\"']*|face=\"[^\"]*\"", "");
             if (!FontFactory.IsRegistered("cjk"))
             {
                 FontFactory.Register(FontPath, "cjk");
@@ -69,7 +69,7 @@ namespace DalvaTec.Html2Pdf
             imageDir = Path.GetDirectoryName(Path.GetFullPath(src));
 
             Document doc = new Document(PageSize.A4, 36, 36, topMargin, 50);
-            PdfWriter.GetInstance(doc, new FileStream(dest, FileMode.Create));
+            PdfWriter.GetInstance(doc, new FileStream(dest, FileMode.Create)).StrictImageSequence = true;
             doc.Open();
             foreach (IElement element in HtmlWorker.ParseToList(new StringReader(html), style, props))
             {

@@ -50,7 +50,7 @@ namespace Updater
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.SystemColors.Window;
-            this.ClientSize = new System.Drawing.Size(384, 90);
+            this.ClientSize = new System.Drawing.Size(384, 100);
             this.ControlBox = false;
             this.Controls.Add(this.lb_Msg);
             this.Controls.Add(this.progressBar1);

@@ -1,0 +1,155 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using DalvaTec.VerifyTool;
+using ICSharpCode.SharpZipLib.Zip;
+using Updater.util;
+using Xunit;
+using Common = Updater.Common;
+using UpdaterForm = Updater.Updater;
+
+namespace Tests.Updater
+{
+    /// <summary>
+    /// Html2PdfUpdater.exe's job against the stand-in server (stubs/UpdateServer), started on 127.0.0.1 for each test:
+    /// the items file in %TEMP%\Html2Pdf as CopyToTemp leaves it, the install folder the Html2Pdf variable names.
+    /// Paths are joined as the code joins them: xunit's AppDomain base on Mono has no trailing separator.
+    /// </summary>
+    public class UpdaterTests : IDisposable
+    {
+        private static readonly string Dir;
+        private static readonly string Items = Path.Combine(Path.GetTempPath(), "Html2Pdf", "Html2Pdf-update-items.xml");
+        private static readonly string ConfigFile = AppDomain.CurrentDomain.BaseDirectory + "config.xml";
+        private readonly string record, target, site, zip, savedConfig, savedRecord, savedItems;
+        private readonly bool configCopied;
+        private readonly int port;
+        private readonly Process server;
+        private readonly List<string> serverLog = new List<string>();
+
+        static UpdaterTests()
+        {
+            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("Html2Pdf")))
+                Environment.SetEnvironmentVariable("Html2Pdf", AppDomain.CurrentDomain.BaseDirectory);
+            Dir = (string)typeof(DownloadFiles).GetField("html2Pdf", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        }
+
+        public UpdaterTests()
+        {
+            record = Dir + @"Config\UpdateRecord.xml";
+            target = Path.Combine(Dir, "UpdaterTests.txt");
+            Directory.CreateDirectory(Dir + "Config");
+            Directory.CreateDirectory(Path.GetDirectoryName(Items));
+            configCopied = !File.Exists(ConfigFile);
+            if (configCopied) File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "config.xml"), ConfigFile);
+            savedConfig = File.ReadAllText(ConfigFile);
+            savedRecord = File.Exists(record) ? File.ReadAllText(record) : null;
+            savedItems = File.Exists(Items) ? File.ReadAllText(Items) : null;
+
+            // the package: UpdaterTests.txt with new content
+            site = Path.Combine(Path.GetTempPath(), "UpdaterTests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(site, "pkg"));
+            File.WriteAllText(Path.Combine(site, "pkg", "UpdaterTests.txt"), "new");
+            zip = Path.Combine(site, "UpdaterTests.zip");
+            new FastZip().CreateZip(zip, Path.Combine(site, "pkg"), false, null);
+            File.WriteAllText(target, "old");
+            File.WriteAllText(record, "<UPDATE><FLOW>10</FLOW></UPDATE>");
+
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            server = new Process { StartInfo = new ProcessStartInfo("mono", $"\"{Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UpdateServer.exe")}\" \"{site}\" {port}") { UseShellExecute = false, RedirectStandardOutput = true } };
+            server.OutputDataReceived += (s, e) => { lock (serverLog) if (e.Data != null) serverLog.Add(e.Data); };
+            server.Start();
+            server.BeginOutputReadLine();
+            Assert.True(WaitFor(() => ServerLog().Any(l => l.Contains("listening"))), "stand-in server did not start");
+            Common.Config.setConfigInfo("UpdateServerUrl", $"http://127.0.0.1:{port}/");
+        }
+
+        public void Dispose()
+        {
+            if (!server.HasExited) server.Kill();
+            server.WaitForExit(5000);
+            if (configCopied) File.Delete(ConfigFile); else File.WriteAllText(ConfigFile, savedConfig);
+            if (savedRecord != null) File.WriteAllText(record, savedRecord); else File.Delete(record);
+            if (savedItems != null) File.WriteAllText(Items, savedItems); else File.Delete(Items);
+            File.Delete(target);
+            File.Delete(Dir + @"UpdateZip\UpdaterTests.zip");
+            if (Directory.Exists(Path.Combine(Dir, "Backup", "UpdaterTests"))) Directory.Delete(Path.Combine(Dir, "Backup", "UpdaterTests"), true);
+            Directory.Delete(site, true);
+        }
+
+        private List<string> ServerLog()
+        {
+            lock (serverLog) return serverLog.ToList();
+        }
+
+        private static bool WaitFor(Func<bool> done)
+        {
+            for (int i = 0; i < 100 && !done(); i++) Thread.Sleep(100);
+            return done();
+        }
+
+        private void WriteItems(string exec)
+        {
+            File.WriteAllText(Items, $"<UPDATE><VERSION_NO>1.0.1</VERSION_NO><OLD_VERSION_NO>UpdaterTests</OLD_VERSION_NO><URL>http://127.0.0.1:{port}/UpdaterTests.zip</URL>"
+                + $"<MSG>UPDATE</MSG><QUEUE_NO>7</QUEUE_NO><FLOW_TYPE>UpdateByAuto</FLOW_TYPE>{exec}</UPDATE>");
+        }
+
+        [Fact]
+        public void Update_DownloadsVerifiesBacksUpAppliesAndStartsExec()
+        {
+            string script = Path.Combine(site, "started.sh");
+            File.WriteAllText(script, "#!/bin/sh\necho started > \"$(dirname \"$0\")/started.txt\"\n");
+            Process.Start("chmod", $"+x \"{script}\"").WaitForExit();
+            WriteItems($"<exec>{script}</exec>");
+
+            var ui = new Thread(() =>
+            {
+                using (var form = new UpdaterForm())
+                using (var guard = new System.Windows.Forms.Timer { Interval = 60000 })
+                {
+                    guard.Tick += (s, e) => form.Close();
+                    guard.Start();
+                    Application.Run(form);
+                }
+            }) { IsBackground = true };
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+
+            Assert.True(ui.Join(90000), "the updater did not close");
+            Assert.Equal("new", File.ReadAllText(target));
+            Assert.Equal("old", File.ReadAllText(Path.Combine(Dir, "Backup", "UpdaterTests", "UpdaterTests.txt")));
+            Assert.Equal("<UPDATE><FLOW>70</FLOW></UPDATE>", File.ReadAllText(record));
+            Assert.Equal(new[] { "updateStart", "updateFinish" }, File.ReadAllLines(Path.Combine(site, "UpdateVersionLog.txt")).Select(l => l.Split('\t')[1]));
+            Assert.True(WaitFor(() => File.Exists(Path.Combine(site, "started.txt"))), "exec was not started");
+        }
+
+        [Fact]
+        public void Update_HashTheServerReportsOtherwise_FailsAfterThreeRetriesAndResetsFlow()
+        {
+            File.WriteAllText(zip + ".sha256", new string('0', 64));
+            WriteItems("");
+
+            using (var form = new UpdaterForm())
+            {
+                // the worker's code beneath the form's error message box
+                var doWork = typeof(UpdaterForm).GetMethod("backgroundWorker1_DoWork", BindingFlags.NonPublic | BindingFlags.Instance);
+                var ex = Assert.Throws<TargetInvocationException>(() => doWork.Invoke(form, new object[] { null, new DoWorkEventArgs(null) }));
+                Assert.IsType<MyException>(ex.InnerException);
+                Assert.Equal("雜湊值比對錯誤，本次更新失敗", ex.InnerException.Message);
+            }
+            Assert.Equal("<UPDATE><FLOW>00</FLOW></UPDATE>", File.ReadAllText(record));
+            Assert.Equal("old", File.ReadAllText(target));
+            Assert.True(WaitFor(() => ServerLog().Count(l => l.Contains("func=checkOne")) == 4), string.Join("\n", ServerLog()));
+        }
+    }
+}
