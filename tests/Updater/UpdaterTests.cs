@@ -8,6 +8,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using DalvaTec.VerifyTool;
 using ICSharpCode.SharpZipLib.Zip;
@@ -37,7 +38,7 @@ namespace Tests.Updater
         static UpdaterTests()
         {
             if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("Html2Pdf")))
-                Environment.SetEnvironmentVariable("Html2Pdf", AppDomain.CurrentDomain.BaseDirectory);
+                Environment.SetEnvironmentVariable("Html2Pdf", AppDomain.CurrentDomain.BaseDirectory + Path.DirectorySeparatorChar);
             Dir = (string)typeof(DownloadFiles).GetField("html2Pdf", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
         }
 
@@ -141,9 +142,9 @@ namespace Tests.Updater
 
             using (var form = new UpdaterForm())
             {
-                // the worker's code beneath the form's error message box
+                // the worker's code beneath the form's error message box, on a pool thread as the BackgroundWorker runs it
                 var doWork = typeof(UpdaterForm).GetMethod("backgroundWorker1_DoWork", BindingFlags.NonPublic | BindingFlags.Instance);
-                var ex = Assert.Throws<TargetInvocationException>(() => doWork.Invoke(form, new object[] { null, new DoWorkEventArgs(null) }));
+                var ex = Assert.Throws<TargetInvocationException>(() => Task.Run(() => doWork.Invoke(form, new object[] { null, new DoWorkEventArgs(null) })).GetAwaiter().GetResult());
                 Assert.IsType<MyException>(ex.InnerException);
                 Assert.Equal("雜湊值比對錯誤，本次更新失敗", ex.InnerException.Message);
             }
