@@ -39,7 +39,7 @@ namespace DalvaTec.VerifyTool
                 File.WriteAllText(ttcHtmlFilePath, sb.ToString(), type);
 
                 MessageBox.Show("文件包含自造字元，請修正!!!", "文件包含自造字元", MessageBoxButtons.OK);
-                Process.Start(ttcHtmlFilePath);
+                Process.Start("xdg-open", "\"" + ttcHtmlFilePath + "\"");
             }
 
             return rslt;
