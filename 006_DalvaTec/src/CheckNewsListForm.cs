@@ -40,7 +40,7 @@ namespace DalvaTec
 
         private void updatelabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Process.Start("https://portal.example/S045/RealTimeServlet");
+            Process.Start("xdg-open", "\"https://portal.example/S045/RealTimeServlet\"");
         }
 
         private void updatelabel_MouseHover(object sender, EventArgs e)

@@ -262,7 +262,7 @@ namespace DalvaTec
 
         private void updatelabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Process.Start("https://updates.example/tw/cp-60-574870-4a835-1.html");
+            Process.Start("xdg-open", "\"https://updates.example/tw/cp-60-574870-4a835-1.html\"");
         }
 
         private void updatelabel_MouseHover(object sender, EventArgs e)

@@ -48,6 +48,13 @@ namespace Html2PdfCMD
 						}
 					}
 				}
+				// isShow is set only from the startup arguments, never from the typed
+				// command.
+				if (args.Length == 3 && args[2].Equals("show=1", StringComparison.CurrentCultureIgnoreCase))
+				{
+					isShow = true;
+				}
+
 				// In argument mode an unknown form key or a missing file ends the run with no
 				// output.
 				if (args.Length >= 2)
@@ -70,13 +77,7 @@ namespace Html2PdfCMD
 						Console.WriteLine("exit or 0:結束");
 						string cmd = Console.ReadLine() ?? "0";
 						cmd = cmd.Trim();
-
-						// isShow is set only from the startup arguments, never from the typed
-						// command.
-						if (args.Length == 3 && args[2].Equals("show=1", StringComparison.CurrentCultureIgnoreCase))
-						{
-							isShow = true;
-						}
+						selType = htmlPath = string.Empty;
 
 						if (cmd.IndexOf("\"") > -1 || cmd.IndexOf("'") > -1)
 						{
@@ -114,8 +115,7 @@ namespace Html2PdfCMD
 
 							if (parameters.Count >= 2)
 							{
-								// When fewer than two tokens are parsed, selType and htmlPath keep
-								// the values from the previous command.
+								// When fewer than two tokens are parsed, selType and htmlPath stay empty.
 								selType = parameters[0].ToString().ToUpper().Trim(new char[] { '"', '\'' });
 								htmlPath = parameters[1].ToString().Trim(new char[] { '"', '\'' });
 							}
@@ -198,6 +198,7 @@ namespace Html2PdfCMD
 					ConvertHTML2PDF.FormCode = curNode.Attributes["code"].InnerText;
 					ArrayList imagesXmlList = new ArrayList();
 					Html2XmlParser html2Xml = new Html2XmlParser(mappingPath, htmlPath, Linkpdf);
+					html2Xml.sFormName = curFormName;
 					// The 專利說明書 group skips the pre-validation step.
 					if (!selGroupItem.Equals("專利說明書"))
 					{
@@ -215,7 +216,7 @@ namespace Html2PdfCMD
 						}
 					}
 
-					string xml = html2Xml.HTML2XML();
+					string xml = html2Xml.HTML2XML(Linkpdf);
 					imagesXmlList = html2Xml.ImagesXml;
 
 					if (xml == string.Empty)
@@ -257,7 +258,7 @@ namespace Html2PdfCMD
 						return;
 					}
 
-					// Validation runs on a copy with orgName attributes removed and leaf text
+					// Validation runs on a copy with orgName and list-seq attributes removed and leaf text
 					// trimmed. The unfiltered xml is still what goes into the PDF metadata.
 					File045 validFile = new File045(filterSpecAttribute(xml), mappingPath);
 					List<File045> validFiles = new List<File045>();
@@ -279,7 +280,7 @@ namespace Html2PdfCMD
 						File.WriteAllText(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "errMessage.txt"), valResult);
 						if (isShow)
 						{
-							System.Diagnostics.Process.Start(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "errMessage.txt"));
+							System.Diagnostics.Process.Start("xdg-open", "\"" + System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "errMessage.txt") + "\"");
 						}
 						return;
 					}
@@ -327,8 +328,8 @@ namespace Html2PdfCMD
 					Console.WriteLine("0|+" + DateTime.Now.ToString("yyyy/MM/dd hh:mm:ss") + "|+轉檔成功!!!");
 					if (isShow)
 					{
-						Process.Start(xmlPath);
-						Process.Start(pdfPath);
+						Process.Start("xdg-open", "\"" + xmlPath + "\"");
+						Process.Start("xdg-open", "\"" + pdfPath + "\"");
 					}
 
 					//===產生pdf 結束
@@ -576,6 +577,7 @@ namespace Html2PdfCMD
 			xml = xml.Replace(Environment.NewLine, "");
 			xdoc2.LoadXml(xml);
 			RemoveAttribute(xdoc2, "orgName");
+			RemoveAttribute(xdoc2, "list-seq");
 			return xdoc2.OuterXml;
 		}
 

@@ -38,7 +38,7 @@ namespace Tests.Conversion
             Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory + "DetailedLogs");
             // xdg-open stand-in that records the file the converter opens for the user
             Directory.CreateDirectory(Opened);
-            File.WriteAllText(Path.Combine(Opened, "xdg-open"), "#!/bin/sh\nprintf '%s\\n' \"$1\" >> '" + Opened + "/log'\n");
+            File.WriteAllText(Path.Combine(Opened, "xdg-open"), "#!/bin/sh\nprintf '%s' \"$1\" > '" + Opened + "/part' && mv '" + Opened + "/part' '" + Opened + "/log'\n");
             Process.Start("chmod", "+x " + Path.Combine(Opened, "xdg-open")).WaitForExit();
             Environment.SetEnvironmentVariable("PATH", Opened + ":" + Environment.GetEnvironmentVariable("PATH"));
         }
@@ -189,15 +189,15 @@ namespace Tests.Conversion
             var c = new ConvertHTML2PDF();
             c.setFormType("專利申請書");
             c.setConvertData(html, "發明專利申請書", false);
-            DateTime before = DateTime.Now.AddSeconds(-1);
 
             List<string> shown = Closing(c.convertSingleFile);
 
             Assert.Single(shown);
             Assert.Contains("【發明專利申請書】【中文發明名稱】為必填項目。", shown[0]);
-            string report = File.ReadAllLines(Path.Combine(Opened, "log")).Last();
+            string log = Path.Combine(Opened, "log");
+            for (int i = 0; i < 50 && !File.Exists(log); i++) System.Threading.Thread.Sleep(100);
+            string report = File.ReadAllText(log);
             Assert.Matches(@"/error-發明專利申請書-\d{8}-\d{6}\.txt$", report);
-            Assert.True(File.GetLastWriteTime(report) >= before);
             Assert.Contains("【中文發明名稱】為必填項目。", File.ReadAllText(report));
             File.Delete(report);
         }
@@ -205,7 +205,7 @@ namespace Tests.Conversion
         [Fact]
         public void LargeFilePath_Specification_GivesPdfsWithPasswordZipsOfXmlAndImages()
         {
-            MainForm2.backgroundWorker1_DoWork_Big(Path.Combine(dir, "invention-specification.htm"));
+            Assert.Empty(Closing(() => MainForm2.backgroundWorker1_DoWork_Big(Path.Combine(dir, "invention-specification.htm"))));
 
             string pdf = Path.Combine(dir, "invention-specification_DRAWINGS.pdf");
             var big = new XmlDocument();

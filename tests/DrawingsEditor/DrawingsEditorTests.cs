@@ -50,6 +50,8 @@ namespace Tests.DrawingsEditor
         private List<string> Answering(Action action, params string[] files)
         {
             var texts = new List<string>();
+            // an empty folder: Mono's dialog makes no thumbnails, whose thread fails when the dialog closes first
+            ((FileDialog)Field(ed, "openFileDialog1")).InitialDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "DrawingsEditorTests-empty")).FullName;
             var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {

@@ -113,20 +113,25 @@ namespace Tests.Updater
             Process.Start("chmod", $"+x \"{script}\"").WaitForExit();
             WriteItems($"<exec>{script}</exec>");
 
+            Exception error = null;
             var ui = new Thread(() =>
             {
                 using (var form = new UpdaterForm())
                 using (var guard = new System.Windows.Forms.Timer { Interval = 60000 })
                 {
+                    ThreadExceptionEventHandler failed = (s, e) => { error = e.Exception; form.Close(); };
+                    Application.ThreadException += failed;
                     guard.Tick += (s, e) => form.Close();
                     guard.Start();
                     Application.Run(form);
+                    Application.ThreadException -= failed;
                 }
             }) { IsBackground = true };
             ui.SetApartmentState(ApartmentState.STA);
             ui.Start();
 
             Assert.True(ui.Join(90000), "the updater did not close");
+            Assert.Null(error);
             Assert.Equal("new", File.ReadAllText(target));
             Assert.Equal("old", File.ReadAllText(Path.Combine(Dir, "Backup", "UpdaterTests", "UpdaterTests.txt")));
             Assert.Equal("<UPDATE><FLOW>70</FLOW></UPDATE>", File.ReadAllText(record));

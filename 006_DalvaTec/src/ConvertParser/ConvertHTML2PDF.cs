@@ -532,7 +532,7 @@ namespace ConvertParser
                             // red notes in place. CantConvert is set before the throw so the catch
                             // passes this message through unchanged.
                             File.WriteAllText(htmlTTC, htmlDoc.DocumentNode.InnerHtml, EncodeType);
-                            Process.Start(htmlTTC);
+                            Process.Start("xdg-open", "\"" + htmlTTC + "\"");
 
                             CantConvert = true;
 
@@ -1310,7 +1310,7 @@ namespace ConvertParser
                 // metadata is written.
                 if (Config.getConfigInfo("PdfSetting").Equals("2"))
                 {
-                    Process.Start(pdfFile);
+                    Process.Start("xdg-open", "\"" + pdfFile + "\"");
                 }
 
                 System.GC.Collect();

@@ -2517,7 +2517,7 @@ namespace ConvertParser
                         {
                             if (!Global.isMsWord)
                             {
-                                Process.Start(saveFilePath);
+                                Process.Start("xdg-open", "\"" + saveFilePath + "\"");
                             }
                         }
                     }
@@ -3224,7 +3224,7 @@ namespace ConvertParser
                 String saveHtmlPath = System.IO.Path.Combine(_orgFileDir, string.Format("{0}_{1}_TTC.htm", _orgFileTag, _randomString));
                 System.Text.Encoding encode = DalvaTec.Util.CharacterUtil.GetEncodeType(orgPath);
                 File.WriteAllText(saveHtmlPath, htmlDoc.DocumentNode.InnerHtml, encode);
-                System.Diagnostics.Process.Start(saveHtmlPath);
+                System.Diagnostics.Process.Start("xdg-open", "\"" + saveHtmlPath + "\"");
                 MessageBoxManager.Yes = "中斷";
                 MessageBoxManager.No = "繼續";
                 // Register relabels the message box buttons until Unregister, so the two calls
@@ -3248,7 +3248,7 @@ namespace ConvertParser
                 System.Text.Encoding encode = DalvaTec.Util.CharacterUtil.GetEncodeType(orgPath);
                 File.WriteAllText(saveHtmlPath, htmlDoc.DocumentNode.InnerHtml, encode);
                 _logger.Info("TTC檢核發現文件內容填寫錯誤");
-                System.Diagnostics.Process.Start(saveHtmlPath);
+                System.Diagnostics.Process.Start("xdg-open", "\"" + saveHtmlPath + "\"");
                 ErrorWin w = new ErrorWin("ER10030157", msg);
                 w.ShowDialog();
                 throw new Exception("NewErrorWin");
@@ -3761,7 +3761,7 @@ namespace ConvertParser
 
             File.WriteAllText(saveHtmlPath, CheckHtml.DocumentNode.InnerHtml, encode);
             _logger.Info(ErrorMsg);
-            System.Diagnostics.Process.Start(saveHtmlPath);
+            System.Diagnostics.Process.Start("xdg-open", "\"" + saveHtmlPath + "\"");
 
             // The code depends on the mix: image and field-name formatting together give
             // ER10050004, field names alone ER10050003, and images alone ER10050001. The combined

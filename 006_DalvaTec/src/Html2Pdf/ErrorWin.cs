@@ -49,7 +49,7 @@ namespace DalvaTec.Html2Pdf
             this.txtMsg.SetBounds(10, 10, 500, 220);
             this.lnkSetting.SetBounds(10, 236, 300, 20);
             this.lnkSetting.Visible = false;
-            this.lnkSetting.LinkClicked += (s, e) => { if (lnkSetting.Tag != null) Process.Start((string)lnkSetting.Tag); };
+            this.lnkSetting.LinkClicked += (s, e) => { if (lnkSetting.Tag != null) Process.Start("xdg-open", "\"" + (string)lnkSetting.Tag + "\""); };
             this.btnYes.Text = "是";
             this.btnYes.DialogResult = DialogResult.Yes;
             this.btnYes.SetBounds(330, 262, 80, 28);

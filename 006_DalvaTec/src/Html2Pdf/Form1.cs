@@ -94,7 +94,7 @@ namespace HTML2PDF
 
         private void LinkLabel1_LinkClicked(object sender, global::System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
         {
-            Process.Start("http://www.bluefield.example");
+            Process.Start("xdg-open", "\"http://www.bluefield.example\"");
         }
 
         private string pdfFileLocation, url;

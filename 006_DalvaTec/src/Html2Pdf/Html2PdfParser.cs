@@ -57,6 +57,8 @@ namespace DalvaTec.Html2Pdf
             }
             // 字型一律用中文字型，Word 指定的字型在這台機器上沒有
             html = Regex.Replace(html, "font-family:[^;\"']*|face=\"[^\"]*\"", "");
+            // head 裡的 title 不是內文
+            html = Regex.Replace(html, "<title>.*?</title>", "", RegexOptions.Singleline | RegexOptions.IgnoreCase);
             if (!FontFactory.IsRegistered("cjk"))
             {
                 FontFactory.Register(FontPath, "cjk");

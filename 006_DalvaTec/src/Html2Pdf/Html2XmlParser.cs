@@ -491,7 +491,7 @@ namespace DalvaTec.Html2Pdf
                 System.IO.File.WriteAllText(tmppath, doc.DocumentNode.InnerHtml, chartType);
 
                 string spath = "\"" + tmppath + "\"";
-                System.Diagnostics.Process.Start(spath);
+                System.Diagnostics.Process.Start("xdg-open", spath);
 
                 throw new MyException("ER10030154");
             }
@@ -545,7 +545,7 @@ namespace DalvaTec.Html2Pdf
 
                 System.IO.File.WriteAllText(tmppath, doc.DocumentNode.InnerHtml, code);
                 _logger.Info("檔案有部分圖片使用「圖片格式」>>「旋轉」或是「垂直翻轉」、「水平翻轉」，為避免取圖圖片與PDF畫面比對不相同。");
-                System.Diagnostics.Process.Start(tmppath);
+                System.Diagnostics.Process.Start("xdg-open", "\"" + tmppath + "\"");
 
                throw new MainForm.MyException("ER10020010");
             }
@@ -592,7 +592,7 @@ namespace DalvaTec.Html2Pdf
 
                 System.IO.File.WriteAllText(tmppath, doc.DocumentNode.InnerHtml, code);
                 _logger.Info(ErrorMsg);
-                System.Diagnostics.Process.Start(tmppath);
+                System.Diagnostics.Process.Start("xdg-open", "\"" + tmppath + "\"");
 
                throw new MainForm.MyException("ER10020004");
             }
@@ -703,7 +703,7 @@ namespace DalvaTec.Html2Pdf
 
             System.IO.File.WriteAllText(tmppath, htmlDoc.DocumentNode.InnerHtml, code);
             _logger.Info(ErrorMsg);
-            System.Diagnostics.Process.Start(tmppath);
+            System.Diagnostics.Process.Start("xdg-open", "\"" + tmppath + "\"");
 
             throw new MainForm.MyException(ErrorCode);
         }
@@ -805,7 +805,7 @@ namespace DalvaTec.Html2Pdf
                 System.IO.File.WriteAllText(tmppath, doc.DocumentNode.InnerHtml, chartType);
                 _logger.Info("檔案有使用字體'font-family:Symbol'，為避免pdf顯示與htm不相同故阻擋使用此字體編輯。");
 
-                System.Diagnostics.Process.Start(tmppath);
+                System.Diagnostics.Process.Start("xdg-open", "\"" + tmppath + "\"");
 
                 // Thrown before the allowed-font prompt, so a document that uses the Symbol font
                 // never reaches the prompt.
@@ -818,7 +818,7 @@ namespace DalvaTec.Html2Pdf
                 System.IO.File.Copy(path, tmppath, true);
                 System.IO.File.WriteAllText(tmppath, doc.DocumentNode.InnerHtml, chartType);
                 string spath = "\"" + tmppath + "\"";
-                System.Diagnostics.Process.Start(spath);
+                System.Diagnostics.Process.Start("xdg-open", spath);
 
                 // Yes is relabelled 中斷 and No 繼續, only for this one dialog. Yes aborts with an
                 // empty message. No deletes the marked copy, and the conversion goes on.
@@ -1518,7 +1518,7 @@ namespace DalvaTec.Html2Pdf
                             System.IO.File.WriteAllText(tmppath, htmlDoc.DocumentNode.InnerHtml, ecode);
 
                             _logger.Info(ErrorMsg);
-                            System.Diagnostics.Process.Start(tmppath);
+                            System.Diagnostics.Process.Start("xdg-open", "\"" + tmppath + "\"");
 
                             throw new MainForm.MyException("ER10020005");
                         }
@@ -1755,7 +1755,7 @@ namespace DalvaTec.Html2Pdf
 
                 System.IO.File.WriteAllText(tmppath, doc.DocumentNode.InnerHtml, code);
                 _logger.Info("圖片含有word的「版面配置」>>「文繞圖」的樣式，請改選「與文字排列」，以避免造成PDF與XML組成時文字圖片順序顯示錯誤。");
-                System.Diagnostics.Process.Start(tmppath);
+                System.Diagnostics.Process.Start("xdg-open", "\"" + tmppath + "\"");
 
                 throw new MainForm.MyException("ER10020011");
             }
@@ -2751,14 +2751,14 @@ namespace DalvaTec.Html2Pdf
                 strxml = strxml.Replace(ErrorWord, "<font color=\"Red\"  size=\"10\">含有無法識別字元，請刪除</font>");
                 tmppath = htmlpath.Substring(0, htmlpath.ToLower().LastIndexOf(".htm")) + "_TTC.htm";
                 System.IO.File.WriteAllText(tmppath, strxml, System.Text.Encoding.UTF8);
-                Process.Start(tmppath);
+                Process.Start("xdg-open", "\"" + tmppath + "\"");
                 throw new MyException("ER10020008");
             }
             // Returns instead of throwing; the caller uses the returned code as its message.
             strxml = strxml.Insert(errorpos, "\\><font color=\"Red\"  size=\"10\">含有無法識別字元，請刪除</font>");
             tmppath = htmlpath.Substring(0, htmlpath.ToLower().LastIndexOf(".htm")) + "_TTC.htm";
             System.IO.File.WriteAllText(tmppath, strxml, System.Text.Encoding.UTF8);
-            Process.Start(tmppath);
+            Process.Start("xdg-open", "\"" + tmppath + "\"");
             return "ER10020008";
         }
         /// <summary>
@@ -4186,7 +4186,7 @@ namespace DalvaTec.Html2Pdf
 
                 System.IO.File.WriteAllText(tmppath, doc.DocumentNode.InnerHtml, code);
                 _logger.Info("文件內容含有word的「功能變數」，請移除「功能變數」後再轉檔!!");
-                System.Diagnostics.Process.Start(tmppath);
+                System.Diagnostics.Process.Start("xdg-open", "\"" + tmppath + "\"");
 
                 throw new MainForm.MyException("ER10030155");
             }

@@ -612,7 +612,7 @@ namespace DalvaTec.Html2Pdf
 
                 _logger.Info("檔案有部分圖片使用「圖片格式」>>「旋轉」或是「垂直翻轉」、「水平翻轉」，為避免取圖圖片與PDF畫面比對不相同。");
 
-                Process.Start(newpath);
+                Process.Start("xdg-open", "\"" + newpath + "\"");
             }
 
             //v2.4.11 記憶體暫存區管理
@@ -1192,7 +1192,7 @@ namespace DalvaTec.Html2Pdf
 
             _logger.Info(showtxt);
 
-            Process.Start(newpath);
+            Process.Start("xdg-open", "\"" + newpath + "\"");
 
             // ErrorCode says which check failed. It is empty only if both flags are false, which
             // CheckFont never passes.
@@ -1577,7 +1577,7 @@ namespace DalvaTec.Html2Pdf
                             File.Copy(path, newpath, true);
                             File.WriteAllText(newpath, htmlDoc.DocumentNode.InnerHtml, encode);
                             _logger.Info(showtxt);
-                            Process.Start(newpath);
+                            Process.Start("xdg-open", "\"" + newpath + "\"");
                             throw new MainForm.MyException("ER10050006");
                         }
                 }
@@ -2385,7 +2385,7 @@ namespace DalvaTec.Html2Pdf
                 strxml = strxml.Replace(str, "<font color=\"Red\"  size=\"10\">含有無法識別字元，請刪除</font>");
                 strNew = htmlpath.Substring(0, htmlpath.ToLower().LastIndexOf(".htm")) + "_TTC.htm";
                 System.IO.File.WriteAllText(strNew, strxml, System.Text.Encoding.UTF8);
-                Process.Start(strNew);
+                Process.Start("xdg-open", "\"" + strNew + "\"");
                 throw new MyException("ER10050007");
             }
 
@@ -2393,7 +2393,7 @@ namespace DalvaTec.Html2Pdf
             strxml = strxml.Insert(vXMLpos, "\\><font color=\"Red\"  size=\"10\">含有無法識別字元，請刪除</font>");
             strNew = htmlpath.Substring(0, htmlpath.ToLower().LastIndexOf(".htm")) + "_TTC.htm";
             System.IO.File.WriteAllText(strNew, strxml, System.Text.Encoding.UTF8);
-            Process.Start(strNew);
+            Process.Start("xdg-open", "\"" + strNew + "\"");
 
             return "ER10050007";
         }

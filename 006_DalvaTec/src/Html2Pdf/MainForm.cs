@@ -126,7 +126,7 @@ namespace DalvaTec.Html2Pdf
         private void imgEmail_Click(object sender, EventArgs e)
         {
             // In the body, %0A encodes a line break between the contact fields.
-            Process.Start("mailto:service@helpdesk.example?subject=[HTML2PDF]請協助相關問題&body=[連絡人]%0A[連絡電話]%0A[作業系統] Windows XP / Windows Vista / Windows 7 %0A[問題說明]");
+            Process.Start("xdg-open", "\"mailto:service@helpdesk.example?subject=[HTML2PDF]請協助相關問題&body=[連絡人]%0A[連絡電話]%0A[作業系統] Windows XP / Windows Vista / Windows 7 %0A[問題說明]\"");
         }
 
         private void MouseStyle_Hand(object sender, EventArgs e)

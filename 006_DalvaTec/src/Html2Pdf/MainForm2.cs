@@ -541,10 +541,9 @@ namespace DalvaTec.Html2Pdf
         //開啟所在資料夾
         private void btnOpenFolder_Click(object sender, EventArgs e)
         {
-            // /select opens the containing folder with the file highlighted. The quotes keep paths
-            // with spaces intact.
-            string argument = @"/select, " + "\"" + this.txtFilePath.Text + "\"";
-            Process.Start("explorer.exe", argument);
+            // xdg-open opens the containing folder. The quotes keep paths with spaces intact.
+            string argument = "\"" + Path.GetDirectoryName(this.txtFilePath.Text) + "\"";
+            Process.Start("xdg-open", argument);
 
         }
         //開啟MSO開啟HTML檔案
@@ -661,7 +660,7 @@ namespace DalvaTec.Html2Pdf
         private void imgEmail_Click(object sender, EventArgs e)
         {
             // %0A encodes the line breaks between the body fields.
-            Process.Start("mailto:eservice@helpdesk.example?subject=[HTML2PDF]請協助相關問題&body=[連絡人]%0A[連絡電話]%0A[作業系統] Windows XP / Windows Vista / Windows 7 %0A[問題說明]");
+            Process.Start("xdg-open", "\"mailto:eservice@helpdesk.example?subject=[HTML2PDF]請協助相關問題&body=[連絡人]%0A[連絡電話]%0A[作業系統] Windows XP / Windows Vista / Windows 7 %0A[問題說明]\"");
         }
         /// <summary>
         /// 結束該表單寫入狀態 更換為1

@@ -131,10 +131,10 @@ namespace DalvaTec.UI
 
         private void btnOpenFolder_Click(object sender, EventArgs e)
         {
-            // "/select," makes Explorer open the containing folder with the file highlighted. The
-            // quotes keep paths with spaces in one argument.
-            string argument = "/select, \"" + this.txtFilePath.Text + "\"";
-            System.Diagnostics.Process.Start("explorer.exe", argument);
+            // xdg-open opens the containing folder. The quotes keep paths with spaces in one
+            // argument.
+            string argument = "\"" + System.IO.Path.GetDirectoryName(this.txtFilePath.Text) + "\"";
+            System.Diagnostics.Process.Start("xdg-open", argument);
         }
 
         private void btnOpenMSO_Click(object sender, EventArgs e)
