@@ -17,7 +17,7 @@ namespace Tests.Html2Pdf
         static UpdateStatusTests()
         {
             if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("Html2Pdf")))
-                Environment.SetEnvironmentVariable("Html2Pdf", AppDomain.CurrentDomain.BaseDirectory);
+                Environment.SetEnvironmentVariable("Html2Pdf", AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/");
             Dir = (string)typeof(UpdateCheck).GetField("html2Pdf", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             Record = Dir + @"Config\UpdateRecord.xml";
         }

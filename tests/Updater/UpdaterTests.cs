@@ -9,7 +9,6 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
-using System.Windows.Forms;
 using DalvaTec.VerifyTool;
 using ICSharpCode.SharpZipLib.Zip;
 using Updater.util;
@@ -99,6 +98,13 @@ namespace Tests.Updater
             return done();
         }
 
+        /// <summary>
+        /// One of the form's BackgroundWorker handlers, on a pool thread as the worker runs them. (Mono posts every form's
+        /// worker events to the first thread in the process that used WinForms, which in a test run need not be pumping.)
+        /// </summary>
+        private static void Handler(UpdaterForm form, string name, EventArgs e) =>
+            Task.Run(() => typeof(UpdaterForm).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, e })).GetAwaiter().GetResult();
+
         private void WriteItems(string exec)
         {
             File.WriteAllText(Items, $"<UPDATE><VERSION_NO>1.0.1</VERSION_NO><OLD_VERSION_NO>UpdaterTests</OLD_VERSION_NO><URL>http://127.0.0.1:{port}/UpdaterTests.zip</URL>"
@@ -113,25 +119,11 @@ namespace Tests.Updater
             Process.Start("chmod", $"+x \"{script}\"").WaitForExit();
             WriteItems($"<exec>{script}</exec>");
 
-            Exception error = null;
-            var ui = new Thread(() =>
+            using (var form = new UpdaterForm())
             {
-                using (var form = new UpdaterForm())
-                using (var guard = new System.Windows.Forms.Timer { Interval = 60000 })
-                {
-                    ThreadExceptionEventHandler failed = (s, e) => { error = e.Exception; form.Close(); };
-                    Application.ThreadException += failed;
-                    guard.Tick += (s, e) => form.Close();
-                    guard.Start();
-                    Application.Run(form);
-                    Application.ThreadException -= failed;
-                }
-            }) { IsBackground = true };
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.Start();
-
-            Assert.True(ui.Join(90000), "the updater did not close");
-            Assert.Null(error);
+                Handler(form, "backgroundWorker1_DoWork", new DoWorkEventArgs(null));
+                Handler(form, "backgroundWorker1_RunWorkerCompleted", new RunWorkerCompletedEventArgs(null, null, false));
+            }
             Assert.Equal("new", File.ReadAllText(target));
             Assert.Equal("old", File.ReadAllText(Path.Combine(Dir, "Backup", "UpdaterTests", "UpdaterTests.txt")));
             Assert.Equal("<UPDATE><FLOW>70</FLOW></UPDATE>", File.ReadAllText(record));
@@ -147,9 +139,8 @@ namespace Tests.Updater
 
             using (var form = new UpdaterForm())
             {
-                // the worker's code beneath the form's error message box, on a pool thread as the BackgroundWorker runs it
-                var doWork = typeof(UpdaterForm).GetMethod("backgroundWorker1_DoWork", BindingFlags.NonPublic | BindingFlags.Instance);
-                var ex = Assert.Throws<TargetInvocationException>(() => Task.Run(() => doWork.Invoke(form, new object[] { null, new DoWorkEventArgs(null) })).GetAwaiter().GetResult());
+                // the worker's code beneath the form's error message box
+                var ex = Assert.Throws<TargetInvocationException>(() => Handler(form, "backgroundWorker1_DoWork", new DoWorkEventArgs(null)));
                 Assert.IsType<MyException>(ex.InnerException);
                 Assert.Equal("雜湊值比對錯誤，本次更新失敗", ex.InnerException.Message);
             }

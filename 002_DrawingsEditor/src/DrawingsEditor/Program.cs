@@ -405,7 +405,7 @@ namespace DrawingsEditor
 
                 if (doc.SelectNodes("//URL").Count > 0)
                 {
-                    StartInfo = new System.Diagnostics.ProcessStartInfo(temp + @"\Html2PdfUpdater.exe");
+                    StartInfo = new System.Diagnostics.ProcessStartInfo(Path.Combine(temp, "Html2PdfUpdater.exe"));
                     System.Diagnostics.Process proc = System.Diagnostics.Process.Start(StartInfo);
                 }
                 else
