@@ -30,10 +30,7 @@ namespace Tests.Conversion
 
         static ConversionTests()
         {
-            // the installed program's BaseDirectory ends in a separator (code adds "config.xml" to it)
-            if (!AppDomain.CurrentDomain.BaseDirectory.EndsWith("/"))
-                ((AppDomainSetup)typeof(AppDomain).GetProperty("SetupInformationNoCopy", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .GetValue(AppDomain.CurrentDomain)).ApplicationBase = AppDomain.CurrentDomain.BaseDirectory + "/";
+            TestSupport.InstallBase();
             // Program.Main makes the progress log folder the large-file path writes to
             Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory + "DetailedLogs");
             // xdg-open stand-in that records the file the converter opens for the user
@@ -45,12 +42,7 @@ namespace Tests.Conversion
 
         public ConversionTests()
         {
-            foreach (string f in Directory.GetFiles(Data, "*", SearchOption.AllDirectories))
-            {
-                string to = Path.Combine(dir, f.Substring(Data.Length + 1));
-                Directory.CreateDirectory(Path.GetDirectoryName(to));
-                File.Copy(f, to);
-            }
+            TestSupport.CopyTree(Data, dir);
         }
 
         public void Dispose()
@@ -59,25 +51,7 @@ namespace Tests.Conversion
         }
 
         /// <summary>Runs the action, closing each message box and ErrorWin it opens (ErrorWin answers No); returns their texts.</summary>
-        private static List<string> Closing(Action action)
-        {
-            var texts = new List<string>();
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
-                {
-                    FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                    FieldInfo box = typeof(ErrorWin).GetField("txtMsg", BindingFlags.NonPublic | BindingFlags.Instance);
-                    texts.Add(text != null ? (string)text.GetValue(f) : f is ErrorWin ? ((RichTextBox)box.GetValue(f)).Text : f.Text);
-                    f.Close();
-                }
-            };
-            timer.Start();
-            try { action(); }
-            finally { timer.Dispose(); }
-            return texts;
-        }
+        private static List<string> Closing(Action action) => TestSupport.Answering(DialogResult.No, action);
 
         private static string Info(string pdf, string key)
         {

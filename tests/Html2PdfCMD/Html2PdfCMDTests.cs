@@ -24,12 +24,7 @@ namespace Tests.Html2PdfCMD
 
         public Html2PdfCMDTests()
         {
-            foreach (string f in Directory.GetFiles(Data, "*", SearchOption.AllDirectories))
-            {
-                string to = Path.Combine(dir, f.Substring(Data.Length + 1));
-                Directory.CreateDirectory(Path.GetDirectoryName(to));
-                File.Copy(f, to);
-            }
+            TestSupport.CopyTree(Data, dir);
             // xdg-open stand-in that records the files show=1 opens
             File.WriteAllText(Path.Combine(dir, "xdg-open"), "#!/bin/sh\nprintf '%s\\n' \"$1\" >> \"$(dirname \"$0\")/opened\"\n");
             Process.Start("chmod", "+x \"" + Path.Combine(dir, "xdg-open") + "\"").WaitForExit();

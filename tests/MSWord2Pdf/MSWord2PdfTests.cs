@@ -23,12 +23,7 @@ namespace Tests.MSWord2Pdf
 
         public MSWord2PdfTests()
         {
-            foreach (string f in Directory.GetFiles(Data, "*", SearchOption.AllDirectories))
-            {
-                string to = Path.Combine(dir, f.Substring(Data.Length + 1));
-                Directory.CreateDirectory(Path.GetDirectoryName(to));
-                File.Copy(f, to);
-            }
+            TestSupport.CopyTree(Data, dir);
         }
 
         public void Dispose()

@@ -34,10 +34,7 @@ namespace Tests.Startup
 
         static StartupTests()
         {
-            // xunit under mono sets the test domain's base without the trailing separator that an installed program's
-            // base has and that the code's BaseDirectory + "config.xml" paths need.
-            var setup = (AppDomainSetup)typeof(AppDomain).GetProperty("SetupInformationNoCopy", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(AppDomain.CurrentDomain);
-            if (setup != null && !setup.ApplicationBase.EndsWith("/")) setup.ApplicationBase += "/";
+            TestSupport.InstallBase();
             Base = AppDomain.CurrentDomain.BaseDirectory;
             Kept = new[] { Base + "config.xml", Base + "product.xml", Path.Combine(Base, "Config", "UpdateRecord.xml") };
             if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("Html2Pdf")))

@@ -32,10 +32,7 @@ namespace Tests.Validator
 
         static ValidatorTests()
         {
-            // the installed program's BaseDirectory ends in a separator (the code adds "MessageCode.txt" etc. to it)
-            if (!AppDomain.CurrentDomain.BaseDirectory.EndsWith("/"))
-                ((AppDomainSetup)typeof(AppDomain).GetProperty("SetupInformationNoCopy", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .GetValue(AppDomain.CurrentDomain)).ApplicationBase = AppDomain.CurrentDomain.BaseDirectory + "/";
+            TestSupport.InstallBase();
             // xdg-open stand-in that records what the converter opens for the user
             Directory.CreateDirectory(Opened);
             File.WriteAllText(Path.Combine(Opened, "xdg-open"), "#!/bin/sh\nprintf '%s\\n' \"$1\" >> '" + Opened + "/log'\n");
@@ -45,12 +42,7 @@ namespace Tests.Validator
 
         public ValidatorTests()
         {
-            foreach (string f in Directory.GetFiles(Data, "*", SearchOption.AllDirectories))
-            {
-                string to = Path.Combine(dir, f.Substring(Data.Length + 1));
-                Directory.CreateDirectory(Path.GetDirectoryName(to));
-                File.Copy(f, to);
-            }
+            TestSupport.CopyTree(Data, dir);
         }
 
         public void Dispose()
@@ -73,34 +65,13 @@ namespace Tests.Validator
             return Validate("<contact>" + string.Format(Applicant, nameType, id, twName) + "</contact>", "基本資料.xml", out result);
         }
 
-        /// <summary>Runs the action, answering each modal window it opens (ErrorWin with <paramref name="answer"/>); returns their texts.</summary>
-        private static List<string> Answering(DialogResult answer, Action action)
-        {
-            var texts = new List<string>();
-            var timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
-                {
-                    FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                    FieldInfo box = typeof(ErrorWin).GetField("txtMsg", BindingFlags.NonPublic | BindingFlags.Instance);
-                    texts.Add(text != null ? (string)text.GetValue(f) : f is ErrorWin ? ((RichTextBox)box.GetValue(f)).Text : f.Text);
-                    if (f is ErrorWin) f.DialogResult = answer; else f.Close();
-                }
-            };
-            timer.Start();
-            try { action(); }
-            finally { timer.Dispose(); }
-            return texts;
-        }
-
         /// <summary>Converts the page as ConvertPanel does for a single form.</summary>
         private static List<string> Convert(string html, string formType, string formName, DialogResult answer = DialogResult.No)
         {
             var c = new ConvertHTML2PDF();
             c.setFormType(formType);
             c.setConvertData(html, formName, false);
-            return Answering(answer, c.convertSingleFile);
+            return TestSupport.Answering(answer, c.convertSingleFile);
         }
 
         /// <summary>The last file the converter handed to xdg-open whose path matches <paramref name="pattern"/> (the stand-in writes it a moment later).</summary>
