@@ -29,7 +29,7 @@ namespace UpdateRollCheck
                     // Strips the server prefix so only the relative path is sent, then URL-encodes
                     // it because it travels as a query-string value.
                     var sPathName = System.Web.HttpUtility.UrlEncode(sURI.ToString().Replace("https://downloads.portal.example/", ""));
-                    string url = ServerUrl(string.Format("https://downloads.portal.example/S040/Download045File?func=checkOne&path={0}", sPathName));
+                    string url = DalvaTec.Util.Config.ServerUrl(string.Format("https://downloads.portal.example/S040/Download045File?func=checkOne&path={0}", sPathName));
                     sHashCode = client.DownloadString(url);
                     // The server reports failure in the response body, so any reply containing
                     // "ERROR" is treated as no hash and logged.
@@ -49,13 +49,6 @@ namespace UpdateRollCheck
             }
 
             return sHashCode;
-        }
-
-        /// <summary>The address with its scheme and host replaced by the UpdateServerUrl setting; unchanged when that is empty.</summary>
-        public static string ServerUrl(string url)
-        {
-            string server = Config.getConfigInfo("UpdateServerUrl");
-            return server == "" ? url : server.TrimEnd('/') + url.Substring(url.IndexOf('/', 8));
         }
 
         /// <summary>

@@ -458,7 +458,7 @@ namespace UpdateRollCheck
 
         private void logUploadVersion(int type, string identifyId)
         {
-            String url = Common.ServerUrl("https://updates.example/S045/UpdateVersionLogServlet");
+            String url = DalvaTec.Util.Config.ServerUrl("https://updates.example/S045/UpdateVersionLogServlet");
             String requestUrl = "";
             String logInfo = "";
             String byHand = "";

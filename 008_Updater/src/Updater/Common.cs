@@ -31,7 +31,7 @@ namespace Updater
 
                     string path = HttpUtility.UrlEncode(sURI.ToString().Replace("https://portal.example/", ""));
 
-                    serverHashCode = client.DownloadString(ServerUrl(string.Format("https://portal.example/S040/Download045File?func=checkOne&path={0}", path)));
+                    serverHashCode = client.DownloadString(DalvaTec.Util.Config.ServerUrl(string.Format("https://portal.example/S040/Download045File?func=checkOne&path={0}", path)));
                     // A valid hash is hex text, so any reply containing "ERROR" is taken as a
                     // failure message.
                     if (serverHashCode.IndexOf("ERROR") >= 0)
@@ -46,13 +46,6 @@ namespace Updater
                 _logger.Error("無法取得server的HashCode!" + ex.StackTrace);
             }
             return serverHashCode;
-        }
-
-        /// <summary>The address with its scheme and host replaced by the UpdateServerUrl setting; unchanged when that is empty.</summary>
-        public static string ServerUrl(string url)
-        {
-            string server = Config.getConfigInfo("UpdateServerUrl");
-            return server == "" ? url : server.TrimEnd('/') + url.Substring(url.IndexOf('/', 8));
         }
 
         /// <summary>

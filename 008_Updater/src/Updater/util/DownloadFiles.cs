@@ -167,7 +167,7 @@ namespace Updater.util
         /// </summary>
         public static void logUploadVersion(int type, string identifyId, string UpdateWay)
         {
-            string url = Common.ServerUrl("https://portal.example/S045/UpdateVersionLogServlet");
+            string url = DalvaTec.Util.Config.ServerUrl("https://portal.example/S045/UpdateVersionLogServlet");
 
             string callUrl = "";
             string typeText = ""; //作業描述
