@@ -32,8 +32,7 @@ public class FmDrawingsValid : Form
         foreach (HtmlNode tr in rows)
         {
             HtmlNode td = tr.SelectSingleNode("td");
-            string msg = HtmlEntity.DeEntitize(td.InnerHtml.Replace("<br/>", "\n").Replace("<br>", "\n"));
-            msg = HtmlEntity.DeEntitize(HtmlNode.CreateNode("<span>" + msg + "</span>").InnerText).Trim();
+            string msg = HtmlEntity.DeEntitize(HtmlNode.CreateNode("<span>" + td.InnerHtml.Replace("<br/>", "\n").Replace("<br>", "\n") + "</span>").InnerText).Trim();
             HtmlNode img = tr.SelectSingleNode(".//img");
             Image thumb = null;
             string src = img == null ? null : img.GetAttributeValue("src", null);
