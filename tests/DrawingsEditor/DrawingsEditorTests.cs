@@ -118,7 +118,7 @@ namespace Tests.DrawingsEditor
         [Fact]
         public void ExportHtml_WritesTheLabelledPageWithHeadingAndCopiesTheImages()
         {
-            Select("TW-0001[圖1].jpg", "[圖2]TW-0001.tif");
+            Select("TW-0001[圖1].jpg", "[圖2]TW-0001.tif", "TW-0007[圖3]square.jpg");
             Control<GroupBox>("groupBoxSelType").Controls.OfType<RadioButton>().Single(r => r.Text == "設計").Checked = true;
             string html = Path.Combine(dir, "draw.htm");
             typeof(FmDrawingsEditor).GetField("htmlFullName", Any).SetValue(ed, html);
@@ -132,6 +132,8 @@ namespace Tests.DrawingsEditor
             // the wide image is shrunk to the 676 px page width; the small one keeps its size
             Assert.Contains(@"<img src=""image/TW-0001[圖1].jpg"" name=""【圖1】"" alt=""【圖1】""  width=""675"" height=""149"" />", page);
             Assert.Contains(@"width=""40"" height=""30""", page);
+            // a square one overshoots the width limit more, so it is shrunk to that width too
+            Assert.Contains(@"alt=""【圖3】""  width=""675"" height=""675"" />", page);
             Assert.True(page.IndexOf(">【圖1】</font>") < page.IndexOf(">【圖2】</font>"));
             Assert.True(File.Exists(Path.Combine(dir, "image", "[圖2]TW-0001.tif")));
         }

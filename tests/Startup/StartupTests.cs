@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -8,6 +9,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
+using DalvaTec;
 using DalvaTec.Html2Pdf;
 using DalvaTec.Util;
 using DalvaTec.util;
@@ -36,7 +38,7 @@ namespace Tests.Startup
         {
             TestSupport.InstallBase();
             Base = AppDomain.CurrentDomain.BaseDirectory;
-            Kept = new[] { Base + "config.xml", Base + "product.xml", Path.Combine(Base, "Config", "UpdateRecord.xml") };
+            Kept = new[] { Base + "config.xml", Base + "product.xml", Path.Combine(Base, "Config", "UpdateRecord.xml"), Base + "NewsList.xml" };
             if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("Html2Pdf")))
                 Environment.SetEnvironmentVariable("Html2Pdf", Base);
             Dir = (string)typeof(UpdateCheck).GetField("html2Pdf", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
@@ -177,6 +179,38 @@ namespace Tests.Startup
             Assert.Equal("true", node.GetAttribute("isEncrypt"));
             Assert.NotEqual("p@ss 密碼", node.InnerText);
             Assert.Equal("p@ss 密碼", Config.getConfigInfo("ProxySettingPassword"));
+        }
+
+        /// <summary>Builds MainForm; answers each news window it opens with 確定, ticking 不再顯示此公告資訊 on the first when asked. Returns their titles.</summary>
+        static List<string> NewsShownAtStart(bool hideFirst)
+        {
+            const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Instance;
+            var titles = new List<string>();
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (CheckNewsListForm f in Application.OpenForms.OfType<CheckNewsListForm>().Where(f => f.Modal).ToArray())
+                {
+                    titles.Add(((RichTextBox)typeof(CheckNewsListForm).GetField("MsgTextBox", Any).GetValue(f)).Text);
+                    ((CheckBox)typeof(CheckNewsListForm).GetField("CKCancelShowNews", Any).GetValue(f)).Checked = hideFirst && titles.Count == 1;
+                    ((Button)typeof(CheckNewsListForm).GetField("buttonno", Any).GetValue(f)).PerformClick();
+                }
+            };
+            timer.Start();
+            try { new MainForm().Dispose(); }
+            finally { timer.Dispose(); }
+            return titles;
+        }
+
+        [Fact]
+        public void News_EachShownAtStart_OneDismissedStaysHidden()
+        {
+            string item = "<News><TITLE>{0}</TITLE><POST_TIME_S>202612010000</POST_TIME_S><POST_TIME_E>209912312359</POST_TIME_E><POST_TYPE>3</POST_TYPE></News>";
+            Write("news.xml", "<NEWSLIST createtime=\"20261210090000\">" + string.Format(item, "系統維護公告") + string.Format(item, "新版轉檔工具上線") + "</NEWSLIST>");
+            File.Delete(Base + "NewsList.xml");
+
+            Assert.Equal(new[] { "系統維護公告", "新版轉檔工具上線" }, NewsShownAtStart(true));
+            Assert.Equal(new[] { "新版轉檔工具上線" }, NewsShownAtStart(false));
         }
 
         [Fact]

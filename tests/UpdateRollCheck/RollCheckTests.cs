@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Text;
 using System.Threading;
 using DalvaTec.util;
@@ -159,6 +160,19 @@ namespace Tests.UpdateRollCheck
             Assert.Equal(1, Served("checkOne"));
             Assert.Equal(0, Served("GET /" + Package));
             Assert.Equal("<UPDATE><FLOW>30</FLOW></UPDATE>", Flow());
+        }
+
+        [Fact]
+        public void Yes_ProcessEndedDuringTheWalk_KillProcessLogsAndGoesOn()
+        {
+            UpdateFolder.CopyToTemp(Queued("2"));
+            var ended = Process.Start(new ProcessStartInfo("true") { UseShellExecute = false });
+            ended.WaitForExit();
+            var type = typeof(global::UpdateRollCheck.UpdateRollCheck);
+            object check = FormatterServices.GetUninitializedObject(type);
+            type.GetField("tempPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(check, temp);
+
+            type.GetMethod("KillProcess", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(check, new object[] { ended });
         }
     }
 }

@@ -566,7 +566,7 @@ namespace DrawingsEditor
                         // shrunk; images inside both limits keep their size. E.g. 1560 high × 1000
                         // wide: overshoots 780 and 324, so height is chosen.
                         float size = (height - 780) >= (orgWidth - 676) ? height : orgWidth;//超出規格的大小
-                        float scale = height == size ? 780 : 676;//標準
+                        float scale = (height - 780) >= (orgWidth - 676) ? 780 : 676;//標準
                         // Shrinks by 0.1% per step, keeping the aspect ratio. For 1560 × 1000 that
                         // is about 693 steps, ending near 780 × 500.
                         while (size > scale)

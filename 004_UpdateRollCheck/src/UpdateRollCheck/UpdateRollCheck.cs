@@ -590,7 +590,7 @@ namespace UpdateRollCheck
             }
             catch (Exception ex)
             {
-                _logger.Error(string.Format("[更新FLOW]_關閉[{0}]出現錯誤。ERROR：{1}", p1.ProcessName, ex.Message));
+                _logger.Error(string.Format("[更新FLOW]_關閉[{0}]出現錯誤。ERROR：{1}", p1.Id, ex.Message));
                 
             }
         }

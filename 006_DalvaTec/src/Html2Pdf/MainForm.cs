@@ -364,12 +364,9 @@ namespace DalvaTec.Html2Pdf
             if (Global.isMsWord != true)
             {
                 CheckNewsListForm NewsForm = new CheckNewsListForm(NewsNode, CreateTime);
-                // Each announcement gets its own STA thread, because ShowDialog needs an STA
-                // message loop. This way the modal windows do not block the MainForm constructor
-                // that triggered them.
-                Thread t = new Thread(() => NewsForm.ShowDialog());
-                t.SetApartmentState(ApartmentState.STA);
-                t.Start();
+                // Each announcement opens as a modal dialog on the UI thread, one after another;
+                // the MainForm constructor that triggered them goes on when it is closed.
+                NewsForm.ShowDialog();
             }
         }
 
