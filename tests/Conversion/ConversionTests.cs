@@ -11,8 +11,6 @@ using System.Xml;
 using ConvertParser;
 using DalvaTec.Html2Pdf;
 using ICSharpCode.SharpZipLib.Zip;
-using UglyToad.PdfPig;
-using UglyToad.PdfPig.Tokens;
 using Xunit;
 
 namespace Tests.Conversion
@@ -53,20 +51,6 @@ namespace Tests.Conversion
         /// <summary>Runs the action, closing each message box and ErrorWin it opens (ErrorWin answers No); returns their texts.</summary>
         private static List<string> Closing(Action action) => TestSupport.Answering(DialogResult.No, action);
 
-        private static string Info(string pdf, string key)
-        {
-            using (PdfDocument doc = PdfDocument.Open(pdf))
-                return ((StringToken)doc.Information.DocumentInformationDictionary.Data[key]).Data;
-        }
-
-        /// <summary>The form XML GeneratePDF puts into the PDF (XmlData).</summary>
-        private static XmlDocument XmlData(string pdf)
-        {
-            var xml = new XmlDocument();
-            xml.LoadXml(Info(pdf, "XmlData"));
-            return xml;
-        }
-
         /// <summary>MainForm2's 執行轉檔: the form is found from the file, merged documents are cut into their parts.</summary>
         private static List<string> ConvertAsMainForm2(string html)
         {
@@ -102,7 +86,7 @@ namespace Tests.Conversion
             Assert.Empty(Closing(c.convertSingleFile));
 
             // ReName 1: "<html>_[<form>].pdf"
-            XmlDocument xml = XmlData(Path.Combine(dir, "utility-application_[新型專利申請書].pdf"));
+            XmlDocument xml = TestSupport.PdfXmlData(Path.Combine(dir, "utility-application_[新型專利申請書].pdf"));
             Assert.Equal("utility-application", xml.DocumentElement.Name);
             Assert.Equal("折疊式手機支架", xml.SelectSingleNode("/utility-application/utility-title-tw").InnerText);
             Assert.Equal("drawings.pdf", xml.SelectSingleNode("/utility-application/check-list/drawing02").InnerText);
@@ -118,11 +102,11 @@ namespace Tests.Conversion
 
             Assert.Equal(new[] { "轉檔成功!!!" }, Closing(c.convertWithBaseInf));
 
-            XmlDocument app = XmlData(Path.Combine(dir, "invention-application_APPLICATION.pdf"));
+            XmlDocument app = TestSupport.PdfXmlData(Path.Combine(dir, "invention-application_APPLICATION.pdf"));
             Assert.Equal("折疊式手機支架", app.SelectSingleNode("/invention-application/invention-title-tw").InnerText);
             // the base information part is named after the application's 【基本資料表】 entry
             Assert.Equal("contact.pdf", app.SelectSingleNode("//check-list/contact").InnerText);
-            XmlDocument contact = XmlData(Path.Combine(dir, "contact.pdf"));
+            XmlDocument contact = TestSupport.PdfXmlData(Path.Combine(dir, "contact.pdf"));
             Assert.Equal("A123456789", contact.SelectSingleNode("/contact/applicant/ap-tw-iid").InnerText);
             Assert.False(File.Exists(Path.Combine(dir, "invention-application_APPLICATION.htm")));
         }
@@ -132,14 +116,14 @@ namespace Tests.Conversion
         {
             Assert.Empty(ConvertAsMainForm2(Path.Combine(dir, "invention-specification.htm")));
 
-            Assert.Equal("invention-specification-abstract", XmlData(Path.Combine(dir, "invention-specification_ABSTRACT.pdf")).DocumentElement.Name);
-            XmlDocument description = XmlData(Path.Combine(dir, "invention-specification_DESCRIPTION.pdf"));
+            Assert.Equal("invention-specification-abstract", TestSupport.PdfXmlData(Path.Combine(dir, "invention-specification_ABSTRACT.pdf")).DocumentElement.Name);
+            XmlDocument description = TestSupport.PdfXmlData(Path.Combine(dir, "invention-specification_DESCRIPTION.pdf"));
             Assert.Equal("0003", description.SelectSingleNode("//disclosure/p/@general").Value);
-            Assert.Equal(2, XmlData(Path.Combine(dir, "invention-specification_CLAIMS.pdf")).SelectNodes("//claim01").Count);
+            Assert.Equal(2, TestSupport.PdfXmlData(Path.Combine(dir, "invention-specification_CLAIMS.pdf")).SelectNodes("//claim01").Count);
             string drawings = Path.Combine(dir, "invention-specification_DRAWINGS.pdf");
-            Assert.Equal("第1圖", XmlData(drawings).SelectSingleNode("//figure/@figure-labels").Value);
+            Assert.Equal("第1圖", TestSupport.PdfXmlData(drawings).SelectSingleNode("//figure/@figure-labels").Value);
             var images = new XmlDocument();
-            images.LoadXml(Info(drawings, "ImagesXml"));
+            images.LoadXml(TestSupport.PdfInfo(drawings, "ImagesXml"));
             Assert.Equal(File.ReadAllBytes(Path.Combine(dir, "invention-specification.files", "image001.jpg")),
                 Convert.FromBase64String(images.SelectSingleNode("/images/image[@fileName='image001.jpg']").InnerText));
         }
@@ -150,10 +134,10 @@ namespace Tests.Conversion
             Assert.Empty(ConvertAsMainForm2(Path.Combine(dir, "trademark-application.htm")));
 
             string pdf = Path.Combine(dir, "trademark-application_[商標註冊申請書].pdf");
-            XmlDocument xml = XmlData(pdf);
+            XmlDocument xml = TestSupport.PdfXmlData(pdf);
             Assert.Equal("咖啡；茶葉；餅乾", xml.SelectSingleNode("//goodsandservicelist/items").InnerText);
             Assert.Equal("image001.jpg", xml.SelectSingleNode("//cl-mark-representation/img/@file").Value);
-            Assert.Contains("fileName=\"image001.jpg\"", Info(pdf, "ImagesXml"));
+            Assert.Contains("fileName=\"image001.jpg\"", TestSupport.PdfInfo(pdf, "ImagesXml"));
         }
 
         [Fact]
@@ -183,7 +167,7 @@ namespace Tests.Conversion
 
             string pdf = Path.Combine(dir, "invention-specification_DRAWINGS.pdf");
             var big = new XmlDocument();
-            big.LoadXml(Info(pdf, "Big-fileXml"));
+            big.LoadXml(TestSupport.PdfInfo(pdf, "Big-fileXml"));
             using (var zip = new ZipFile(Path.Combine(dir, "invention-specification_DRAWINGS.zip")))
             {
                 zip.Password = Encoding.UTF8.GetString(Convert.FromBase64String(big.SelectSingleNode("//zip").InnerText));

@@ -6,8 +6,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using DrawingsEditor;
-using UglyToad.PdfPig;
-using UglyToad.PdfPig.Tokens;
 using Xunit;
 
 namespace Tests.DrawingsEditor
@@ -149,13 +147,9 @@ namespace Tests.DrawingsEditor
 
             Assert.Equal(new[] { "匯出成功!!!" }, Answering(() => Call("ExpPdf")));
 
-            using (PdfDocument doc = PdfDocument.Open(pdf))
-            {
-                var xml = new XmlDocument();
-                xml.LoadXml(((StringToken)doc.Information.DocumentInformationDictionary.Data["XmlData"]).Data);
-                Assert.Equal("invention-specification-drawings", xml.DocumentElement.Name);
-                Assert.Equal(new[] { "圖2", "圖1" }, xml.SelectNodes("//figure/@figure-labels").Cast<XmlNode>().Select(n => n.Value));
-            }
+            XmlDocument xml = TestSupport.PdfXmlData(pdf);
+            Assert.Equal("invention-specification-drawings", xml.DocumentElement.Name);
+            Assert.Equal(new[] { "圖2", "圖1" }, xml.SelectNodes("//figure/@figure-labels").Cast<XmlNode>().Select(n => n.Value));
         }
 
         [Fact]

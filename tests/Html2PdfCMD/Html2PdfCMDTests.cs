@@ -6,8 +6,6 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Xml;
-using UglyToad.PdfPig;
-using UglyToad.PdfPig.Tokens;
 using Xunit;
 
 namespace Tests.Html2PdfCMD
@@ -62,16 +60,6 @@ namespace Tests.Html2PdfCMD
 
         private string Form(string name) => Path.Combine(dir, name + ".htm");
 
-        private static XmlDocument XmlData(string pdf)
-        {
-            using (PdfDocument doc = PdfDocument.Open(pdf))
-            {
-                var xml = new XmlDocument();
-                xml.LoadXml(((StringToken)doc.Information.DocumentInformationDictionary.Data["XmlData"]).Data);
-                return xml;
-            }
-        }
-
         [Fact]
         public void ArgumentMode_Drawings_GivesPdfWithTheXmlAndShowOpensIt()
         {
@@ -79,7 +67,7 @@ namespace Tests.Html2PdfCMD
 
             Assert.StartsWith("0|+", output.Last());
             Assert.EndsWith("|+轉檔成功!!!", output.Last());
-            XmlDocument xml = XmlData(Path.Combine(dir, "invention-drawings.pdf"));
+            XmlDocument xml = TestSupport.PdfXmlData(Path.Combine(dir, "invention-drawings.pdf"));
             Assert.Equal("invention-specification-drawings", xml.DocumentElement.Name);
             Assert.Equal("image001.jpg", xml.SelectSingleNode("//figure/img/@file").Value);
             Assert.Equal("03", xml.SelectSingleNode("//spec-edit-type").InnerText);
@@ -106,7 +94,7 @@ namespace Tests.Html2PdfCMD
             Assert.Contains("您輸入的指令   A0101_I_DESCRIPTION " + Form("invention-description") + "  無法辨識", output);
             Assert.Single(output, l => l.StartsWith("0|+"));
             Assert.Equal("0 ;bye bye....", output.Last());
-            XmlDocument xml = XmlData(Path.Combine(dir, "invention-description.pdf"));
+            XmlDocument xml = TestSupport.PdfXmlData(Path.Combine(dir, "invention-description.pdf"));
             Assert.Equal("折疊式手機支架", xml.SelectSingleNode("//tw-invention-title").InnerXml);
             Assert.Equal("0005", xml.SelectSingleNode("//mode-for-invention/p/@general").Value);
         }

@@ -5,8 +5,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Xml;
-using UglyToad.PdfPig;
-using UglyToad.PdfPig.Tokens;
 using Xunit;
 
 namespace Tests.MSWord2Pdf
@@ -73,17 +71,6 @@ namespace Tests.MSWord2Pdf
             return Regex.Matches(output, "<RESPONSE><RESULT>" + result + "</RESULT>").Count;
         }
 
-        /// <summary>The XML the PDF carries in its document information.</summary>
-        private static XmlDocument XmlData(string pdf)
-        {
-            using (PdfDocument doc = PdfDocument.Open(pdf))
-            {
-                var xml = new XmlDocument();
-                xml.LoadXml(((StringToken)doc.Information.DocumentInformationDictionary.Data["XmlData"]).Data);
-                return xml;
-            }
-        }
-
         [Fact]
         public void File_GivesPdfWithItsXmlBesideTheDocumentAndSuccess()
         {
@@ -92,7 +79,7 @@ namespace Tests.MSWord2Pdf
             string output = MSWord2Pdf("\"" + doc + "\"");
 
             Assert.Equal(1, Results(output, "SUCCESS"));
-            XmlDocument xml = XmlData(Path.Combine(dir, "trademark-application_[商標註冊申請書].pdf"));
+            XmlDocument xml = TestSupport.PdfXmlData(Path.Combine(dir, "trademark-application_[商標註冊申請書].pdf"));
             Assert.Equal("綠葉", xml.SelectSingleNode("/trademark-application/denomination").InnerText);
             Assert.Equal("045MsWord64", xml.SelectSingleNode("//app-edit-type").InnerText);
         }
@@ -105,8 +92,8 @@ namespace Tests.MSWord2Pdf
             string output = MSWord2Pdf("\"" + doc + "\" /C");
 
             Assert.Equal(1, Results(output, "SUCCESS"));
-            Assert.Equal("折疊式手機支架", XmlData(Path.Combine(dir, "invention-application_[發明專利申請書].pdf")).SelectSingleNode("//invention-title-tw").InnerText);
-            Assert.Equal("contact", XmlData(Path.Combine(dir, "contact.pdf")).DocumentElement.Name);
+            Assert.Equal("折疊式手機支架", TestSupport.PdfXmlData(Path.Combine(dir, "invention-application_[發明專利申請書].pdf")).SelectSingleNode("//invention-title-tw").InnerText);
+            Assert.Equal("contact", TestSupport.PdfXmlData(Path.Combine(dir, "contact.pdf")).DocumentElement.Name);
         }
 
         [Fact]
@@ -119,8 +106,8 @@ namespace Tests.MSWord2Pdf
             string output = MSWord2Pdf("\"" + folder + "\" /D");
 
             Assert.Equal(2, Results(output, "SUCCESS"));
-            Assert.Equal("utility-application", XmlData(Path.Combine(folder, "utility-application_[新型專利申請書].pdf")).DocumentElement.Name);
-            Assert.Equal("invention-specification-claims", XmlData(Path.Combine(folder, "invention-claims.pdf")).DocumentElement.Name);
+            Assert.Equal("utility-application", TestSupport.PdfXmlData(Path.Combine(folder, "utility-application_[新型專利申請書].pdf")).DocumentElement.Name);
+            Assert.Equal("invention-specification-claims", TestSupport.PdfXmlData(Path.Combine(folder, "invention-claims.pdf")).DocumentElement.Name);
         }
 
         [Fact]

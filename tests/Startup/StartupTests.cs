@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -53,12 +51,7 @@ namespace Tests.Startup
             Write("downloads/module045/product.xml", "<goods-book version=\"2\"></goods-book>");
             Write(Package, "package 1.0.1");
 
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            stand = Process.Start(new ProcessStartInfo("mono", $"\"{Base}UpdateServer.exe\" \"{site}\" {port}") { UseShellExecute = false, RedirectStandardOutput = true });
-            Assert.StartsWith("UpdateServer listening", stand.StandardOutput.ReadLine());
+            stand = TestSupport.StartUpdateServer(site, "", new List<string>(), out int port);
             server = $"http://127.0.0.1:{port}/";
             Config.setConfigInfo("UpdateServerUrl", server);
         }

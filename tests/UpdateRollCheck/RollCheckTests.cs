@@ -1,9 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Text;
@@ -28,7 +28,7 @@ namespace Tests.UpdateRollCheck
         readonly string inst, temp, site, server;
         readonly string[] savedEnv;
         readonly object[] savedFolder;
-        readonly StringBuilder served = new StringBuilder();
+        readonly List<string> served = new List<string>();
         readonly Process stand;
         static readonly string[] Env = { "Html2Pdf", "TMPDIR", "MONO_IOMAP" };
         static readonly FieldInfo[] Folder = { typeof(UpdateFolder).GetField("html2Pdf", BindingFlags.NonPublic | BindingFlags.Static),
@@ -49,10 +49,7 @@ namespace Tests.UpdateRollCheck
                 "Html2Pdf.exe", "Html2Pdf.exe.config", "log4net.dll", "ICSharpCode.SharpZipLib.dll" })
                 File.Copy(Path.Combine(Base, f), inst + f);
 
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            stand = TestSupport.StartUpdateServer(site, "1", served, out int port);
             server = $"http://127.0.0.1:{port}/";
             File.WriteAllText(inst + "config.xml", $"<configuration><setting name=\"UpdateServerUrl\"><value>{server}</value></setting></configuration>");
 
@@ -64,11 +61,6 @@ namespace Tests.UpdateRollCheck
             Environment.SetEnvironmentVariable("MONO_IOMAP", "all");
             Folder[0].SetValue(null, inst);
             Folder[1].SetValue(null, temp);
-            stand = new Process { StartInfo = new ProcessStartInfo("mono", $"\"{Path.Combine(Base, "UpdateServer.exe")}\" \"{site}\" {port} 1") { UseShellExecute = false, RedirectStandardOutput = true } };
-            stand.OutputDataReceived += (s, e) => { lock (served) served.AppendLine(e.Data); };
-            stand.Start();
-            stand.BeginOutputReadLine();
-            Assert.True(WaitFor(() => Served("UpdateServer listening") == 1, 10));
         }
 
         public void Dispose()
@@ -102,14 +94,7 @@ namespace Tests.UpdateRollCheck
 
         string Flow() => File.ReadAllText(inst + "Config/UpdateRecord.xml");
         string Log() => File.Exists(Path.Combine(site, "UpdateVersionLog.txt")) ? File.ReadAllText(Path.Combine(site, "UpdateVersionLog.txt")) : "";
-        int Served(string path) { lock (served) return served.ToString().Split('\n').Count(l => l.Contains(path)); }
-
-        static bool WaitFor(Func<bool> done, int seconds)
-        {
-            for (var end = DateTime.Now.AddSeconds(seconds); DateTime.Now < end; Thread.Sleep(500))
-                if (done()) return true;
-            return done();
-        }
+        int Served(string path) { lock (served) return served.Count(l => l.Contains(path)); }
 
         [Fact]
         public void QueuedClient_WaitsWhileQueued_DownloadsAndVerifiesWhenServiceGivesUrls()
@@ -119,14 +104,14 @@ namespace Tests.UpdateRollCheck
                 + "<arg0>&lt;UPDATE&gt;&lt;VERSION_NO&gt;1.0.0&lt;/VERSION_NO&gt;&lt;UPDATE_TYPE&gt;ALL&lt;/UPDATE_TYPE&gt;&lt;/UPDATE&gt;</arg0></queryVersionHandler></Body></Envelope>");
             StartChecker("10", Queued("2"));
 
-            Assert.True(WaitFor(() => Served("ClientUpdateService") >= 2, 45), "the checker asks the service");
+            Assert.True(TestSupport.WaitFor(() => Served("ClientUpdateService") >= 2, 45), "the checker asks the service");
             Thread.Sleep(1000);
             Assert.False(Directory.Exists(inst + "UpdateZip"));
             Assert.Equal("<UPDATE><FLOW>10</FLOW></UPDATE>", Flow());
 
             new WebClient().DownloadString(server + "S045/UpdateVersionLogServlet?func=updateFinish&appname=HTML2PDF&byhand=FALSE&identifyId=1");
 
-            Assert.True(WaitFor(() => Log().Contains("updateFinish\tHTML2PDF\tFALSE\t2"), 75), "updateFinish logged for the queued client");
+            Assert.True(TestSupport.WaitFor(() => Log().Contains("updateFinish\tHTML2PDF\tFALSE\t2"), 75), "updateFinish logged for the queued client");
             Assert.Contains("updateStart\tHTML2PDF\tFALSE\t2", Log());
             Assert.Equal("<UPDATE><FLOW>40</FLOW></UPDATE>", Flow());
             Assert.Equal(Zip, File.ReadAllBytes(inst + "UpdateZip/Html2Pdf_1.0.1.zip"));
@@ -142,7 +127,7 @@ namespace Tests.UpdateRollCheck
             File.WriteAllText(Path.Combine(site, Package + ".sha256"), new string('0', 64));
             StartChecker("10", Queued("5"));
 
-            Assert.True(WaitFor(() => Flow() == "<UPDATE><FLOW>00</FLOW></UPDATE>" && !Directory.Exists(inst + "UpdateZip"), 100), "FLOW 00 and UpdateZip removed");
+            Assert.True(TestSupport.WaitFor(() => Flow() == "<UPDATE><FLOW>00</FLOW></UPDATE>" && !Directory.Exists(inst + "UpdateZip"), 100), "FLOW 00 and UpdateZip removed");
             Assert.Equal(4, Served("GET /" + Package));
             Assert.Contains("updateStart\tHTML2PDF\tFALSE\t5", Log());
             Assert.DoesNotContain("updateFinish", Log());
@@ -155,7 +140,7 @@ namespace Tests.UpdateRollCheck
             File.WriteAllBytes(inst + "UpdateZip/Html2Pdf_1.0.1.zip", Zip);
             StartChecker("30", Queued("3").Replace("<MSG>", $"<URL>{server}{Package}</URL><MSG>"));
 
-            Assert.True(WaitFor(() => File.Exists(Path.Combine(temp, "log", "Html2PdfUpdaterCheck.log"))
+            Assert.True(TestSupport.WaitFor(() => File.Exists(Path.Combine(temp, "log", "Html2PdfUpdaterCheck.log"))
                 && File.ReadAllText(Path.Combine(temp, "log", "Html2PdfUpdaterCheck.log")).Contains("確認hashcode比對相符，詢問使用者"), 20), "asks after the hashes match");
             Assert.Equal(1, Served("checkOne"));
             Assert.Equal(0, Served("GET /" + Package));

@@ -4,10 +4,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
-using System.Threading;
 using System.Threading.Tasks;
 using DalvaTec.VerifyTool;
 using ICSharpCode.SharpZipLib.Zip;
@@ -62,15 +59,7 @@ namespace Tests.Updater
             File.WriteAllText(target, "old");
             File.WriteAllText(record, "<UPDATE><FLOW>10</FLOW></UPDATE>");
 
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            server = new Process { StartInfo = new ProcessStartInfo("mono", $"\"{Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UpdateServer.exe")}\" \"{site}\" {port}") { UseShellExecute = false, RedirectStandardOutput = true } };
-            server.OutputDataReceived += (s, e) => { lock (serverLog) if (e.Data != null) serverLog.Add(e.Data); };
-            server.Start();
-            server.BeginOutputReadLine();
-            Assert.True(WaitFor(() => ServerLog().Any(l => l.Contains("listening"))), "stand-in server did not start");
+            server = TestSupport.StartUpdateServer(site, "", serverLog, out port);
             Common.Config.setConfigInfo("UpdateServerUrl", $"http://127.0.0.1:{port}/");
         }
 
@@ -90,12 +79,6 @@ namespace Tests.Updater
         private List<string> ServerLog()
         {
             lock (serverLog) return serverLog.ToList();
-        }
-
-        private static bool WaitFor(Func<bool> done)
-        {
-            for (int i = 0; i < 100 && !done(); i++) Thread.Sleep(100);
-            return done();
         }
 
         /// <summary>
@@ -128,7 +111,7 @@ namespace Tests.Updater
             Assert.Equal("old", File.ReadAllText(Path.Combine(Dir, "Backup", "UpdaterTests", "UpdaterTests.txt")));
             Assert.Equal("<UPDATE><FLOW>70</FLOW></UPDATE>", File.ReadAllText(record));
             Assert.Equal(new[] { "updateStart", "updateFinish" }, File.ReadAllLines(Path.Combine(site, "UpdateVersionLog.txt")).Select(l => l.Split('\t')[1]));
-            Assert.True(WaitFor(() => File.Exists(Path.Combine(site, "started.txt"))), "exec was not started");
+            Assert.True(TestSupport.WaitFor(() => File.Exists(Path.Combine(site, "started.txt")), 10), "exec was not started");
         }
 
         [Fact]
@@ -146,7 +129,7 @@ namespace Tests.Updater
             }
             Assert.Equal("<UPDATE><FLOW>00</FLOW></UPDATE>", File.ReadAllText(record));
             Assert.Equal("old", File.ReadAllText(target));
-            Assert.True(WaitFor(() => ServerLog().Count(l => l.Contains("func=checkOne")) == 4), string.Join("\n", ServerLog()));
+            Assert.True(TestSupport.WaitFor(() => ServerLog().Count(l => l.Contains("func=checkOne")) == 4, 10), string.Join("\n", ServerLog()));
         }
     }
 }
