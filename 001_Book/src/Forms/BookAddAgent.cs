@@ -21,6 +21,8 @@ namespace Book.Forms
             // 此為 Windows Form 設計工具支援所必需的
             //
             InitializeComponent();
+            BookAddAgent.ADDRESSBOOK = ADDRESSBOOK;
+            BookAddAgent.txtPathfile = txtPathfile;
         }
 
         private void chkDefaultAgent_CheckedChanged(object sender, EventArgs e)//檔選[新增預設聯絡人]->出現顯示順序下拉式選單
