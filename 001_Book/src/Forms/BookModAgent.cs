@@ -17,6 +17,8 @@ namespace Book.Forms
         public BookModAgent(string ADDRESSBOOK, String txtPathfile)
         {
             InitializeComponent();
+            this.ADDRESSBOOK = ADDRESSBOOK;
+            BookModAgent.txtPathfile = txtPathfile;
         }
         public void SetDelete(String AddressBook)
         {
