@@ -864,9 +864,10 @@ namespace Book.Lib
             }
             catch (Exception ex)
             {
-                // Any exception ends the checks. The messages gathered so far are returned, or OK
-                // if there are none.
+                // Any exception ends the checks. The messages gathered so far are returned with an
+                // unmapped-address message added.
                 string ss = ex.Message;
+                ErrMsg += string.Format("[{0}]無法正確對應縣市與鄉鎮市。\n", TwAddress_Ori);
             }
             // OK means no problem was found.
             return ErrMsg == "" ? "OK" : ErrMsg;
