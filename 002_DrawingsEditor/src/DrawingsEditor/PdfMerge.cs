@@ -77,6 +77,7 @@ namespace DrawingsEditor
             _logger.Info(string.Format("<==== 開始執行 ---> {0} ", "MergeFiles"));
 
             bool _result = false;
+            bool _failed = false;
             Stopwatch sw = new Stopwatch();
             try
             {
@@ -84,8 +85,8 @@ namespace DrawingsEditor
                 sw.Reset();
                 sw.Start();
                 // The first file is opened before the loop so the document can take its first page
-                // size. An empty list throws here; the exception is swallowed and the result is
-                // decided only by File.Exists.
+                // size. An empty list throws here; the exception is logged and the method returns
+                // false.
                 PdfReader reader = new PdfReader(sourceFiles[i].FullName);
                 sw.Stop();
                 _logger.Info(string.Format("----------------- {0} ------> 所花時間 : {1} 秒", "讀入" + sourceFiles[i].FullName, sw.Elapsed.TotalSeconds.ToString()));
@@ -173,14 +174,16 @@ namespace DrawingsEditor
                 document.Close();
                 reader.Close();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                _failed = true;
+                _logger.Error("MergeFiles", ex);
             }
             finally
             {
-                // Exceptions are caught without logging, so the return value reflects only whether
-                // the destination file exists afterwards.
-                _result = File.Exists(destinationFile);
+                // The return value is true only when no exception was caught and the destination
+                // file exists afterwards.
+                _result = !_failed && File.Exists(destinationFile);
             }
 
             //20211022時間
@@ -192,6 +195,7 @@ namespace DrawingsEditor
         public static bool MergeFiles(string destinationFile, string[] sourceFiles)
         {
             bool _result = false;
+            bool _failed = false;
             try
             {
                 int i = 0;
@@ -211,11 +215,19 @@ namespace DrawingsEditor
                         document.NewPage();
                         PdfImportedPage page1 = writer.GetImportedPage(reader, page);
                         int rotation = reader.GetPageRotation(page);
-                        // 90 and 270 share one matrix here, and 180 is drawn unrotated. Pages are
+                        // Each rotation gets its own matrix, as in the list overload. Pages are
                         // not checked for annotations in this overload.
-                        if (rotation == 90 || rotation == 270)
+                        if (rotation == 90)
                         {
                             cb.AddTemplate(page1, 0, -1f, 1f, 0, 0, reader.GetPageSizeWithRotation(page).Height);
+                        }
+                        else if (rotation == 270)
+                        {
+                            cb.AddTemplate(page1, 0, 1f, -1f, 0, reader.GetPageSizeWithRotation(page).Width, 0);
+                        }
+                        else if (rotation == 180)
+                        {
+                            cb.AddTemplate(page1, -1f, 0, 0, -1f, reader.GetPageSizeWithRotation(page).Width, reader.GetPageSizeWithRotation(page).Height);
                         }
                         else
                         {
@@ -231,12 +243,14 @@ namespace DrawingsEditor
                 }
                 document.Close();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                _failed = true;
+                _logger.Error("MergeFiles", ex);
             }
             finally
             {
-                _result = File.Exists(destinationFile);
+                _result = !_failed && File.Exists(destinationFile);
             }
             return _result;
         }
@@ -268,10 +282,10 @@ namespace DrawingsEditor
             {
                 sw.Reset();
                 sw.Start();
-                // Replace swaps every ".pdf" in the path, including any in folder names, and is
-                // case-sensitive. The File.Move at the end builds the same name, so both
+                // Replace swaps every ".pdf" in the path, in any letter case, including any in
+                // folder names. The File.Move at the end builds the same name, so both
                 // expressions must stay identical.
-                PdfWriter writer = PdfWriter.GetInstance(doc, new FileStream(pdfpath.Replace(".pdf", "_new.pdf"), FileMode.Create, FileAccess.Write));
+                PdfWriter writer = PdfWriter.GetInstance(doc, new FileStream(Regex.Replace(pdfpath, @"\.pdf", "_new.pdf", RegexOptions.IgnoreCase), FileMode.Create, FileAccess.Write));
 
                 FooterHelper _footerHelper = new FooterHelper();
                 _footerHelper.Title = "";
@@ -350,6 +364,9 @@ namespace DrawingsEditor
                                 break;
                             case 90:
                                 cb.AddTemplate(page1, 1f, 0, 0, 1, 0, 0);
+                                break;
+                            case 180:
+                                cb.AddTemplate(page1, 0, -1f, 1f, 0, 0, width);
                                 break;
                             case 270:
                                 cb.AddTemplate(page1, 1f, 0, 0, 1, 0, 0);
@@ -430,7 +447,7 @@ namespace DrawingsEditor
             //修改檔名為正式檔名
             sw.Reset();
             sw.Start();
-            File.Move(pdfpath.Replace(".pdf", "_new.pdf"), pdfpath);
+            File.Move(Regex.Replace(pdfpath, @"\.pdf", "_new.pdf", RegexOptions.IgnoreCase), pdfpath);
             sw.Stop();
             _logger.Info(string.Format("----------------- {0} ------> 所花時間 : {1} 秒", "移動" + pdfpath, sw.Elapsed.TotalSeconds.ToString()));
 
@@ -456,7 +473,7 @@ namespace DrawingsEditor
             //開啟文件
             using (Document doc = new Document(psize))
             {
-                PdfWriter writer = PdfWriter.GetInstance(doc, new FileStream(pdfpath.Replace(".pdf", "_new.pdf"), FileMode.Create, FileAccess.Write));
+                PdfWriter writer = PdfWriter.GetInstance(doc, new FileStream(Regex.Replace(pdfpath, @"\.pdf", "_new.pdf", RegexOptions.IgnoreCase), FileMode.Create, FileAccess.Write));
                 string fonts = Environment.GetFolderPath(Environment.SpecialFolder.System);      //获得字体目录文件路径
                 DirectoryInfo fontfloder = new DirectoryInfo(fonts);
                 string fontpath = fontfloder.Parent.FullName + "\\Fonts\\mingliu.ttc,1";
@@ -481,7 +498,7 @@ namespace DrawingsEditor
             //刪除轉檔後原始版本的pdf
             if (File.Exists(pdfpath)) File.Delete(pdfpath);
             //修改檔名為正式檔名
-            File.Move(pdfpath.Replace(".pdf", "_new.pdf"), pdfpath);
+            File.Move(Regex.Replace(pdfpath, @"\.pdf", "_new.pdf", RegexOptions.IgnoreCase), pdfpath);
 
             //強制釋放讀取的pdf
 
