@@ -421,6 +421,8 @@ namespace DrawingsEditor
                             UpdateFolder.CreateRoCheck();
                         }
                     }
+                    //啟動軟體
+                    goToMainForm();
                 }
 
             }
