@@ -61,7 +61,7 @@ public class GoodsFeeLib
 
         foreach (XmlNode oMyXmlNodeTemp in goodNodes)
         {
-            oParentNode.AppendChild(oMyXmlNodeTemp);
+            oParentNode.AppendChild(oMyXmlNodeTemp.OwnerDocument == feeDoc ? oMyXmlNodeTemp : feeDoc.ImportNode(oMyXmlNodeTemp, true));
 
             // Every entry must have an IsUserDefine child, or this throws. "True", "TRUE" and
             // "true" all count, and one such entry is enough to mark the whole case.
