@@ -1535,6 +1535,7 @@ namespace ConvertParser
                 if (!vc.ValidResult)
                 {
                     CollectVcMsg(vc);
+                    return;
                 }
                 else
                 {
@@ -1561,8 +1562,7 @@ namespace ConvertParser
                         case "3": openOO(htmlPath); break;
                     }
                 }
-                // Reached both after PDF generation and after CollectVcMsg returns without
-                // throwing.
+                // Reached only after PDF generation.
                 MessageBox.Show("轉檔成功!!!", "結果", MessageBoxButtons.OK);
 
                 //刪除暫存檔
@@ -2761,7 +2761,7 @@ namespace ConvertParser
                 //swriter.exe application Path
                 string strEnv = @"SOFTWARE\OpenOffice.org\UNO\InstallPath";
 
-                RegistryKey tRKey = Registry.LocalMachine.OpenSubKey(strEnv, true);
+                RegistryKey tRKey = Registry.LocalMachine.OpenSubKey(strEnv);
                 if (tRKey == null)
                 {
                     MessageBox.Show("查詢無Open Office應用程式!!!", "查詢無Open Office應用程式", MessageBoxButtons.OK);
