@@ -665,7 +665,7 @@ namespace ConvertParser
                         // returned. pro_03_HTML2XML and pro_0304_HTML2XML_MergeConvert turn that
                         // value into an exception.
                         string[] htmcheck = htmlcheck.Split(new[] { "<!--[if gte vml 1]>" }, StringSplitOptions.RemoveEmptyEntries);
-                        if(htmcheck.Length>1)
+                        if(htmcheck.Length>2)
                         {
                             string[] normal1 = htmcheck[1].Split(new[] { "<v:imagedata src=\"" }, StringSplitOptions.RemoveEmptyEntries);
                             string[] normal2 = normal1[1].Split(new[] { "\"" }, StringSplitOptions.RemoveEmptyEntries);
@@ -2252,9 +2252,9 @@ namespace ConvertParser
             }
             catch (Exception ex)
             {
-                // Failures are only logged. The method returns false and the caller gets no
-                // exception.
+                // Failures are logged and passed on to the caller as an exception.
                 _logger.Error(string.Format(" {0} \n ---- {1} \n", ex.Message, ex.StackTrace));
+                throw new Exception(ex.Message, ex);
             }
             finally
             {
