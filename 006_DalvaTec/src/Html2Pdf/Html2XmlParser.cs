@@ -885,7 +885,7 @@ namespace DalvaTec.Html2Pdf
                         if (kValue.IndexOf(rchar) > -1)
                         {
                             string value1 = kValue.Substring(kValue.IndexOf(lchar), kValue.IndexOf(rchar) - kValue.IndexOf(lchar) + 1);
-                            Match mN = Regex.Match(value1, @"【([0-9]{4}】$", RegexOptions.IgnoreCase);
+                            Match mN = Regex.Match(value1, @"【([0-9]{4})】$", RegexOptions.IgnoreCase);
                             if (!mN.Success)
                             {
                                 tmpValidList.Add(value1);
@@ -1005,7 +1005,7 @@ namespace DalvaTec.Html2Pdf
                             {
                                 string value1 = kValue.Substring(kValue.IndexOf(lchar), kValue.IndexOf(rchar) - kValue.IndexOf(lchar) + 1);
 
-                                Match mN = Regex.Match(value1, @"【第\d項】$|【\d{4}】|【[表|化|數|圖][\w|\-]*】", RegexOptions.IgnoreCase);
+                                Match mN = Regex.Match(value1, @"【第\d+項】$|【\d{4}】|【[表|化|數|圖][\w|\-]*】", RegexOptions.IgnoreCase);
 
                                 if (!mN.Success)
                                     tmpValidList.Add(value1);
@@ -1105,8 +1105,8 @@ namespace DalvaTec.Html2Pdf
                     {
                         
                         string src = img.Attributes["src"].Value;
-                        string picWidth = img.Attributes["width"].Value == null || img.Attributes["width"].Value == "" ? "" : " wi=\"" + img.Attributes["width"].Value + "\" ";
-                        string picHeight = img.Attributes["height"].Value == null || img.Attributes["height"].Value == "" ? "" : " he=\"" + img.Attributes["height"].Value + "\" ";
+                        string picWidth = img.Attributes["width"] == null || img.Attributes["width"].Value == null || img.Attributes["width"].Value == "" ? "" : " wi=\"" + img.Attributes["width"].Value + "\" ";
+                        string picHeight = img.Attributes["height"] == null || img.Attributes["height"].Value == null || img.Attributes["height"].Value == "" ? "" : " he=\"" + img.Attributes["height"].Value + "\" ";
 
                         src = UseURIenCode(src);
                         src = src.Replace("\\", "/");
@@ -1177,6 +1177,7 @@ namespace DalvaTec.Html2Pdf
 
                         #region 取出文件的代表圖
                         _logger.Info(string.Format("========>檢查[{0}]圖片路徑是否存在：[{1}]",FileName,src));
+                        imgname = "";
                         if (File.Exists(src))
                         {
                             FileInfo imgfile = new FileInfo(src);
@@ -3989,7 +3990,7 @@ namespace DalvaTec.Html2Pdf
             {
                 readLength = decompessedStream.Read(buffer, 0, buffer.Length);
                 outputMemoryStream.Write(buffer, 0, readLength);
-            } while (readLength == 2048);
+            } while (readLength > 0);
 
             //Save it
             string strSaveAsImgFile = SaveAsFileName;
@@ -4022,6 +4023,7 @@ namespace DalvaTec.Html2Pdf
             {
                 gr.DrawImage(img, new Rectangle(0, 0, newImg.Width, newImg.Height));
             }
+            img.Dispose();
 
             newImg.SetResolution(300, 300);
             newImg.Save(pPath);
