@@ -3196,7 +3196,7 @@ namespace DalvaTec.Html2Pdf
                                 // Claims accept labels such as 【第1項】, four-digit paragraph
                                 // numbers, and table, formula, math or figure labels. Any other
                                 // label is listed as it stands.
-                                Match m = Regex.Match(strKey, @"【第\d項】$|【\d{4}】|【[表|化|數|圖][\w|\-]*】", RegexOptions.IgnoreCase);
+                                Match m = Regex.Match(strKey, @"【第\d+項】$|【\d{4}】|【[表|化|數|圖][\w|\-]*】", RegexOptions.IgnoreCase);
 
                                 if (!m.Success)
                                 {
