@@ -23,7 +23,7 @@ namespace DalvaTec.Html2Pdf
     public partial class MainForm2 : Form
     {
         /// <summary>
-        /// Set only when a file is picked in openFileDialog1. DoWork checks this field, not
+        /// Set from txtFilePath when a file is picked or typed. DoWork checks this field, not
         /// txtFilePath.Text.
         /// </summary>
         private string htmlPath; //局部變數
@@ -107,6 +107,11 @@ namespace DalvaTec.Html2Pdf
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             WaitingForm.CloseForm();
+            if (e.Error != null)
+            {
+                _logger.Error(e.Error.StackTrace);
+                MessageBox.Show(e.Error.Message, "ERROR");
+            }
         }
 
 
@@ -511,6 +516,7 @@ namespace DalvaTec.Html2Pdf
                 }
             }
 
+            htmlPath = this.txtFilePath.Text;
             Html2XmlParser html2XmlParser = new Html2XmlParser();
             allTxt = html2XmlParser.getHtmlAllText(htmlPath);
             if (allTxt.IndexOf("【") > -1 && allTxt.IndexOf("】") > -1)
