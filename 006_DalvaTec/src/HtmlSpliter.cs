@@ -69,7 +69,7 @@ namespace DalvaTec
                     // This branch is also reached when EndWord is empty. contains(.,'') matches
                     // every text node, so the count is reported only for a non-empty EndWord.
                     int endCounts = body.SelectNodes(".//text()[contains(.,'" + word.EndWord + "')]").Count;
-                    if (endCounts > 1 && word.EndWord != "")
+                    if (endCounts > 1 && !string.IsNullOrEmpty(word.EndWord))
                     {
                         if (!array.Contains("必須唯一" + word.EndWord))
                             array.Add("必須唯一" + word.EndWord);
