@@ -254,7 +254,7 @@ namespace DalvaTec.Service
             // exceptions.
             if (string.IsNullOrEmpty(aID))
                 return false;
-            var re = new Regex("[0-9]{8}");
+            var re = new Regex("^[0-9]{8}$");
 
             if (!re.IsMatch(aID))
                 return false;
