@@ -82,6 +82,11 @@ namespace DalvaTec.UI
         private void backgroundWorker1_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
             WaitingForm.CloseForm();
+            if (e.Error != null)
+            {
+                _logger.Error(e.Error.StackTrace);
+                this.GetError(e.Error.Message);
+            }
         }
 
         private void Html2PDFCallBack(System.IAsyncResult ar)
