@@ -201,9 +201,12 @@ namespace DalvaTec.Validator
 			XmlNode items = doc.SelectSingleNode("//goodsandservicelist/items");
 			if (items != null)
 			{
-				// Replaces half-width semicolons with full-width ones across all markup inside
+				// Replaces half-width semicolons with full-width ones in all text inside
 				// items, attribute values included.
-				items.InnerXml = items.InnerXml.Replace(";", "；");
+				foreach (XmlNode n in items.SelectNodes("descendant::text() | descendant::*/@*"))
+				{
+					n.Value = n.Value.Replace(";", "；");
+				}
 			}
 		}
 
