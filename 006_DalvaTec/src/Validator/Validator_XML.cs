@@ -146,7 +146,7 @@ namespace DalvaTec.Validator
                 string[] InnerKeys = Item.InnerText.Split('；');
                 foreach (string InnerKey in InnerKeys)
                 {
-                    itemsReaderValidKeys.Add(InnerKey);
+                    itemsReaderValidKeys.Add(InnerKey.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;"));
                 }
                 // Each list is replaced by a single space in the serialized text, so the
                 // whole-document pass below never reads the list contents. Replace removes every
