@@ -259,7 +259,7 @@ namespace DalvaTec.Validator
                     // A substring test: the fee name passes if it contains at least one collected
                     // name in full. For example, "王小甲、王小乙(代繳人：王小丙)" passes when "王小甲" is an
                     // applicant name, and it passes regardless of any other text around that name.
-                    if (feeName.IndexOf(newString) >= 0)
+                    if (newString != "" && feeName.IndexOf(newString) >= 0)
                     {
                         addmsg = true;
                     }
@@ -536,8 +536,9 @@ namespace DalvaTec.Validator
 
                     // Finish year must not be earlier than start year, and equal years pass. For
                     // example, start 3 with finish 5 passes, while start 5 with finish 3 reports
-                    // ER10030034. Both texts are parsed with Convert.ToInt32 here.
-                    if (m_Doc.SelectSingleNode("//start-year").InnerText != "" && m_Doc.SelectSingleNode("//finish-year").InnerText != "" && (Convert.ToInt32(m_Doc.SelectSingleNode("//finish-year").InnerText) - Convert.ToInt32(m_Doc.SelectSingleNode("//start-year").InnerText)) < 0)
+                    // ER10030034. Both texts are parsed with int.TryParse here, and non-numeric text is skipped.
+                    int caseStartYear, caseFinishYear;
+                    if (m_Doc.SelectSingleNode("//start-year").InnerText != "" && m_Doc.SelectSingleNode("//finish-year").InnerText != "" && int.TryParse(m_Doc.SelectSingleNode("//start-year").InnerText, out caseStartYear) && int.TryParse(m_Doc.SelectSingleNode("//finish-year").InnerText, out caseFinishYear) && (caseFinishYear - caseStartYear) < 0)
                     {
                         y(CyriMexHandler.getCyriMexERROR("ER10030034"));
                     }
@@ -624,7 +625,8 @@ namespace DalvaTec.Validator
                     y(CyriMexHandler.getCyriMexERROR("ER10030067", "迄年"));
                 }
 
-                if (m_Doc.SelectSingleNode("//start-year").InnerText != "" && m_Doc.SelectSingleNode("//finish-year").InnerText != "" && (Convert.ToInt32(m_Doc.SelectSingleNode("//finish-year").InnerText) - Convert.ToInt32(m_Doc.SelectSingleNode("//start-year").InnerText)) < 0)
+                int feeStartYear, feeFinishYear;
+                if (m_Doc.SelectSingleNode("//start-year").InnerText != "" && m_Doc.SelectSingleNode("//finish-year").InnerText != "" && int.TryParse(m_Doc.SelectSingleNode("//start-year").InnerText, out feeStartYear) && int.TryParse(m_Doc.SelectSingleNode("//finish-year").InnerText, out feeFinishYear) && (feeFinishYear - feeStartYear) < 0)
                 {
                     y(CyriMexHandler.getCyriMexERROR("ER10030069"));
                     return;
