@@ -167,7 +167,7 @@ namespace DalvaTec.Validator
                 {
                     for (int i = 0; i < 9; i++)
                     {
-                        if (XX1[i] != XMLReportedApplicationNum.InnerText[i])
+                        if (i >= XMLReportedApplicationNum.InnerText.Length || XX1[i] != XMLReportedApplicationNum.InnerText[i])
                         {
                             y(CyriMexHandler.getCyriMexERROR("ER10030061", new[] { XMLReportedApplicationNum.InnerText, "12", "9", XX1 }));
                             break;
@@ -178,7 +178,7 @@ namespace DalvaTec.Validator
                 {
                     for (int i = 0; i < 12; i++)
                     {
-                        if (XX1[i] != XMLReportedApplicationNum.InnerText[i])
+                        if (i >= XMLReportedApplicationNum.InnerText.Length || XX1[i] != XMLReportedApplicationNum.InnerText[i])
                         {
                             y(CyriMexHandler.getCyriMexERROR("ER10030061", new[] { XMLReportedApplicationNum.InnerText, "15", "12", XX1 }));
                             break;
