@@ -578,7 +578,7 @@ namespace DalvaTec.Validator
                     // This rewrites the items inside m_Doc itself, so every later check and the
                     // printed output see full-width "；" and no "。". The replace runs on InnerXml,
                     // so any markup inside an item is rewritten as well.
-                    node1.InnerXml = node1.InnerXml.Replace(";", "；");
+                    node1.InnerXml = Regex.Replace(node1.InnerXml, @"(?<!&#?[0-9A-Za-z]+);", "；");
                     node1.InnerXml = node1.InnerXml.Replace("。", "");
                     temp = node1.InnerXml.Split('；');
                     r = new System.Text.RegularExpressions.Regex(@"[^１２３４５６７８９０1234567890]");
