@@ -387,7 +387,7 @@ namespace DalvaTec.Validator
         {
             // The empty string is in this list, so a blank ID is never checked. Matching is
             // ordinal and case-sensitive, which is why na is listed separately.
-            List<string> ValidTwIidList = new List<string>() { "NA", "候補", "na", "" };
+            List<string> ValidTwIidList = new List<string>() { "NA", "後補", "na", "" };
             List<string> NationList = new List<string>() { "TW中華民國", "" };
             List<string> NameTypeList = new List<string>() { "自然人", "" };
             if (ValidTwIidList.Contains(twIid))
