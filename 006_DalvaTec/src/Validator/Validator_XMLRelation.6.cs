@@ -579,7 +579,9 @@ namespace DalvaTec.Validator
                     y(CyriMexHandler.getCyriMexERROR("ER10030041"));
                 }
                 //112年4/1後，發明及設計均可選擇，沒填寫提醒
-                if ((m_Doc.SelectSingleNode("//type-of-patent").InnerText != "發明") && (m_Doc.SelectSingleNode("//type-of-patent").InnerText != "設計"))
+                XmlNode typeOfPatentNode = m_Doc.SelectSingleNode("//type-of-patent");
+                string typeOfPatent = typeOfPatentNode == null ? "" : typeOfPatentNode.InnerText;
+                if ((typeOfPatent != "發明") && (typeOfPatent != "設計"))
                 {
                     //請填寫［專利別］欄位資料，才能進行表單資料自動填寫。
                     y(CyriMexHandler.getCyriMexERROR("ER10030042"));
