@@ -49,10 +49,10 @@ namespace DalvaTec.Validator
             // 依原書件之第1項原則，檢查欄位check-list/contact的值為【未變更本案基本資料】，
             // 則系統顯示「依原書件之第1項原則，請勿勾選【未變更本案基本資料】」，並擋住不讓使用者進行操作。
             string casecodelist = "30600@@30602@@24400@@30000@@10010@@21890@@15004@21400@@30604@@24404@@26400@@26004@@24730@@21896@@24810@@24814";
-            // Same guard order as above; the error is raised when the case code is not in this
+            // Same guard order as above; the error is raised when the case code is in this
             // list.
             if ((m_Doc.SelectNodes("//check-list/contact").Count > 0) &&
-                (casecodelist.IndexOf(casecode) == -1) && 
+                (casecodelist.IndexOf(casecode) != -1) && 
                 (m_Doc.SelectSingleNode("//check-list/contact").InnerText.Equals("未變更本案基本資料")))
             {
                 y(CyriMexHandler.getCyriMexERROR("ER10030043"));
@@ -316,11 +316,14 @@ namespace DalvaTec.Validator
             string MatchStart = TagName;
 
             // The tag must appear in OuterXml exactly as given, with no attributes or prefix.
-            // Otherwise StartIndex or EndIndex is -1 and Substring throws
-            // ArgumentOutOfRangeException.
+            // Otherwise an empty string is returned.
             int StartIndex = FullXml.IndexOf(MatchStart);
             string MatchEnd = "</" + MatchStart.Substring(1);
             int EndIndex = FullXml.IndexOf(MatchEnd);
+            if (StartIndex < 0 || EndIndex < StartIndex)
+            {
+                return "";
+            }
 
             // Worked example: FullXml "<a><text>x<b>y</b></text></a>" with "<text>" gives
             // StartIndex 3, EndIndex 18 and length 18 + 7 - 3 = 22, so the slice is
