@@ -171,7 +171,7 @@ namespace DalvaTec.Validator
         private int ChoiceMaxOccurs(XmlNode choice)
         {
             if (choice.Attributes["maxOccurs"] != null)
-                return Convert.ToInt32(choice.Attributes["maxOccurs"].Value);
+                return ConvertMaxOccurs(choice.Attributes["maxOccurs"].Value);
             else
                 return 1;
         }
@@ -217,8 +217,8 @@ namespace DalvaTec.Validator
                 {
                     if (m_Doc.InnerXml.IndexOf(path, 0) > -1)
                     {
-                        if (m_Doc.SelectSingleNode(path).InnerText.IndexOf("後補", 0) < 1 &&
-                            m_Doc.SelectSingleNode(path).InnerText.IndexOf("NA", 0) < 1)
+                        if (m_Doc.SelectSingleNode(path).InnerText.IndexOf("後補", 0) < 0 &&
+                            m_Doc.SelectSingleNode(path).InnerText.IndexOf("NA", 0) < 0)
                         {
                             strMessage = Translator.Translate(path, m_MappingPath) + "為必填項目。";
                             validErrorCollect(DalvaTec.Service.CyriMexHandler.getCyriMexERROR("ER10030140", strMessage));
@@ -237,7 +237,7 @@ namespace DalvaTec.Validator
                     if (!CheckMax(parentNodes, elementNode.Attributes["name"].Value, max))
                     {
                         tmpvalue = m_Doc.SelectSingleNode(path).InnerText;
-                        if (tmpvalue.IndexOf("後補", 0) < 1 && tmpvalue.IndexOf("NA", 0) < 1)
+                        if (tmpvalue.IndexOf("後補", 0) < 0 && tmpvalue.IndexOf("NA", 0) < 0)
                         {
                             strMessage = Translator.Translate(path, m_MappingPath) + "最多只能有" + max + "個項目。";
                             validErrorCollect(DalvaTec.Service.CyriMexHandler.getCyriMexERROR("ER10030140", strMessage));
