@@ -450,7 +450,7 @@ namespace DalvaTec.Util
             {
                 string data = strInput;
                 int intTotalChars = data.Trim().Length / 2;
-                byte[] bytes = new byte[intTotalChars - 1];
+                byte[] bytes = new byte[intTotalChars];
 
                 string strHexInReverse = "0123456789ABCDEF";
 
@@ -484,7 +484,7 @@ namespace DalvaTec.Util
             {
                 string data = strInput;
                 int intTotalChars = data.Trim().Length / 2;
-                byte[] bytes = new byte[intTotalChars - 1];
+                byte[] bytes = new byte[intTotalChars];
 
                 string strHexInReverse = "0123456789ABCDEF";
 
