@@ -190,7 +190,7 @@ namespace DalvaTec.util
                     foreach(string url_str in upDateUrl)
                     {
                         XmlNode url_node = xDoc.CreateElement("URL");
-                        url_node.InnerXml = url_str;
+                        url_node.InnerText = url_str;
                         root.AppendChild(url_node);
                     }
 
