@@ -527,7 +527,7 @@ namespace DalvaTec.util
             {
                 SHA256 sha = SHA256.Create();
                 // FileMode.Open requires the file to exist.
-                FileStream fs = new FileStream(sPath, FileMode.Open);
+                FileStream fs = new FileStream(sPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 fs.Position = 0;
                 byte[] resultHashByte = sha.ComputeHash(fs);
                 StringBuilder stringBuilder = new StringBuilder();

@@ -58,7 +58,7 @@ namespace Updater
             try
             {
                 SHA256 sha256 = SHA256.Create();
-                FileStream checkFileStream = new FileStream(sPath, FileMode.Open);
+                FileStream checkFileStream = new FileStream(sPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 checkFileStream.Position = 0;
 
                 byte[] hashBytes = sha256.ComputeHash(checkFileStream);
