@@ -61,6 +61,10 @@ namespace Html2PdfCMD
 				{
 					selType = args[0].ToUpper();
 					htmlPath = args[1];
+					if (args.Length == 3 && args[2].Equals("show=1", StringComparison.CurrentCultureIgnoreCase))
+					{
+						isShow = true;
+					}
 					if (fileTypes.ContainsKey(selType) && File.Exists(htmlPath))
 					{
 						RunHTML2XML();
@@ -104,7 +108,6 @@ namespace Html2PdfCMD
 								// quoted path keeps its spaces.
 								if ((IsSpace && !inQuote) || (strarry.Length == j))
 								{
-									tmpParameter += c;
 									if (!tmpParameter.Equals(string.Empty))
 									{
 										parameters.Add(tmpParameter.Trim());
