@@ -18,7 +18,7 @@ namespace DalvaTec.Util
 		public static void WriteLog(string msg)
 		{
 			System.Console.WriteLine(msg);
-			File.AppendAllText(logpath,System.DateTime.Now.ToLongTimeString()+":"+msg,Encoding.Default);
+			File.AppendAllText(logpath,System.DateTime.Now.ToLongTimeString()+":"+msg+Environment.NewLine,Encoding.Default);
 		}
 	}
 }

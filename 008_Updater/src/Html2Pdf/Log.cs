@@ -15,7 +15,7 @@ namespace Html2Pdf
         public static void WriteLog(String msg)
         {
             Console.WriteLine(msg);
-            File.AppendAllText(logpath, DateTime.Now.ToLongTimeString() + ":"+msg, Encoding.Default);
+            File.AppendAllText(logpath, DateTime.Now.ToLongTimeString() + ":"+msg + Environment.NewLine, Encoding.Default);
         }
     }
 }
