@@ -37,12 +37,18 @@ namespace Syvebex
 			{
 				// Any read failure recreates the file with four zeros, and the boxes keep their
 				// designer default of 0.
-				using (var sw = new System.IO.StreamWriter(AppDomain.CurrentDomain.BaseDirectory + "crop.ini"))
+				try
 				{
-					sw.WriteLine(0);
-					sw.WriteLine(0);
-					sw.WriteLine(0);
-					sw.WriteLine(0);
+					using (var sw = new System.IO.StreamWriter(AppDomain.CurrentDomain.BaseDirectory + "crop.ini"))
+					{
+						sw.WriteLine(0);
+						sw.WriteLine(0);
+						sw.WriteLine(0);
+						sw.WriteLine(0);
+					}
+				}
+				catch (Exception)
+				{
 				}
 			}
 		}
@@ -50,10 +56,18 @@ namespace Syvebex
 		private void butOK_Click(object sender, EventArgs e)
 		{
 			// Text is converted via a rounded number, so "2.5" becomes 2.
-			_Up = Conversions.ToInteger(txtUp.Text);
-			_Down = Conversions.ToInteger(txtDown.Text);
-			_Left = Conversions.ToInteger(txtLeft.Text);
-			_Right = Conversions.ToInteger(txtRight.Text);
+			try
+			{
+				_Up = Conversions.ToInteger(txtUp.Text);
+				_Down = Conversions.ToInteger(txtDown.Text);
+				_Left = Conversions.ToInteger(txtLeft.Text);
+				_Right = Conversions.ToInteger(txtRight.Text);
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show("frmCrop.butOK_Click() Error" + Constants.vbCrLf + ex.Message, "數值錯誤", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				return;
+			}
 
 			try
 			{
