@@ -296,10 +296,12 @@ namespace WIPOSequenceCheck
             }
             catch (Exception ex)
             {
-                // Exceptions stop here and are written to a file named by the current second. They
-                // never reach btn_StartCheck_Click's message box, and a second failure in the same
-                // second overwrites the file.
+                // Exceptions are written to a file named by the current second, then passed on to
+                // btn_StartCheck_Click's message box. A second failure in the same second
+                // overwrites the file.
                 File.WriteAllText(Path.Combine(Application.StartupPath, "error_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".txt"), ex.Message);
+                SET_DGV();
+                throw;
             }
         }
         #region 1.WIPO版本確認
@@ -308,9 +310,9 @@ namespace WIPOSequenceCheck
             string _ErrorMessage = "";
             try
             {
-                // Only paths containing lowercase ".xml" are checked. Any other path leaves the
+                // Only paths containing ".xml", in any case, are checked. Any other path leaves the
                 // temp path empty, which later steps treat as not supplied.
-                if (_TW_SequenceFilePath.Contains(".xml"))
+                if (_TW_SequenceFilePath.ToLower().Contains(".xml"))
                 {
                     temp_TW_WIPOPath = ValidWipoXml("中文本");
                     string[] tempTW_WIPOPathArrary = temp_TW_WIPOPath.Split('\\');//中文本名稱
@@ -324,7 +326,7 @@ namespace WIPOSequenceCheck
             }
             try
             {
-                if (_EN_SequenceFilePath.Contains(".xml"))
+                if (_EN_SequenceFilePath.ToLower().Contains(".xml"))
                 {
                     temp_EN_WIPOPath = ValidWipoXml("外文本");
                     string[] tempEN_WIPOPathArrary = temp_EN_WIPOPath.Split('\\');//外文本名稱
@@ -411,8 +413,8 @@ namespace WIPOSequenceCheck
             try
             {
                 // Reading to the end makes the DTD validation run over the whole document. Errors
-                // raised while reading are shown in a message box and absorbed here, so they do
-                // not reach ValidWipo's catch.
+                // raised while reading are shown in a message box and then passed on to
+                // ValidWipo's catch.
                 while (reader.Read())
                 { 
                     //do nothing Catch any error while loading
@@ -423,6 +425,7 @@ namespace WIPOSequenceCheck
             {
                 reader.Close();
                 MessageBox.Show(ex.Message);
+                throw;
             }
         }
         /// <summary>
