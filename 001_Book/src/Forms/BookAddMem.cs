@@ -179,13 +179,15 @@ namespace Book.Forms
         }
 
         /// <summary>
-        /// The arguments are used only to fill the country lists. SAVE and the lookup read the
-        /// static fields of the same names, so those must be set as well.
+        /// The arguments fill the country lists and are kept in the static fields of the same
+        /// names, which SAVE and the lookup read.
         /// </summary>
         public BookAddMem(string ADDRESSBOOK, string txtPathfile)
         {
             InitializeComponent();
             Initialization(ADDRESSBOOK, txtPathfile);
+            BookAddMem.ADDRESSBOOK = ADDRESSBOOK;
+            BookAddMem.txtPathfile = txtPathfile;
         }
 
         /// <summary>

@@ -92,6 +92,8 @@ namespace Book.Forms { using Lib=Book.Lib.Lib1;
 			InitializeComponent();
 
 			Initialization(ADDRESSBOOK,txtPathfile);
+			BookModMem.ADDRESSBOOK = ADDRESSBOOK;
+			BookModMem.txtPathfile = txtPathfile;
 		}
 		private void Initialization(string ADDRESSBOOK,string txtPathfile) {
 			DataTable dtCidCou =  new DataTable();
