@@ -128,6 +128,19 @@ namespace Tests.Conversion
                 Convert.FromBase64String(images.SelectSingleNode("/images/image[@fileName='image001.jpg']").InnerText));
         }
 
+        /// <summary>An ampersand in the goods list is text to check, not markup.</summary>
+        [Fact]
+        public void TrademarkGoodsWithAnAmpersand_AreValidatedAndCarriedAsWritten()
+        {
+            string html = Path.Combine(dir, "trademark-application.htm");
+            File.WriteAllText(html, File.ReadAllText(html).Replace("餅乾", "餅乾&amp;糖果"), Encoding.Unicode);
+
+            Assert.Empty(ConvertAsMainForm2(html));
+
+            XmlDocument xml = TestSupport.PdfXmlData(Path.Combine(dir, "trademark-application_[商標註冊申請書].pdf"));
+            Assert.Equal("咖啡；茶葉；餅乾&糖果", xml.SelectSingleNode("//goodsandservicelist/items").InnerText);
+        }
+
         [Fact]
         public void TrademarkApplication_ConvertedAsMainForm2Does_GivesPdfWithXmlAndTheMarkImage()
         {

@@ -100,6 +100,18 @@ namespace Tests.Html2PdfCMD
         }
 
         [Fact]
+        public void InteractiveMode_QuotedKeyThenAnUnquotedPath_IsConverted()
+        {
+            string html = Path.Combine(Path.GetDirectoryName(dir), "description.htm");
+            File.Copy(Form("invention-description"), html);
+
+            string[] output = Html2PdfCMD("", "\"A0101_I_DESCRIPTION\" " + html + "\n");
+
+            Assert.Contains("HTML檔案路徑：" + html, output);
+            Assert.Single(output, l => l.StartsWith("0|+"));
+        }
+
+        [Fact]
         public void ValidationError_IsOneFailureLineWithTheMessagesAndWrittenToErrMessage()
         {
             string[] output = Html2PdfCMD("P0101 \"" + Form("invention-application-error") + "\"");

@@ -82,7 +82,7 @@ namespace Tests.WIPOSequenceCheck
             Assert.Equal("▲|僅附一種序列表，無須檢核", rows[2]);
 
             string noTotal = Write("tw_nototal.xml", tw.Replace("<SequenceTotalQuantity>3</SequenceTotalQuantity>", ""));
-            Check(noTotal, "");
+            Assert.Equal("╳|檢查中文本序列表XML發生錯誤，請確認序列表結構完整。", Check(noTotal, "")[0]);
             Assert.Contains("SequenceTotalQuantity", Assert.Single(messages));
         }
 
