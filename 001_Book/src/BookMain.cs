@@ -79,16 +79,12 @@ namespace Book
 
         private void btnAddMem_Click(object sender, EventArgs e)
         {
-            BookAddMem.ADDRESSBOOK = Lib1.ADDRESSBOOK;
-            BookAddMem.txtPathfile = Lib1.txtPathfile;
             if (new BookAddMem(Lib1.ADDRESSBOOK, Lib1.txtPathfile).ShowDialog(this) == DialogResult.OK) LoadBook();
         }
 
         private void btnModMem_Click(object sender, EventArgs e)
         {
             if (dataGridView1.CurrentRow == null) return;
-            BookModMem.ADDRESSBOOK = Lib1.ADDRESSBOOK;
-            BookModMem.txtPathfile = Lib1.txtPathfile;
             var f = new BookModMem(Lib1.ADDRESSBOOK, Lib1.txtPathfile);
             f.SetDelete(Lib1.ADDRESSBOOK);
             f.LoadData(dataGridView1.CurrentRow.Cells["SN"].Value.ToString(), Lib1.ADDRESSBOOK, Lib1.txtPathfile);
@@ -97,16 +93,13 @@ namespace Book
 
         private void btnAddAgent_Click(object sender, EventArgs e)
         {
-            BookAddAgent.ADDRESSBOOK = Lib1.ADDRESSBOOK;
-            BookAddAgent.txtPathfile = Lib1.txtPathfile;
             if (new BookAddAgent(Lib1.ADDRESSBOOK, Lib1.txtPathfile).ShowDialog(this) == DialogResult.OK) LoadBook();
         }
 
         private void btnModAgent_Click(object sender, EventArgs e)
         {
             if (dataGridView2.CurrentRow == null) return;
-            BookModAgent.txtPathfile = Lib1.txtPathfile;
-            var f = new BookModAgent(Lib1.ADDRESSBOOK, Lib1.txtPathfile) { ADDRESSBOOK = Lib1.ADDRESSBOOK };
+            var f = new BookModAgent(Lib1.ADDRESSBOOK, Lib1.txtPathfile);
             f.SetDelete(Lib1.ADDRESSBOOK);
             f.LoadData(dataGridView2.CurrentRow.Cells["SN"].Value.ToString(), Lib1.ADDRESSBOOK, Lib1.txtPathfile);
             if (f.ShowDialog(this) == DialogResult.OK) LoadBook();

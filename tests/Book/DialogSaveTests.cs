@@ -10,7 +10,6 @@ namespace Tests.Book
 
         private static BookAddMem Person(string id)
         {
-            BookAddMem.ADDRESSBOOK = "1";
             var f = new BookAddMem("1", null);
             C<TextBox>(f, "txtCustomerID").Text = "C001";
             C<ComboBox>(f, "comboKind").SelectedIndex = 0;
@@ -62,7 +61,6 @@ namespace Tests.Book
 
         private static BookModMem Modify(string sn)
         {
-            BookModMem.ADDRESSBOOK = "1";
             var f = new BookModMem("1", null);
             f.SetDelete("1");
             f.LoadData(sn, "1", null);
@@ -93,7 +91,6 @@ namespace Tests.Book
 
         private static BookAddAgent Agent(string id)
         {
-            BookAddAgent.ADDRESSBOOK = "1";
             var f = new BookAddAgent("1", null);
             C<CheckBox>(f, "chkDefaultAgent").Checked = true;
             C<TextBox>(f, "txtCerNo").Text = "12345";
@@ -124,8 +121,7 @@ namespace Tests.Book
             Sql("INSERT INTO agent (DefaultAgent, seq, ID, lastname_c, firstname_c, postcode_c, address_c, phone) " +
                 "VALUES (1, '1', 'B123456780', '李', '四', '106', '臺北市大安區復興南路一段390號', '02-27001234')");
             string sn = Sql("SELECT SN FROM agent").Rows[0][0].ToString();
-            BookModAgent.txtPathfile = null;
-            var f = new BookModAgent("1", null) { ADDRESSBOOK = "1" };
+            var f = new BookModAgent("1", null);
             f.SetDelete("1");
             f.LoadData(sn, "1", null);
             Assert.True(C<CheckBox>(f, "chkDefaultAgent").Checked);
