@@ -112,6 +112,22 @@ namespace Tests.Conversion
         }
 
         [Fact]
+        public void ApplicationWithBaseInformation_FailingValidation_ReportsNoSuccess()
+        {
+            string html = Path.Combine(dir, "invention-application.htm");
+            File.WriteAllText(html, File.ReadAllText(html).Replace("折疊式手機支架", ""), Encoding.Unicode);
+            var c = new ConvertHTML2PDF();
+            c.setFormType("專利申請書");
+            c.setConvertData(html, "發明專利申請書", true);
+
+            List<string> shown = Closing(c.convertWithBaseInf);
+
+            Assert.StartsWith("【中文發明名稱】不可空白", Assert.Single(shown));
+            Assert.Empty(Directory.GetFiles(dir, "*.pdf"));
+            foreach (string report in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "error-發明專利申請書-*.txt")) File.Delete(report);
+        }
+
+        [Fact]
         public void InventionSpecification_ConvertedAsMainForm2Does_IsCutIntoItsFourParts()
         {
             Assert.Empty(ConvertAsMainForm2(Path.Combine(dir, "invention-specification.htm")));
