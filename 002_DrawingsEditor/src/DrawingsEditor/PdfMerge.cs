@@ -271,6 +271,9 @@ namespace DrawingsEditor
             sw.Start();
             //開啟PdfReader來讀取這個pdf檔案－>
             PdfReader reader = new PdfReader(pdfpath);
+            // The new file is written beside the original under this name, which swaps every ".pdf" in
+            // the path, in any letter case, including any in folder names; it is moved back at the end.
+            string newPdfPath = Regex.Replace(pdfpath, @"\.pdf", "_new.pdf", RegexOptions.IgnoreCase);
             sw.Stop();
             _logger.Info(string.Format("----------------- {0} ------> 所花時間 : {1} 秒", "讀入" + pdfpath, sw.Elapsed.TotalSeconds.ToString()));
 
@@ -282,10 +285,7 @@ namespace DrawingsEditor
             {
                 sw.Reset();
                 sw.Start();
-                // Replace swaps every ".pdf" in the path, in any letter case, including any in
-                // folder names. The File.Move at the end builds the same name, so both
-                // expressions must stay identical.
-                PdfWriter writer = PdfWriter.GetInstance(doc, new FileStream(Regex.Replace(pdfpath, @"\.pdf", "_new.pdf", RegexOptions.IgnoreCase), FileMode.Create, FileAccess.Write));
+                PdfWriter writer = PdfWriter.GetInstance(doc, new FileStream(newPdfPath, FileMode.Create, FileAccess.Write));
 
                 FooterHelper _footerHelper = new FooterHelper();
                 _footerHelper.Title = "";
@@ -447,7 +447,7 @@ namespace DrawingsEditor
             //修改檔名為正式檔名
             sw.Reset();
             sw.Start();
-            File.Move(Regex.Replace(pdfpath, @"\.pdf", "_new.pdf", RegexOptions.IgnoreCase), pdfpath);
+            File.Move(newPdfPath, pdfpath);
             sw.Stop();
             _logger.Info(string.Format("----------------- {0} ------> 所花時間 : {1} 秒", "移動" + pdfpath, sw.Elapsed.TotalSeconds.ToString()));
 
@@ -468,12 +468,13 @@ namespace DrawingsEditor
         {
             //讀取原始pdf檔案
             PdfReader reader = new PdfReader(pdfpath);
+            string newPdfPath = Regex.Replace(pdfpath, @"\.pdf", "_new.pdf", RegexOptions.IgnoreCase);
             //取出第一頁的頁面
             Rectangle psize = reader.GetPageSizeWithRotation(1);
             //開啟文件
             using (Document doc = new Document(psize))
             {
-                PdfWriter writer = PdfWriter.GetInstance(doc, new FileStream(Regex.Replace(pdfpath, @"\.pdf", "_new.pdf", RegexOptions.IgnoreCase), FileMode.Create, FileAccess.Write));
+                PdfWriter writer = PdfWriter.GetInstance(doc, new FileStream(newPdfPath, FileMode.Create, FileAccess.Write));
                 string fonts = Environment.GetFolderPath(Environment.SpecialFolder.System);      //获得字体目录文件路径
                 DirectoryInfo fontfloder = new DirectoryInfo(fonts);
                 string fontpath = fontfloder.Parent.FullName + "\\Fonts\\mingliu.ttc,1";
@@ -498,7 +499,7 @@ namespace DrawingsEditor
             //刪除轉檔後原始版本的pdf
             if (File.Exists(pdfpath)) File.Delete(pdfpath);
             //修改檔名為正式檔名
-            File.Move(Regex.Replace(pdfpath, @"\.pdf", "_new.pdf", RegexOptions.IgnoreCase), pdfpath);
+            File.Move(newPdfPath, pdfpath);
 
             //強制釋放讀取的pdf
 
