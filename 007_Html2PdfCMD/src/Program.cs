@@ -273,7 +273,7 @@ namespace Html2PdfCMD
 					validator.Valid();
 
 					string valResult = validator.m_LogIn.ToString();
-					foreach (DalvaTec.Service.CyriMex msg in validator.MegCollect) valResult += msg.showMsgInBox();
+					foreach (DalvaTec.Service.UserMessage msg in validator.MegCollect) valResult += msg.showMsgInBox();
 					if (!validator.ValidResult)
 					{
 						Console.WriteLine("-1|+" + DateTime.Now.ToString("yyyy/MM/dd hh:mm:ss") + "|+驗證失敗!!! " + valResult.Replace("\n", " "));

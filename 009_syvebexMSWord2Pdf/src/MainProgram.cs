@@ -1061,11 +1061,11 @@ namespace syvebex.MSWord2Pdf
             string logFile;
             logFile = "error-" + sFormName + "-" + DateTime.Now.ToString("yyyyMMdd-hhmmss") + ".txt";
             
-            CyriMexHandler.getCyriMexERROR(errorLogText).getMsgText();
+            UserMessageHandler.getUserMessageERROR(errorLogText).getMsgText();
 
-            foreach (CyriMex cyriMex in vc.MegCollect)
+            foreach (UserMessage userMessage in vc.MegCollect)
             {
-                errorLogText += cyriMex.showMsgInBox();
+                errorLogText += userMessage.showMsgInBox();
             }
             File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, logFile), errorLogText);
             ErrorWin errWin = new ErrorWin(vc.MegCollect);

@@ -1604,7 +1604,7 @@ namespace ConvertParser
         {
             string collectMsg = "";
             string collectFile = "error-" + sFormName + "-" + DateTime.Now.ToString("yyyyMMdd-hhmmss") + ".txt";
-            foreach (CyriMex msg in vc.MegCollect)
+            foreach (UserMessage msg in vc.MegCollect)
             {
                 collectMsg = collectMsg + msg.showMsgInBox();
             }
@@ -2335,7 +2335,7 @@ namespace ConvertParser
         #region getErrorMsg
         private string getErrorMsg(ValidController vc, string msg)
         {
-            foreach (CyriMex tplMsg in vc.MegCollect)
+            foreach (UserMessage tplMsg in vc.MegCollect)
             {
                 msg += tplMsg.showMsgInBox();
             }

@@ -1723,8 +1723,8 @@ namespace ConvertParser
         {
             string outxml = "";
             string errfilename = "error-" + sFormName + "-" + System.DateTime.Now.ToString("yyyyMMdd-hhmmss") + ".txt";
-            CyriMexHandler.getCyriMexERROR(outxml).getMsgText();
-            foreach (CyriMex m in vc.MegCollect)
+            UserMessageHandler.getUserMessageERROR(outxml).getMsgText();
+            foreach (UserMessage m in vc.MegCollect)
             {
                 outxml += m.showMsgInBox();
             }

@@ -8,7 +8,7 @@ using DalvaTec.Service;
 namespace DalvaTec.Html2Pdf
 {
     /// <summary>
-    /// Shows CyriMex messages. Yes ends the conversion, No goes on; the messages are read when
+    /// Shows user messages. Yes ends the conversion, No goes on; the messages are read when
     /// the window loads, so making one shows nothing.
     /// </summary>
     public class ErrorWin : Form
@@ -19,7 +19,7 @@ namespace DalvaTec.Html2Pdf
         protected Button btnNo = new Button();
         private string code;
         private string[] args;
-        private List<CyriMex> msgs;
+        private List<UserMessage> msgs;
 
         public ErrorWin(string code, params string[] args)
         {
@@ -28,15 +28,15 @@ namespace DalvaTec.Html2Pdf
             InitializeComponent();
         }
 
-        public ErrorWin(List<CyriMex> msgs)
+        public ErrorWin(List<UserMessage> msgs)
         {
             this.msgs = msgs;
             InitializeComponent();
         }
 
-        protected virtual CyriMex getMsg(string code, string[] args)
+        protected virtual UserMessage getMsg(string code, string[] args)
         {
-            return CyriMexHandler.getCyriMexERROR(code, args);
+            return UserMessageHandler.getUserMessageERROR(code, args);
         }
 
         private void InitializeComponent()
@@ -62,8 +62,8 @@ namespace DalvaTec.Html2Pdf
             this.Load += (s, e) =>
             {
                 if (msgs == null)
-                    msgs = string.IsNullOrEmpty(code) ? new List<CyriMex>() : new List<CyriMex> { getMsg(code, args ?? new string[0]) };
-                foreach (CyriMex msg in msgs)
+                    msgs = string.IsNullOrEmpty(code) ? new List<UserMessage>() : new List<UserMessage> { getMsg(code, args ?? new string[0]) };
+                foreach (UserMessage msg in msgs)
                 {
                     msg.showMsgInBox(txtMsg, lnkSetting);
                     txtMsg.SelectedText = "\n";
@@ -82,9 +82,9 @@ namespace DalvaTec.Html2Pdf
         {
         }
 
-        protected override CyriMex getMsg(string code, string[] args)
+        protected override UserMessage getMsg(string code, string[] args)
         {
-            return CyriMexHandler.getCyriMexINFO(code, args);
+            return UserMessageHandler.getUserMessageINFO(code, args);
         }
     }
 }

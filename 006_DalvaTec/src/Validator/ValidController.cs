@@ -23,7 +23,7 @@ namespace DalvaTec.Validator
         /// Messages accumulate across every file and every call. Nothing in this class clears the
         /// list.
         /// </summary>
-        public List<DalvaTec.Service.CyriMex> MegCollect = new List<DalvaTec.Service.CyriMex>();
+        public List<DalvaTec.Service.UserMessage> MegCollect = new List<DalvaTec.Service.UserMessage>();
         #region .ctor
         public ValidController(List<File045> pFile045s)
         {
@@ -118,7 +118,7 @@ namespace DalvaTec.Validator
         #endregion
 
         #region 硲dgァ唐氮哨
-        private void onValidErrorCollect(DalvaTec.Service.CyriMex MegGroup)
+        private void onValidErrorCollect(DalvaTec.Service.UserMessage MegGroup)
         {
             this.MegCollect.Add(MegGroup);
             validResult = false;

@@ -2,7 +2,7 @@ using DalvaTec.Service;
 
 namespace DalvaTec.Validator
 {
-    public delegate void ValidErrorCollect(CyriMex msg);
+    public delegate void ValidErrorCollect(UserMessage msg);
     public delegate void ValidErrorEventHandler(object sender, Args_ValidEvent args);
     public delegate void ValidStartedEventHandler(object sender, Args_ValidEvent args);
     public delegate void ValidEndedEventHandler(object sender, Args_ValidEvent args);
@@ -11,7 +11,7 @@ namespace DalvaTec.Validator
 
     public partial class Validator_XMLRelation
     {
-        private void y(CyriMex msg)
+        private void y(UserMessage msg)
         {
             if (validErrorCollectHandler != null)
                 validErrorCollectHandler(msg);

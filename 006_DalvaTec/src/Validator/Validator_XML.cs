@@ -139,7 +139,7 @@ namespace DalvaTec.Validator
                 if (Item.InnerText.Length > 15000)
                 {
                     _logger.Error(string.Format("【商品服務名稱】超過15000字(有{0}字)", Item.InnerText.Length));
-                    validErrorCollect(CyriMexHandler.getCyriMexERROR("ER10030153"));
+                    validErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030153"));
                 }
                 // Entries are separated by the full-width semicolon "；". "a；b" gives two entries,
                 // and text without one gives a single entry.
@@ -328,7 +328,7 @@ namespace DalvaTec.Validator
             if (validErrorCollect != null)
             {
                 validErrorCollect(
-                    CyriMexHandler.getCyriMexERROR(ErrorCode, message)
+                    UserMessageHandler.getUserMessageERROR(ErrorCode, message)
                     );
             }
         }
@@ -342,7 +342,7 @@ namespace DalvaTec.Validator
             }
         }
         //xml validation : message hanlder
-        private void onValidErrorCollect(CyriMex Msgs)
+        private void onValidErrorCollect(UserMessage Msgs)
         {
             if (validErrorCollect != null)
             {

@@ -46,7 +46,7 @@ namespace DalvaTec.Validator
 		/// MegCollect is public and never initialised in the code shown, so it stays null until
 		/// assigned from outside.
 		/// </summary>
-		public List<CyriMex> MegCollect;
+		public List<UserMessage> MegCollect;
 		/// <summary>
 		/// Only the document reference is taken here. Assigning a new document to file045.m_Doc
 		/// later is not seen by this validator, although edits made to the same XmlDocument are.
@@ -722,7 +722,7 @@ namespace DalvaTec.Validator
 							// validErrorCollect listener must be attached before Valid runs
 							// whenever the check list can yield an error; otherwise this call
 							// throws.
-							validErrorCollectHandler(CyriMexHandler.getCyriMexERROR("ER10030136",new string[]{childNode.InnerText}));
+							validErrorCollectHandler(UserMessageHandler.getUserMessageERROR("ER10030136",new string[]{childNode.InnerText}));
 						}
 						// Names are added to objCheckList only after the whole entry has been
 						// checked, so this compares against earlier entries only. Two equal names
@@ -731,12 +731,12 @@ namespace DalvaTec.Validator
 						if(objCheckList.Contains(childNode.InnerText) && !childNode.InnerText.Equals("後補", StringComparison.CurrentCulture) && !childNode.InnerText.Equals("NA", StringComparison.CurrentCulture)
 						   && !childNode.InnerText.Equals("NANA", StringComparison.CurrentCulture))
 						{
-							validErrorCollectHandler(CyriMexHandler.getCyriMexERROR("ER10030137",new string[]{childNode.InnerText}));
+							validErrorCollectHandler(UserMessageHandler.getUserMessageERROR("ER10030137",new string[]{childNode.InnerText}));
 						}
 						//檔名字串只能使用 BIG5 範圍內的字元
 						if(!checkBig5Range(childNode.InnerText))
 						{
-							validErrorCollectHandler(CyriMexHandler.getCyriMexERROR("ER10030138",new string[]{childNode.InnerText}));
+							validErrorCollectHandler(UserMessageHandler.getUserMessageERROR("ER10030138",new string[]{childNode.InnerText}));
 						}
 						if(childNode.Name!="doc-description")
 						{
@@ -750,17 +750,17 @@ namespace DalvaTec.Validator
 					// InnerText.
 					if(!ValidFileExt(node))
 					{
-						validErrorCollectHandler(CyriMexHandler.getCyriMexERROR("ER10030136",new string[]{node.InnerText}));
+						validErrorCollectHandler(UserMessageHandler.getUserMessageERROR("ER10030136",new string[]{node.InnerText}));
 					}
 					if(objCheckList.Contains(node.InnerText) && !node.InnerText.Equals("後補", StringComparison.CurrentCulture) && !node.InnerText.Equals("NA", StringComparison.CurrentCulture)
 					   && !node.InnerText.Equals("NANA", StringComparison.CurrentCulture))
 					{
-						validErrorCollectHandler(CyriMexHandler.getCyriMexERROR("ER10030137",new string[]{node.InnerText}));
+						validErrorCollectHandler(UserMessageHandler.getUserMessageERROR("ER10030137",new string[]{node.InnerText}));
 					}
 					//檔名字串只能使用 BIG5 範圍內的字元
 					if(!checkBig5Range(node.InnerText))
 					{
-						validErrorCollectHandler(CyriMexHandler.getCyriMexERROR("ER10030138",new string[]{node.InnerText}));
+						validErrorCollectHandler(UserMessageHandler.getUserMessageERROR("ER10030138",new string[]{node.InnerText}));
 					}
 
 				}

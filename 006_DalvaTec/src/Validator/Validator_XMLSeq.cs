@@ -57,7 +57,7 @@ namespace DalvaTec.Validator
             }
             catch (Exception ex)
             {
-                validErrorCollect(DalvaTec.Service.CyriMexHandler.getCyriMexERROR("ER10030140", ex.Message));
+                validErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030140", ex.Message));
             }
             if (validEnded != null)
                 validEnded(this, new Args_ValidEvent(m_File.m_TwName_short + "表單結構驗證"));     
@@ -124,12 +124,12 @@ namespace DalvaTec.Validator
                         // alternative names, for example "a b c". Each alternative needs a name
                         // attribute.
                         strMessage = Translator.Translate(parentDocNode.LocalName + " 的 " + GetElementNameSP(xmlNodeList[0].ParentNode), m_MappingPath) + "應擇" + NumberFormatter.Format("Ln", min) + "填寫。";
-                        validErrorCollect(DalvaTec.Service.CyriMexHandler.getCyriMexERROR("ER10030140", strMessage));
+                        validErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030140", strMessage));
                     }
                     else
                     {
                         strMessage = Translator.Translate(parentDocNode.LocalName+" 的 "+GetElementNameSP(xmlNodeList[0].ParentNode), m_MappingPath) + "應選擇" + NumberFormatter.Format("Ln", min) + "至" + NumberFormatter.Format("Ln", max) + "項填寫。";
-                        validErrorCollect(DalvaTec.Service.CyriMexHandler.getCyriMexERROR("ER10030140", strMessage));
+                        validErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030140", strMessage));
                     }
                 }
             }
@@ -221,13 +221,13 @@ namespace DalvaTec.Validator
                             m_Doc.SelectSingleNode(path).InnerText.IndexOf("NA", 0) < 0)
                         {
                             strMessage = Translator.Translate(path, m_MappingPath) + "為必填項目。";
-                            validErrorCollect(DalvaTec.Service.CyriMexHandler.getCyriMexERROR("ER10030140", strMessage));
+                            validErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030140", strMessage));
                         }
                     }
                     else
                     {
                         strMessage = Translator.Translate(path, m_MappingPath) + "為必填項目。";
-                        validErrorCollect(DalvaTec.Service.CyriMexHandler.getCyriMexERROR("ER10030140", strMessage));
+                        validErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030140", strMessage));
                     }
                 }
                 // Exceptions in the maximum check are only written to the console and produce no
@@ -240,7 +240,7 @@ namespace DalvaTec.Validator
                         if (tmpvalue.IndexOf("後補", 0) < 0 && tmpvalue.IndexOf("NA", 0) < 0)
                         {
                             strMessage = Translator.Translate(path, m_MappingPath) + "最多只能有" + max + "個項目。";
-                            validErrorCollect(DalvaTec.Service.CyriMexHandler.getCyriMexERROR("ER10030140", strMessage));
+                            validErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030140", strMessage));
                         }
                     }
                 }

@@ -9,7 +9,7 @@ namespace DalvaTec.Service
     /// One user message: coloured text segments, a code, a reference id and an optional link.
     /// Whether anything is shown depends on displayMsg and showMsgCode.
     /// </summary>
-    public class CyriMex
+    public class UserMessage
     {
         private string[] msgText;
         private string msgCode;

@@ -10,7 +10,7 @@ namespace DalvaTec.Service
     /// Two-step lookup. MessageCode.txt maps a code to a reference id. MessageContent.txt maps
     /// "&lt;refId&gt;.TEXT", ".COLOR", ".URL" and ".URLTEXT" to values.
     /// </summary>
-    public static class CyriMexHandler
+    public static class UserMessageHandler
     {
         private static Hashtable msgCodeRes = null;
         private static Hashtable msgContentRes = null;
@@ -60,22 +60,22 @@ namespace DalvaTec.Service
         /// <summary>
         /// Url: hidden, no code. INFO: shown without code. ERROR: shown with code.
         /// </summary>
-        public static CyriMex getCyriMexUrl(string msgCode, params string[] param)
+        public static UserMessage getUserMessageUrl(string msgCode, params string[] param)
         {
-            return getCyriMex(msgCode, false, false, param);
+            return getUserMessage(msgCode, false, false, param);
         }
 
-        public static CyriMex getCyriMexINFO(string msgCode, params string[] param)
+        public static UserMessage getUserMessageINFO(string msgCode, params string[] param)
         {
-            return getCyriMex(msgCode, false,true, param);
+            return getUserMessage(msgCode, false,true, param);
         }
 
-        public static CyriMex getCyriMexERROR(string msgCode, params string[] param)
+        public static UserMessage getUserMessageERROR(string msgCode, params string[] param)
         {
-            return getCyriMex(msgCode, true,true, param);
+            return getUserMessage(msgCode, true,true, param);
         }
 
-        private static CyriMex getCyriMex(string msgCode, bool showCode, bool displayMsg, params string[] param)
+        private static UserMessage getUserMessage(string msgCode, bool showCode, bool displayMsg, params string[] param)
         {
             Html2XmlParser html2XmlParse = new Html2XmlParser();
             msgCode = html2XmlParse.filterString(msgCode);
@@ -84,7 +84,7 @@ namespace DalvaTec.Service
             msgContentRes = fileToHashtable(msgContentConf);
             string msgRefId = (string)msgCodeRes[msgCode];
 
-            CyriMex msg = new CyriMex();
+            UserMessage msg = new UserMessage();
             msg.setDispalyMsg(displayMsg);
             msg.setShowMsgCode(showCode);
             msg.setShowUrl(false);
