@@ -11,13 +11,13 @@ namespace DalvaTec.Validator
 
     public partial class Validator_XMLRelation
     {
-        private void y(UserMessage msg)
+        private void raiseValidErrorCollect(UserMessage msg)
         {
             if (validErrorCollectHandler != null)
                 validErrorCollectHandler(msg);
         }
 
-        private void x(object sender, Args_ValidEvent args)
+        private void raiseValidError(object sender, Args_ValidEvent args)
         {
             if (validErrorHandler != null)
                 validErrorHandler(sender, args);

@@ -29,7 +29,7 @@ namespace DalvaTec.Validator
                 m_Doc.InnerXml = m_Doc.InnerXml.Replace("<specName>設計</specName>", "");
                 if (!m_Doc.InnerText.Equals("(指定代表圖)"))
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030122", m_Doc.InnerText));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030122", m_Doc.InnerText));
                 }
                 // Puts back the saved XML so later rules see the unmodified document. Setting
                 // InnerXml reparses it, so nodes taken from m_Doc earlier are no longer part of
@@ -40,7 +40,7 @@ namespace DalvaTec.Validator
             {
                 if (!m_Doc.InnerText.Equals("(指定代表圖)"))
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030122", m_Doc.InnerText));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030122", m_Doc.InnerText));
                 }
             }
         }
@@ -408,7 +408,7 @@ namespace DalvaTec.Validator
                         if (XMLUtil.GetOptionValue(m_Doc, "//application-num-category", "") != "申請案號")
                         {
                             //全期應檢附申請案號的商標註冊證明書
-                            y(UserMessageHandler.getUserMessageERROR("ER10030085", "全期", "申請案號"));
+                            raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030085", "全期", "申請案號"));
                         }
                     }
                     else if (XMLUtil.GetOptionValue(m_Doc, "//bc-appl-type", "") == "第二期")
@@ -416,7 +416,7 @@ namespace DalvaTec.Validator
                         if (XMLUtil.GetOptionValue(m_Doc, "//application-num-category", "") != "註冊號")
                         {
                             //第二期應檢附註冊號的商標註冊證明書
-                            y(UserMessageHandler.getUserMessageERROR("ER10030085", "第二期", "註冊號"));
+                            raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030085", "第二期", "註冊號"));
                         }
                     }
                 }
@@ -428,7 +428,7 @@ namespace DalvaTec.Validator
                 {
                     // bc-appl-type is accepted only for case code BC. Its presence under any other
                     // code is reported.
-                    y(UserMessageHandler.getUserMessageERROR("ER10030086"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030086"));
                 }
             }
             //註冊號
@@ -437,7 +437,7 @@ namespace DalvaTec.Validator
                 if (XMLUtil.GetOptionValue(m_Doc, "//application-num-category", "") != "註冊號")
                 {
                     //商標部份異動、換照、讓與、授權、繼承、註銷、商標使用許可撤回申請書
-                    y(UserMessageHandler.getUserMessageERROR("ER10030087", "註冊號"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030087", "註冊號"));
                 }
             }
             //申請案號
@@ -446,7 +446,7 @@ namespace DalvaTec.Validator
                 if (XMLUtil.GetOptionValue(m_Doc, "//application-num-category", "") != "申請案號")
                 {
                     //商標申請權讓與、轉讓、商標申請事項部分異動申請書
-                    y(UserMessageHandler.getUserMessageERROR("ER10030087", "申請案號"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030087", "申請案號"));
                 }
             }
             if (caseCode == "AAR")
@@ -454,7 +454,7 @@ namespace DalvaTec.Validator
                 if (XMLUtil.GetOptionValue(m_Doc, "//application-num-category", "") != "申請案號")
                 {
                     //商標復權申請書 應檢附 申請案號
-                    y(UserMessageHandler.getUserMessageERROR("ER10030088", "商標復權申請書", "申請案號"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030088", "商標復權申請書", "申請案號"));
                 }
             }
             if (caseCode == "R3")
@@ -462,7 +462,7 @@ namespace DalvaTec.Validator
                 if (XMLUtil.GetOptionValue(m_Doc, "//application-num-category", "") != "註冊號")
                 {
                     //商標權拋棄申請書  應檢附 註冊號
-                    y(UserMessageHandler.getUserMessageERROR("ER10030088", "商標權拋棄申請書", "註冊號"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030088", "商標權拋棄申請書", "註冊號"));
                 }
             }
             // Only the length is checked: 9 characters for an application number, 8 for a
@@ -473,7 +473,7 @@ namespace DalvaTec.Validator
                 if (XMLUtil.GetOptionValue(m_Doc, "//application-num", "").Length != 9)
                 {
                     //商標申請號格式不正確
-                    y(UserMessageHandler.getUserMessageERROR("ER10030089", "申請案號", "9"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030089", "申請案號", "9"));
                     return;
                 }
             }
@@ -482,7 +482,7 @@ namespace DalvaTec.Validator
                 if (XMLUtil.GetOptionValue(m_Doc, "//application-num", "").Length != 8)
                 {
                     //商標申請號格式不正確
-                    y(UserMessageHandler.getUserMessageERROR("ER10030089", "註冊號", "8"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030089", "註冊號", "8"));
                 }
             }
         }
@@ -504,7 +504,7 @@ namespace DalvaTec.Validator
                     if (m_Doc.SelectSingleNode("//check-list/contact").InnerText.Equals("未變更本案基本資料"))
                     {
                         //案由審查意見答覆書(圖紙表) 不應有聯絡人檢核項目
-                        y(UserMessageHandler.getUserMessageERROR("ER10030043"));
+                        raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030043"));
                     }
                 }
             }
@@ -528,7 +528,7 @@ namespace DalvaTec.Validator
                     if (AppNum.Length != 15)
                     {
                         //申請案號 內請填寫12碼或15碼之申請案號。
-                        y(UserMessageHandler.getUserMessageERROR("ER10030038", "內請填寫12碼或15碼之申請案號"));
+                        raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030038", "內請填寫12碼或15碼之申請案號"));
                     }
                 }
                 if (AppNum.Length == 12)
@@ -538,7 +538,7 @@ namespace DalvaTec.Validator
                     if (AppNum.Substring(9, 1) != "N")
                     {
                         //申請案號 中的第10碼應為N。
-                        y(UserMessageHandler.getUserMessageERROR("ER10030038", "中的第10碼應為N"));
+                        raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030038", "中的第10碼應為N"));
                     }
                 }
                 else if (AppNum.Length == 15)
@@ -546,7 +546,7 @@ namespace DalvaTec.Validator
                     if (AppNum.Substring(12, 1) != "N")
                     {
                         //申請案號 中的第13碼應為N。
-                        y(UserMessageHandler.getUserMessageERROR("ER10030038", "中的第13碼應為N"));
+                        raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030038", "中的第13碼應為N"));
                     }
                 }
 
@@ -555,7 +555,7 @@ namespace DalvaTec.Validator
                 if (m_Doc.SelectNodes("//tort-suit-certificate").Count == 0)
                 {
                     //檢附項目 應檢附 侵權訴訟證明文件
-                    y(UserMessageHandler.getUserMessageERROR("ER10030039"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030039"));
                 }
             }
 
@@ -564,7 +564,7 @@ namespace DalvaTec.Validator
             {
                 if (m_Doc.SelectSingleNode("//priority-claim") == null)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030040"));//請填寫［優先權主張］欄位資料，才能進行表單資料自動填寫。
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030040"));//請填寫［優先權主張］欄位資料，才能進行表單資料自動填寫。
                 }
             }
 
@@ -576,7 +576,7 @@ namespace DalvaTec.Validator
                 if (m_Doc.SelectSingleNode("//substantive-date") == null)
                 {
                     //案件實體審查請求相關事項聲明書(24404)  ### 請填寫［實體審查日、是否已提出申請］欄位資料，才能進行表單資料自動填寫。
-                    y(UserMessageHandler.getUserMessageERROR("ER10030041"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030041"));
                 }
                 //112年4/1後，發明及設計均可選擇，沒填寫提醒
                 XmlNode typeOfPatentNode = m_Doc.SelectSingleNode("//type-of-patent");
@@ -584,7 +584,7 @@ namespace DalvaTec.Validator
                 if ((typeOfPatent != "發明") && (typeOfPatent != "設計"))
                 {
                     //請填寫［專利別］欄位資料，才能進行表單資料自動填寫。
-                    y(UserMessageHandler.getUserMessageERROR("ER10030042"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030042"));
                 }
             }
         }

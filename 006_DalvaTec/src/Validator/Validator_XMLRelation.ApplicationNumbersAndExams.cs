@@ -19,17 +19,17 @@ namespace DalvaTec.Validator
             {
                 if (m_Doc.SelectNodes("//abstract01").Count < 1)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030007", new[] { "【發明摘要】" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030007", new[] { "【發明摘要】" }));
                 }
 
                 if (m_Doc.SelectNodes("//description01").Count < 1)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030007", new[] { "【發明說明書】" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030007", new[] { "【發明說明書】" }));
                 }
 
                 if (m_Doc.SelectNodes("//claims01").Count < 1)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030007", new[] { "【發明申請專利範圍】" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030007", new[] { "【發明申請專利範圍】" }));
                     return;
                 }
                 return;
@@ -40,22 +40,22 @@ namespace DalvaTec.Validator
             {
                 if (m_Doc.SelectNodes("//abstract02").Count < 1)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030007", new[] { "【新型摘要】" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030007", new[] { "【新型摘要】" }));
                 }
 
                 if (m_Doc.SelectNodes("//description02").Count < 1)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030007", new[] { "【新型說明書】" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030007", new[] { "【新型說明書】" }));
                 }
 
                 if (m_Doc.SelectNodes("//claims02").Count < 1)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030007", new[] { "【新型申請專利範圍】" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030007", new[] { "【新型申請專利範圍】" }));
                 }
 
                 if (m_Doc.SelectNodes("//drawing02").Count < 1)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030007", new[] { "【新型圖式】" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030007", new[] { "【新型圖式】" }));
                     return;
                 }
                 return;
@@ -66,12 +66,12 @@ namespace DalvaTec.Validator
             {
                 if (m_Doc.SelectNodes("//description03").Count < 1)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030007", new[] { "【設計說明書】" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030007", new[] { "【設計說明書】" }));
                 }
 
                 if (m_Doc.SelectNodes("//drawing03").Count < 1)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030007", new[] { "【設計圖式】" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030007", new[] { "【設計圖式】" }));
                     return;
                 }
                 return;
@@ -82,12 +82,12 @@ namespace DalvaTec.Validator
             {
                 if (m_Doc.SelectNodes("//description04").Count < 1)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030007", new[] { "【衍生設計說明書】" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030007", new[] { "【衍生設計說明書】" }));
                 }
 
                 if (m_Doc.SelectNodes("//drawing04").Count < 1)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030007", new[] { "【衍生設計圖式】" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030007", new[] { "【衍生設計圖式】" }));
                 }
             }
         }
@@ -103,7 +103,7 @@ namespace DalvaTec.Validator
                 {
                     if (m_Doc.SelectNodes("//declaration-public").Count > 0)
                     {
-                        y(UserMessageHandler.getUserMessageERROR("ER10030016",
+                        raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030016",
                                                                 new[] { "否", "不可填寫", "" }));
                         return;
                     }
@@ -118,7 +118,7 @@ namespace DalvaTec.Validator
                         // under declaration-public. Both must exist.
                         if (m_Doc.SelectNodes("//cdate").Count < 1 || m_Doc.SelectNodes("//public-reason").Count < 1)
                         {
-                            y(UserMessageHandler.getUserMessageERROR("ER10030016", new[] { "是", "", "為必填" }));
+                            raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030016", new[] { "是", "", "為必填" }));
                             return;
                         }
                         return;
@@ -127,7 +127,7 @@ namespace DalvaTec.Validator
                     // public-reason nodes.
                     if (m_Doc.SelectNodes("//cdate").Count > 0 || m_Doc.SelectNodes("//public-reason").Count > 0)
                     {
-                        y(UserMessageHandler.getUserMessageERROR("ER10030017", new string[0]));
+                        raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030017", new string[0]));
                     }
                 }
             }
@@ -141,7 +141,7 @@ namespace DalvaTec.Validator
                 // pcountry raises its own ER10030027.
                 if (PhaseCountry.InnerText.Equals("TW中華民國"))
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030027", new string[0]));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030027", new string[0]));
                 }
             }
         }
@@ -169,7 +169,7 @@ namespace DalvaTec.Validator
                     {
                         if (i >= XMLReportedApplicationNum.InnerText.Length || XX1[i] != XMLReportedApplicationNum.InnerText[i])
                         {
-                            y(UserMessageHandler.getUserMessageERROR("ER10030061", new[] { XMLReportedApplicationNum.InnerText, "12", "9", XX1 }));
+                            raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030061", new[] { XMLReportedApplicationNum.InnerText, "12", "9", XX1 }));
                             break;
                         }
                     }
@@ -180,7 +180,7 @@ namespace DalvaTec.Validator
                     {
                         if (i >= XMLReportedApplicationNum.InnerText.Length || XX1[i] != XMLReportedApplicationNum.InnerText[i])
                         {
-                            y(UserMessageHandler.getUserMessageERROR("ER10030061", new[] { XMLReportedApplicationNum.InnerText, "15", "12", XX1 }));
+                            raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030061", new[] { XMLReportedApplicationNum.InnerText, "15", "12", XX1 }));
                             break;
                         }
                     }
@@ -196,7 +196,7 @@ namespace DalvaTec.Validator
             // first certificate-num is checked.
             if (m_Doc.SelectSingleNode("//certificate-num").InnerText.Equals("NA"))
             {
-                y(UserMessageHandler.getUserMessageERROR("ER10030048", new string[0]));
+                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030048", new string[0]));
             }
         }
 
@@ -217,19 +217,19 @@ namespace DalvaTec.Validator
                         // patent type, including 衍生設計, is not checked.
                         if (String_APPNUM[3] != '1')
                         {
-                            y(UserMessageHandler.getUserMessageERROR("ER10030029", new[] { String_APPNUM, "發明" }));
+                            raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030029", new[] { String_APPNUM, "發明" }));
                         }
                         break;
                     case "新型":
                         if (String_APPNUM[3] != '2')
                         {
-                            y(UserMessageHandler.getUserMessageERROR("ER10030029", new[] { String_APPNUM, "新型" }));
+                            raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030029", new[] { String_APPNUM, "新型" }));
                         }
                         break;
                     case "設計":
                         if (String_APPNUM[3] != '3')
                         {
-                            y(UserMessageHandler.getUserMessageERROR("ER10030029", new[] { String_APPNUM, "設計" }));
+                            raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030029", new[] { String_APPNUM, "設計" }));
                         }
                         break;
                 }
@@ -241,7 +241,7 @@ namespace DalvaTec.Validator
                 switch (String_APPNUM[9])
                 {
                     case 'N':
-                        y(UserMessageHandler.getUserMessageERROR("ER10030030", new[] { String_APPNUM }));
+                        raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030030", new[] { String_APPNUM }));
                         break;
                 }
             }
@@ -271,7 +271,7 @@ namespace DalvaTec.Validator
             {
                 if (m_Doc.SelectNodes("//amendment-application-form").Count < 1)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030020", new[] { "一併申請修正", "專利修正申請書" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030020", new[] { "一併申請修正", "專利修正申請書" }));
                 }
 
                 // Because && binds tighter than ||, this reads as: no amended part (without-line
@@ -297,7 +297,7 @@ namespace DalvaTec.Validator
                     m_Doc.SelectNodes("//correction-without-line-claims-complete01").Count > 0 ||
                     m_Doc.SelectNodes("//correction-without-line-drawing-complete01").Count > 0)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030022", new[] { "一併申請修正", "【修正後之發明摘要】或【修正後之發明說明書】或【修正後之發明申請專利範圍】或【修正後之發明圖式】或【修正後之序列表】" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030022", new[] { "一併申請修正", "【修正後之發明摘要】或【修正後之發明說明書】或【修正後之發明申請專利範圍】或【修正後之發明圖式】或【修正後之序列表】" }));
                 }
             }
 
@@ -305,7 +305,7 @@ namespace DalvaTec.Validator
             {
                 if (m_Doc.SelectNodes("//mistranslation-application-form").Count < 1)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030020", new[] { "一併申請誤譯訂正", "專利誤譯訂正申請書" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030020", new[] { "一併申請誤譯訂正", "專利誤譯訂正申請書" }));
                 }
 
                 // This has the same precedence as the supplement check. It fires when no
@@ -330,7 +330,7 @@ namespace DalvaTec.Validator
                     m_Doc.SelectNodes("//correction-without-line-claims-complete01").Count > 0 ||
                     m_Doc.SelectNodes("//correction-without-line-drawing-complete01").Count > 0)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030022", new[] { "一併申請誤譯訂正", "【訂正後無劃線之發明摘要】或【訂正後無劃線之發明說明書】或【訂正後無劃線之發明申請專利範圍】或【訂正後無劃線之發明圖式】或【訂正後無劃線之序列表】" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030022", new[] { "一併申請誤譯訂正", "【訂正後無劃線之發明摘要】或【訂正後無劃線之發明說明書】或【訂正後無劃線之發明申請專利範圍】或【訂正後無劃線之發明圖式】或【訂正後無劃線之序列表】" }));
                 }
             }
 
@@ -346,11 +346,11 @@ namespace DalvaTec.Validator
             {
                 if (m_Doc.SelectNodes("//amendment-application-form").Count > 0)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030021", new[] { "一併申請修正", "專利修正申請書" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030021", new[] { "一併申請修正", "專利修正申請書" }));
                 }
                 if (m_Doc.SelectNodes("//mistranslation-application-form").Count > 0)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030021", new[] { "一併申請誤譯訂正", "專利誤譯訂正申請書" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030021", new[] { "一併申請誤譯訂正", "專利誤譯訂正申請書" }));
                 }
             }
 
@@ -358,14 +358,14 @@ namespace DalvaTec.Validator
             // form exists, it adds ER10030024 on top of the ER10030021 raised above.
             if (XMLUtil.GetOptionValue(m_Doc, "//with-supplement", "") == "否" && m_Doc.SelectNodes("//amendment-application-form").Count > 0)
             {
-                y(UserMessageHandler.getUserMessageERROR("ER10030024", new[] { "專利修正申請書", "一併申請修正" }));
+                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030024", new[] { "專利修正申請書", "一併申請修正" }));
             }
 
             // This check ignores with-supplement. A mistranslation form with with-mistranslation 否
             // raises ER10030024 whatever the supplement flag.
             if (XMLUtil.GetOptionValue(m_Doc, "//with-mistranslation", "") == "否" && m_Doc.SelectNodes("//mistranslation-application-form").Count > 0)
             {
-                y(UserMessageHandler.getUserMessageERROR("ER10030024", new[] { "專利誤譯訂正申請書", "一併申請誤譯訂正" }));
+                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030024", new[] { "專利誤譯訂正申請書", "一併申請誤譯訂正" }));
             }
 
         }
@@ -381,7 +381,7 @@ namespace DalvaTec.Validator
             {
                 if (m_Doc.SelectNodes("//amendment-application-form").Count < 1)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030020", new[] { "一併申請修正", "專利修正申請書" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030020", new[] { "一併申請修正", "專利修正申請書" }));
                 }
 
                 // This has the same shape as the substantive-exam check. Here the design parts
@@ -411,7 +411,7 @@ namespace DalvaTec.Validator
                     m_Doc.SelectNodes("//correction-without-line-description-complete03").Count > 0 ||
                     m_Doc.SelectNodes("//correction-without-line-drawing-complete03").Count > 0)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030022", new[] { "一併申請修正", "【修正後之發明摘要】或【修正後之發明說明書】或【修正後之發明申請專利範圍】或【修正後之發明圖式】或【修正後之序列表】或【修正後之設計說明書】或【修正後之設計圖式】" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030022", new[] { "一併申請修正", "【修正後之發明摘要】或【修正後之發明說明書】或【修正後之發明申請專利範圍】或【修正後之發明圖式】或【修正後之序列表】或【修正後之設計說明書】或【修正後之設計圖式】" }));
                 }
             }
 
@@ -419,7 +419,7 @@ namespace DalvaTec.Validator
             {
                 if (m_Doc.SelectNodes("//mistranslation-application-form").Count < 1)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030020", new[] { "一併申請誤譯訂正", "專利誤譯訂正申請書" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030020", new[] { "一併申請誤譯訂正", "專利誤譯訂正申請書" }));
                 }
 
                 // This mirrors the supplement check above with the roles swapped. The 03
@@ -449,7 +449,7 @@ namespace DalvaTec.Validator
                     m_Doc.SelectNodes("//correction-without-line-description-complete03").Count > 0 ||
                     m_Doc.SelectNodes("//correction-without-line-drawing-complete03").Count > 0)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030022", new[] { "一併申請誤譯訂正", "【訂正後無劃線之發明摘要】或【訂正後無劃線之發明說明書】或【訂正後無劃線之發明申請專利範圍】或【訂正後無劃線之發明圖式】或【訂正後無劃線之序列表】或【訂正後無劃線之設計說明書】或【訂正後無劃線之設計圖式】" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030022", new[] { "一併申請誤譯訂正", "【訂正後無劃線之發明摘要】或【訂正後無劃線之發明說明書】或【訂正後無劃線之發明申請專利範圍】或【訂正後無劃線之發明圖式】或【訂正後無劃線之序列表】或【訂正後無劃線之設計說明書】或【訂正後無劃線之設計圖式】" }));
                 }
             }
 
@@ -462,22 +462,22 @@ namespace DalvaTec.Validator
             {
                 if (m_Doc.SelectNodes("//amendment-application-form").Count > 0)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030021", new[] { "一併申請修正", "專利修正申請書" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030021", new[] { "一併申請修正", "專利修正申請書" }));
                 }
                 if (m_Doc.SelectNodes("//mistranslation-application-form").Count > 0)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030021", new[] { "一併申請誤譯訂正", "專利誤譯訂正申請書" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030021", new[] { "一併申請誤譯訂正", "專利誤譯訂正申請書" }));
                 }
             }
 
             if (XMLUtil.GetOptionValue(m_Doc, "//with-supplement", "") == "否" && m_Doc.SelectNodes("//amendment-application-form").Count > 0)
             {
-                y(UserMessageHandler.getUserMessageERROR("ER10030024", new[] { "專利修正申請書", "一併申請修正" }));
+                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030024", new[] { "專利修正申請書", "一併申請修正" }));
             }
 
             if (XMLUtil.GetOptionValue(m_Doc, "//with-mistranslation", "") == "否" && m_Doc.SelectNodes("//mistranslation-application-form").Count > 0)
             {
-                y(UserMessageHandler.getUserMessageERROR("ER10030024", new[] { "專利誤譯訂正申請書", "一併申請誤譯訂正" }));
+                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030024", new[] { "專利誤譯訂正申請書", "一併申請誤譯訂正" }));
             }
         }
 
@@ -493,7 +493,7 @@ namespace DalvaTec.Validator
             {
                 if (m_Doc.SelectNodes("//pph-amendment-application-form").Count < 1)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030020", new[] { "一併申請PPH修正", "發明專利PPH修正申請書" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030020", new[] { "一併申請PPH修正", "發明專利PPH修正申請書" }));
                 }
 
                 // The part rules are identical to the supplement-only check, but keyed on
@@ -517,7 +517,7 @@ namespace DalvaTec.Validator
                     m_Doc.SelectNodes("//correction-without-line-claims-complete01").Count > 0 ||
                     m_Doc.SelectNodes("//correction-without-line-drawing-complete01").Count > 0)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030022", new[] { "一併申請PPH修正", "【修正後之發明摘要】或【修正後之發明說明書】或【修正後之發明申請專利範圍】或【修正後之發明圖式】或【修正後之序列表】" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030022", new[] { "一併申請PPH修正", "【修正後之發明摘要】或【修正後之發明說明書】或【修正後之發明申請專利範圍】或【修正後之發明圖式】或【修正後之序列表】" }));
                 }
             }
 
@@ -525,7 +525,7 @@ namespace DalvaTec.Validator
             {
                 if (m_Doc.SelectNodes("//mistranslation-application-form").Count < 1)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030020", new[] { "一併申請誤譯訂正", "專利誤譯訂正申請書" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030020", new[] { "一併申請誤譯訂正", "專利誤譯訂正申請書" }));
                 }
 
                 // For a mistranslation without a PPH amendment, the part check is delegated here
@@ -543,11 +543,11 @@ namespace DalvaTec.Validator
             {
                 if (m_Doc.SelectNodes("//pph-amendment-application-form").Count > 0)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030021", new[] { "一併申請PPH修正", "發明專利PPH修正申請書" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030021", new[] { "一併申請PPH修正", "發明專利PPH修正申請書" }));
                 }
                 if (m_Doc.SelectNodes("//mistranslation-application-form").Count > 0)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030021", new[] { "一併申請誤譯訂正", "專利誤譯訂正申請書" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030021", new[] { "一併申請誤譯訂正", "專利誤譯訂正申請書" }));
                 }
             }
 
@@ -555,12 +555,12 @@ namespace DalvaTec.Validator
             // flags 否, a PPH form yields both ER10030021 and ER10030024.
             if (XMLUtil.GetOptionValue(m_Doc, "//with-pph-amendment", "") == "否" && m_Doc.SelectNodes("//pph-amendment-application-form").Count > 0)
             {
-                y(UserMessageHandler.getUserMessageERROR("ER10030024", new[] { "發明專利PPH修正申請書", "一併申請PPH修正" }));
+                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030024", new[] { "發明專利PPH修正申請書", "一併申請PPH修正" }));
             }
 
             if (XMLUtil.GetOptionValue(m_Doc, "//with-mistranslation", "") == "否" && m_Doc.SelectNodes("//mistranslation-application-form").Count > 0)
             {
-                y(UserMessageHandler.getUserMessageERROR("ER10030024", new[] { "專利誤譯訂正申請書", "一併申請誤譯訂正" }));
+                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030024", new[] { "專利誤譯訂正申請書", "一併申請誤譯訂正" }));
             }
 
         }
@@ -582,7 +582,7 @@ namespace DalvaTec.Validator
             int FCount = Count1 + Count2 + Count3 + Count4;
             if (FCount > 0)
             {
-                y(UserMessageHandler.getUserMessageERROR("ER10030022", new[] { "一併申請誤譯訂正", "【訂正後無劃線之發明摘要】或【訂正後無劃線之發明說明書】或【訂正後無劃線之發明申請專利範圍】或【訂正後無劃線之發明圖式】或【訂正後無劃線之序列表】" }));
+                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030022", new[] { "一併申請誤譯訂正", "【訂正後無劃線之發明摘要】或【訂正後無劃線之發明說明書】或【訂正後無劃線之發明申請專利範圍】或【訂正後無劃線之發明圖式】或【訂正後無劃線之序列表】" }));
             }
         }
     }

@@ -33,7 +33,7 @@ namespace DalvaTec.Validator
                 (casecodelist.IndexOf(casecode) == -1) && 
                 (m_Doc.SelectSingleNode("//check-list/contact").InnerText.Equals("未變更本案基本資料")))
             {
-                y(UserMessageHandler.getUserMessageERROR("ER10030043"));
+                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030043"));
             }
         }
 
@@ -55,7 +55,7 @@ namespace DalvaTec.Validator
                 (casecodelist.IndexOf(casecode) != -1) && 
                 (m_Doc.SelectSingleNode("//check-list/contact").InnerText.Equals("未變更本案基本資料")))
             {
-                y(UserMessageHandler.getUserMessageERROR("ER10030043"));
+                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030043"));
             }
         }
         #endregion
@@ -72,7 +72,7 @@ namespace DalvaTec.Validator
             if ((m_Doc.SelectNodes("//sequence").Count > 0) &&
                 (m_Doc.SelectNodes("//description01").Count == 0))
             {
-                y(UserMessageHandler.getUserMessageERROR("ER10030018"));
+                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030018"));
             }
         }
         #endregion
@@ -119,7 +119,7 @@ namespace DalvaTec.Validator
 
             if (flag)
             {
-                y(UserMessageHandler.getUserMessageERROR("ER10030026"));
+                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030026"));
             }
         }
         #endregion
@@ -133,7 +133,7 @@ namespace DalvaTec.Validator
             if ((m_Doc.SelectNodes("//file-reference-id").Count > 0) &&
                 (System.Text.Encoding.GetEncoding("utf-8").GetByteCount(m_Doc.SelectSingleNode("//file-reference-id").InnerText) > 60))
             {
-                y(UserMessageHandler.getUserMessageERROR("ER10030019"));
+                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030019"));
             }
         }
         #endregion
@@ -158,7 +158,7 @@ namespace DalvaTec.Validator
                     (m_Doc.SelectNodes("//claim07-amount-total").Count > 0 && m_Doc.SelectSingleNode("//claim07-amount-total").InnerText != "NA") ||
                     (m_Doc.SelectNodes("//claim07-amount-refund").Count > 0 && m_Doc.SelectSingleNode("//claim07-amount-refund").InnerText != "NA"))
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030058"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030058"));
                 }
             }
         }
@@ -301,7 +301,7 @@ namespace DalvaTec.Validator
                 Tag.IndexOf("<tables>") > 0 ||
                 Tag.IndexOf("<table>") > 0)
             {
-                y(UserMessageHandler.getUserMessageERROR("ER10030083", Name));
+                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030083", Name));
             }
         }
 
@@ -345,7 +345,7 @@ namespace DalvaTec.Validator
             // Raised on the tag's presence alone; no other node is examined.
             if (m_Doc.SelectNodes("//sequence-list-text").Count > 0)
             {
-                y(UserMessageHandler.getUserMessageERROR("ER10030118"));
+                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030118"));
             }
         }
         #endregion
@@ -432,7 +432,7 @@ namespace DalvaTec.Validator
                 // the first description-of-element is examined.
                 if ((node.IndexOf("<table>") > -1) || (node.IndexOf("![CDATA[<TABLE") > -1))
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030119"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030119"));
                 }
             }
 
@@ -442,7 +442,7 @@ namespace DalvaTec.Validator
                 // Same rule as above, applied to the first figure-drawings element only.
                 if ((node.IndexOf("<table>") > -1) || (node.IndexOf("![CDATA[<TABLE") > -1))
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030120"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030120"));
                 }
             }
         }
@@ -459,7 +459,7 @@ namespace DalvaTec.Validator
             // Any claim element anywhere in the document raises ER10030121.
             if (m_Doc.SelectNodes("//claim").Count > 0)
             {
-                y(UserMessageHandler.getUserMessageERROR("ER10030121"));
+                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030121"));
             }
         }
         #endregion
@@ -478,7 +478,7 @@ namespace DalvaTec.Validator
                 // cl-mark-representation are counted. Two or more raise ER10030124.
                 if (clnode.SelectNodes("img").Count > 1)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030124"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030124"));
                 }
             }
         }
@@ -516,14 +516,14 @@ namespace DalvaTec.Validator
                 //如果四個都沒有的時候，跳出錯誤訊息
                 if ((flag1 == false) && (flag2 == false) && (flag3 == false) && (flag4 == false))
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030044"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030044"));
                 }
 
                 // More than one simpleapplicant anywhere in the document raises ER10030045,
                 // independent of the four flags.
                 if (m_Doc.SelectNodes("//simpleapplicant").Count > 1)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030045"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030045"));
                 }
             }
         }
@@ -577,14 +577,14 @@ namespace DalvaTec.Validator
                         output.Add(str);
                     }
                     
-                    if (output.Count > 0) y(UserMessageHandler.getUserMessageERROR("ER10030046"));
+                    if (output.Count > 0) raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030046"));
 
                 }
                 else
                 {
                     // Raised when declare-eligible-name exists but no simpleap-tw-comname element
                     // does.
-                    y(UserMessageHandler.getUserMessageERROR("ER10030047"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030047"));
                 }
             }
         }
@@ -598,7 +598,7 @@ namespace DalvaTec.Validator
             // Each of the three elements only has to exist; empty text passes.
             if (m_Doc.SelectNodes("//declare-eligible-app").Count < 1 || m_Doc.SelectNodes("//declare-eligible-name").Count < 1 || m_Doc.SelectNodes("//declare-eligible-date").Count < 1)
             {
-                y(UserMessageHandler.getUserMessageERROR("ER10030135"));
+                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030135"));
             }
         }
         #endregion
@@ -618,7 +618,7 @@ namespace DalvaTec.Validator
                 if (m_Doc.SelectSingleNode("//original-application-num").InnerText == "NA" ||
                     m_Doc.SelectSingleNode("//original-application-num").InnerText == "後補")
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030142", "原申請案號"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030142", "原申請案號"));
                 }
             }
 
@@ -627,7 +627,7 @@ namespace DalvaTec.Validator
                 if (m_Doc.SelectSingleNode("//application-num").InnerText == "NA" ||
                     m_Doc.SelectSingleNode("//application-num").InnerText == "後補")
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030142", FormName));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030142", FormName));
                 }
             }
 
@@ -636,7 +636,7 @@ namespace DalvaTec.Validator
                 if (m_Doc.SelectSingleNode("//design-application-num").InnerText == "NA" ||
                     m_Doc.SelectSingleNode("//design-application-num").InnerText == "後補")
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030142", "原設計申請案號"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030142", "原設計申請案號"));
                 }
             }
         }
@@ -746,7 +746,7 @@ namespace DalvaTec.Validator
                 // Any exception from the lookups is logged with its stack trace and reported as
                 // ER10030144. The remaining persons of this role are then not checked.
                 _logger.Error(string.Format("判斷國籍與中文姓名關聯發生錯誤：{0}", ex.StackTrace));
-                y(UserMessageHandler.getUserMessageERROR("ER10030144"));
+                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030144"));
             }
         }
 
@@ -764,7 +764,7 @@ namespace DalvaTec.Validator
                 {
                     // Any country other than exactly TW中華民國, together with a checkable name,
                     // raises ER10030143.
-                    y(UserMessageHandler.getUserMessageERROR("ER10030143", PPLTag, GetName));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030143", PPLTag, GetName));
                 }
             }
             else
@@ -785,7 +785,7 @@ namespace DalvaTec.Validator
                     // ones raises ER10030143 for a checkable name.
                     if (CheckNA(GetName))
                     {
-                        y(UserMessageHandler.getUserMessageERROR("ER10030143", PPLTag, GetName));
+                        raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030143", PPLTag, GetName));
                     }
                 }
             }
@@ -866,7 +866,7 @@ namespace DalvaTec.Validator
                     case "24814":
                         break;
                     default:
-                        y(UserMessageHandler.getUserMessageERROR("ER10030156"));
+                        raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030156"));
                         break;
                 }
             }
@@ -887,13 +887,13 @@ namespace DalvaTec.Validator
                 case "change-item-application": //新式樣修改
                     if (m_Doc.SelectSingleNode("//case-code").InnerText != "24808")
                     {
-                        y(UserMessageHandler.getUserMessageERROR("ER10030146", "24808"));
+                        raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030146", "24808"));
                     }
                     break;
                 case "supplement-patent-application": //專利申請人變更事項登記
                     if (m_Doc.SelectSingleNode("//case-code").InnerText != "24806")
                     {
-                        y(UserMessageHandler.getUserMessageERROR("ER10030146", "24806"));
+                        raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030146", "24806"));
                     }
                     break;
                 //舊換發：patent-simple-A-one
@@ -902,7 +902,7 @@ namespace DalvaTec.Validator
                     if (ConvertParser.ConvertHTML2PDF.FormName != "【一般事項申復申請書】" &&
                         ConvertParser.ConvertHTML2PDF.FormName != "【審查意見申復申請書】")
                     {
-                        y(UserMessageHandler.getUserMessageERROR("ER10030147"));
+                        raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030147"));
                     }
                     break;
             }
@@ -914,12 +914,12 @@ namespace DalvaTec.Validator
             {
                 if (m_Doc.SelectSingleNode("//application-num").InnerText.Substring(9, 1) != "E")
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030145"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030145"));
                 }
             }
             else
             {
-                y(UserMessageHandler.getUserMessageERROR("ER10030145"));
+                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030145"));
             }
         }
         #endregion
@@ -981,14 +981,14 @@ namespace DalvaTec.Validator
             {
                 if (m_Doc.SelectNodes(TagName).Count == 0)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030148", FormName));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030148", FormName));
                 }
             }
             else
             {
                 if (m_Doc.SelectNodes(TagName).Count > 0)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030149", ConvertParser.ConvertHTML2PDF.FormName, FormName));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030149", ConvertParser.ConvertHTML2PDF.FormName, FormName));
                 }
             }
         }
@@ -1013,7 +1013,7 @@ namespace DalvaTec.Validator
                         // Only an exact match of the whole type-of-mark text raises ER10030150.
                         if (m_Doc.SelectSingleNode("//type-of-mark").InnerText == "商標(92年修正前服務標章)")
                         {
-                            y(UserMessageHandler.getUserMessageERROR("ER10030150", AppName));
+                            raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030150", AppName));
                         }
                     }
                 }
@@ -1021,7 +1021,7 @@ namespace DalvaTec.Validator
                 {
                     if (m_Doc.SelectNodes("//re-certificate-apply-form").Count > 0)
                     {
-                        y(UserMessageHandler.getUserMessageERROR("ER10030149", AppName, "【補發註冊證核發形式】"));
+                        raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030149", AppName, "【補發註冊證核發形式】"));
                     }
                 }
             }
@@ -1044,21 +1044,21 @@ namespace DalvaTec.Validator
             {
                 if (m_Doc.SelectNodes("//re-certificate-apply-form").Count == 0)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030148", "申請註冊證副本形式"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030148", "申請註冊證副本形式"));
                 }
             }
             else   //不需要的丟進此
             {
                 if (m_Doc.SelectNodes("//re-certificate-apply-form").Count > 0)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030149", AppName, "申請註冊證副本形式"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030149", AppName, "申請註冊證副本形式"));
                 }
             }
             if (Cert)
             {
                 if (m_Doc.SelectNodes("//certificate-apply-form").Count == 0)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030148", "補發註冊證核發形式"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030148", "補發註冊證核發形式"));
                 }
             }
             else   //不需要的丟進此
@@ -1069,14 +1069,14 @@ namespace DalvaTec.Validator
                 if (m_Doc.SelectNodes("//certificate-apply-form").Count > 0 &&
                     m_Doc.SelectNodes("//trademark-simple-B").Count > 0)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030149", AppName, "補發註冊證核發形式"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030149", AppName, "補發註冊證核發形式"));
                 }
             }
             if (ApplyCert)
             {
                 if (m_Doc.SelectNodes("//certificate-apply-form").Count == 0)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030148", "申請註冊證核發形式"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030148", "申請註冊證核發形式"));
                 }
             }
             else   //不需要的丟進此
@@ -1084,7 +1084,7 @@ namespace DalvaTec.Validator
                 if (m_Doc.SelectNodes("//certificate-apply-form").Count > 0 &&
                     m_Doc.SelectNodes("//trademark-simple-A").Count > 0)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030149", AppName, "申請註冊證核發形式"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030149", AppName, "申請註冊證核發形式"));
                 }
             }
         }
@@ -1142,7 +1142,7 @@ namespace DalvaTec.Validator
         {
             if (m_Doc.SelectNodes("//application-content").Count < 1)
             {
-                y(UserMessageHandler.getUserMessageERROR("ER10030152", "【申請內容】"));
+                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030152", "【申請內容】"));
             }
         }
         #endregion

@@ -58,19 +58,19 @@ namespace DalvaTec.Validator
             // alter-item and specification-item cannot both be present.
             if (Alter != null && SpecificationItem != null)
             {
-                y(UserMessageHandler.getUserMessageERROR("ER10030062", new String[] { "修正事項", "更正事項" }));
+                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030062", new String[] { "修正事項", "更正事項" }));
             }
 
             // Exactly one of with-other-alter and with-supplement must be present. Having both and
             // having neither produce the same message with the same labels.
             if (OtherCorrection != null && Amendment != null)
             {
-                y(UserMessageHandler.getUserMessageERROR("ER10030062", new String[] { "一併申請修正", "一併申請其他事由之更正" }));
+                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030062", new String[] { "一併申請修正", "一併申請其他事由之更正" }));
             }
 
             if (OtherCorrection == null && Amendment == null)
             {
-                y(UserMessageHandler.getUserMessageERROR("ER10030062", new String[] { "一併申請修正", "一併申請其他事由之更正" }));
+                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030062", new String[] { "一併申請修正", "一併申請其他事由之更正" }));
             }
 
             
@@ -86,23 +86,23 @@ namespace DalvaTec.Validator
                 if ((OtherCorrection != null && ValidType.Equals("24060"))
                     || (OtherCorrection != null && ValidType.Equals("否")))
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030063", new string[] { ValidTypeMsg, ValidType, "一併申請修正" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030063", new string[] { ValidTypeMsg, ValidType, "一併申請修正" }));
                 }
 
                 if ((Alter != null && ValidType.Equals("24060"))
                     || (Alter != null && ValidType.Equals("否")))
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030063", new string[] { ValidTypeMsg, ValidType, "修正事項" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030063", new string[] { ValidTypeMsg, ValidType, "修正事項" }));
                 }
 
                 if (m_Doc.SelectNodes("//utility-litigation-prove").Count > 0)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030064", new string[] { "附送【新型專利權有訴訟案件繫屬中之證明文件】" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030064", new string[] { "附送【新型專利權有訴訟案件繫屬中之證明文件】" }));
                 }
 
                 if (m_Doc.SelectNodes("//corrections-time").Count > 0)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030064", new string[] { "填寫【更正時機】" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030064", new string[] { "填寫【更正時機】" }));
                 }
             }
             else if (ValidType.Equals("是") || ValidType.Equals("24062")) //是
@@ -112,13 +112,13 @@ namespace DalvaTec.Validator
                 if ((Amendment != null && ValidType.Equals("24062"))
                     || (Amendment != null && ValidType.Equals("是")))
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030063", new string[] { ValidTypeMsg, ValidType, "一併申請其他事由之更正" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030063", new string[] { ValidTypeMsg, ValidType, "一併申請其他事由之更正" }));
                 }
 
                 if ((SpecificationItem != null && ValidType.Equals("24062"))
                     || (SpecificationItem != null && ValidType.Equals("是")))
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030063", new string[] { ValidTypeMsg, ValidType, "更正事項" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030063", new string[] { ValidTypeMsg, ValidType, "更正事項" }));
                 }
             }
 
@@ -129,7 +129,7 @@ namespace DalvaTec.Validator
             {
                 if (SpecificationItem != null || Alter == null)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030065", new string[] { "一併申請其他事由之更正", "【更正事項】" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030065", new string[] { "一併申請其他事由之更正", "【更正事項】" }));
                 }
             }
 
@@ -138,7 +138,7 @@ namespace DalvaTec.Validator
             {
                 if (Alter != null || SpecificationItem != null)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030066", new string[] { "一併申請其他事由之更正", "【更正事項】或【修正事項】" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030066", new string[] { "一併申請其他事由之更正", "【更正事項】或【修正事項】" }));
                 }
             }
 
@@ -150,7 +150,7 @@ namespace DalvaTec.Validator
             {
                 if (Alter != null || SpecificationItem == null)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030065", new string[] { "一併申請修正", "【修正事項】" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030065", new string[] { "一併申請修正", "【修正事項】" }));
                 }
             }
 
@@ -158,7 +158,7 @@ namespace DalvaTec.Validator
             {
                 if (Alter != null || SpecificationItem != null)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030066", new string[] { "一併申請修正", "【更正事項】或【修正事項】" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030066", new string[] { "一併申請修正", "【更正事項】或【修正事項】" }));
                 }
             }
         }
@@ -180,22 +180,22 @@ namespace DalvaTec.Validator
                     if (m_Doc.SelectSingleNode("//ag-tw-name").InnerText.Equals("NA") ||
                         (m_Doc.SelectSingleNode("//ag-tw-name").InnerText.Equals("後補")))
                     {
-                        y(UserMessageHandler.getUserMessageERROR("ER10030113", new String[] { "中文姓名" }));
+                        raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030113", new String[] { "中文姓名" }));
                     }
                     if (m_Doc.SelectSingleNode("//ag-zip-code").InnerText.Equals("NA") ||
                         (m_Doc.SelectSingleNode("//ag-zip-code").InnerText.Equals("後補")))
                     {
-                        y(UserMessageHandler.getUserMessageERROR("ER10030113", new String[] { "郵遞區號" }));
+                        raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030113", new String[] { "郵遞區號" }));
                     }
                     if (m_Doc.SelectSingleNode("//ag-tw-address").InnerText.Equals("NA") ||
                         (m_Doc.SelectSingleNode("//ag-tw-address").InnerText.Equals("後補")))
                     {
-                        y(UserMessageHandler.getUserMessageERROR("ER10030113", new String[] { "中文地址" }));
+                        raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030113", new String[] { "中文地址" }));
                     }
                     if (m_Doc.SelectSingleNode("//ag-tw-phone").InnerText.Equals("NA") ||
                         (m_Doc.SelectSingleNode("//ag-tw-phone").InnerText.Equals("後補")))
                     {
-                        y(UserMessageHandler.getUserMessageERROR("ER10030113", new String[] { "電話" }));
+                        raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030113", new String[] { "電話" }));
                     }
                 }
                 catch (Exception)
@@ -250,7 +250,7 @@ namespace DalvaTec.Validator
                     {
                         if (!ValidatorTwID.isValidTwId(twIid) && !ValidatorTwID.isValidStayId(twIid))
                         {                           
-                            y(UserMessageHandler.getUserMessageERROR("ER10030093", new String[] { Convert.ToString(i), type }));
+                            raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030093", new String[] { Convert.ToString(i), type }));
                         }
                     }
                     else
@@ -332,7 +332,7 @@ namespace DalvaTec.Validator
             // its country, so an organisation cannot stand on a personal ID.
             if (NameTypeList.Contains(nameType) && ValidatorTwID.isValidTwId(twIid))
             {
-                y(UserMessageHandler.getUserMessageERROR("ER10030093", new String[] { Convert.ToString(i), type }));
+                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030093", new String[] { Convert.ToString(i), type }));
             }
         }
 
@@ -370,7 +370,7 @@ namespace DalvaTec.Validator
             }
             if (IDFlag)
             {
-                y(UserMessageHandler.getUserMessageERROR("ER10030093", new String[] { Convert.ToString(i), type }));
+                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030093", new String[] { Convert.ToString(i), type }));
             }
         }
 
@@ -408,7 +408,7 @@ namespace DalvaTec.Validator
             {
                 if (!ValidatorTwID.isValidTwId(twIid) && !ValidatorTwID.isValidStayId(twIid))
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030093", new String[] { Convert.ToString(i), type }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030093", new String[] { Convert.ToString(i), type }));
                 }
             }
         }
@@ -453,19 +453,19 @@ namespace DalvaTec.Validator
                     {
                         if (node.SelectNodes("./" + pre + "-tw-address").Count < 1)
                         {
-                            y(UserMessageHandler.getUserMessageERROR("ER10030094", new String[] { Convert.ToString(i), type }));
+                            raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030094", new String[] { Convert.ToString(i), type }));
                         }
 
                         if (node.SelectNodes("./" + pre + "-tw-iid").Count < 1)
                         {
-                            y(UserMessageHandler.getUserMessageERROR("ER10030095", new String[] { Convert.ToString(i), type }));
+                            raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030095", new String[] { Convert.ToString(i), type }));
                         }
                     }
                     else
                     {
                         if (node.SelectNodes("./" + pre + "-living-country").Count < 1)
                         {
-                            y(UserMessageHandler.getUserMessageERROR("ER10030095", new String[] { Convert.ToString(i), type }));
+                            raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030095", new String[] { Convert.ToString(i), type }));
                         }
                     }
 
@@ -479,16 +479,16 @@ namespace DalvaTec.Validator
                         {
                             if (node.SelectNodes("./" + pre + "-tw-address").Count < 1)
                             {
-                                y(UserMessageHandler.getUserMessageERROR("ER10030096", new String[] { Convert.ToString(i), type }));
+                                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030096", new String[] { Convert.ToString(i), type }));
                             }
                             else if (node.SelectSingleNode("./" + pre + "-tw-address").InnerText.Equals("NA"))
                             {
-                                y(UserMessageHandler.getUserMessageERROR("ER10030097", new String[] { Convert.ToString(i), type }));
+                                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030097", new String[] { Convert.ToString(i), type }));
                             }
 
                             if (node.SelectNodes("./" + pre + "-zip-code").Count < 1)
                             {
-                                y(UserMessageHandler.getUserMessageERROR("ER10030098", new String[] { Convert.ToString(i), type }));
+                                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030098", new String[] { Convert.ToString(i), type }));
                             }
                         }
                     }
@@ -504,7 +504,7 @@ namespace DalvaTec.Validator
                             {
                                 if (node.SelectSingleNode("./" + pre + "-tw-name").InnerText.Equals("NA") || node.SelectSingleNode("./" + pre + "-tw-name").InnerText.Equals("NA,NA"))
                                 {
-                                    y(UserMessageHandler.getUserMessageERROR("ER10030099", new String[] { Convert.ToString(i), type }));
+                                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030099", new String[] { Convert.ToString(i), type }));
                                 }
                             }
 
@@ -513,17 +513,17 @@ namespace DalvaTec.Validator
                             if (node.SelectNodes("./" + pre + "-tw-name").Count
                                 + node.SelectNodes("./" + pre + "-en-name").Count < 1)
                             {
-                                y(UserMessageHandler.getUserMessageERROR("ER10030100", new String[] { Convert.ToString(i), type }));
+                                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030100", new String[] { Convert.ToString(i), type }));
                             }
                             if (node.SelectNodes("./" + pre + "-tw-comname").Count > 0 &&
                                 node.SelectSingleNode("./" + pre + "-tw-comname").InnerText.Equals("後補"))
                             {
-                                y(UserMessageHandler.getUserMessageERROR("ER10030101", new String[] { Convert.ToString(i), type }));
+                                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030101", new String[] { Convert.ToString(i), type }));
                             }
                             if (node.SelectNodes("./" + pre + "-en-comname").Count > 0 &&
                                 node.SelectSingleNode("./" + pre + "-en-comname").InnerText.Equals("後補"))
                             {
-                                y(UserMessageHandler.getUserMessageERROR("ER10030101", new String[] { Convert.ToString(i), type }));
+                                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030101", new String[] { Convert.ToString(i), type }));
                             }
                             // Any company name other than NA or NA,NA is rejected for a natural
                             // person. A company name of 後補 therefore yields both ER10030101 above
@@ -532,13 +532,13 @@ namespace DalvaTec.Validator
                                 !node.SelectSingleNode("./" + pre + "-tw-comname").InnerText.Equals("NA") &&
                                 !node.SelectSingleNode("./" + pre + "-tw-comname").InnerText.Equals("NA,NA"))
                             {
-                                y(UserMessageHandler.getUserMessageERROR("ER10030102", new String[] { Convert.ToString(i), type, "中文" }));
+                                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030102", new String[] { Convert.ToString(i), type, "中文" }));
                             }
                             if (node.SelectNodes("./" + pre + "-en-comname").Count > 0 &&
                                 !node.SelectSingleNode("./" + pre + "-en-comname").InnerText.Equals("NA") &&
                                 !node.SelectSingleNode("./" + pre + "-en-comname").InnerText.Equals("NA,NA"))
                             {
-                                y(UserMessageHandler.getUserMessageERROR("ER10030102", new String[] { Convert.ToString(i), type, "英文" }));
+                                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030102", new String[] { Convert.ToString(i), type, "英文" }));
                             }
                         }
                         else
@@ -548,28 +548,28 @@ namespace DalvaTec.Validator
                             if (node.SelectNodes("./" + pre + "-tw-name").Count > 0 &&
                                 node.SelectSingleNode("./" + pre + "-tw-name").InnerText.Equals("後補"))
                             {
-                                y(UserMessageHandler.getUserMessageERROR("ER10030103", new String[] { Convert.ToString(i), type }));
+                                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030103", new String[] { Convert.ToString(i), type }));
                             }
                             if (node.SelectNodes("./" + pre + "-en-name").Count > 0 &&
                                 node.SelectSingleNode("./" + pre + "-en-name").InnerText.Equals("後補"))
                             {
-                                y(UserMessageHandler.getUserMessageERROR("ER10030103", new String[] { Convert.ToString(i), type }));
+                                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030103", new String[] { Convert.ToString(i), type }));
                             }
                             if (node.SelectNodes("./" + pre + "-tw-comname").Count > 0 &&
                                 node.SelectSingleNode("./" + pre + "-tw-comname").InnerText.Equals("NA"))
                             {
-                                y(UserMessageHandler.getUserMessageERROR("ER10030104", new String[] { Convert.ToString(i), type }));
+                                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030104", new String[] { Convert.ToString(i), type }));
                             }
 
 
                             if (node.SelectNodes("./" + pre + "-tw-comname").Count
                                 + node.SelectNodes("./" + pre + "-en-comname").Count < 1)
                             {
-                                y(UserMessageHandler.getUserMessageERROR("ER10030105", new String[] { Convert.ToString(i), type }));
+                                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030105", new String[] { Convert.ToString(i), type }));
                             }
                             if (node.SelectNodes("./" + pre + "-tw-representative").Count < 1)
                             {
-                                y(UserMessageHandler.getUserMessageERROR("ER10030106", new String[] { Convert.ToString(i), type }));
+                                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030106", new String[] { Convert.ToString(i), type }));
                             }
                         }
                     }
@@ -615,7 +615,7 @@ namespace DalvaTec.Validator
 
                 if (checkName == "公司" && node.SelectSingleNode("./" + pre + "-name-type").InnerText != "法人公司機關學校")
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030107", new String[] { Convert.ToString(i), type }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030107", new String[] { Convert.ToString(i), type }));
                 }
             }
         }
@@ -631,31 +631,31 @@ namespace DalvaTec.Validator
                 // the other pass.
                 if (m_Doc.SelectNodes("//ap-tw-phone").Count != m_Doc.SelectNodes("//applicant").Count)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030108", new String[] { "申請人" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030108", new String[] { "申請人" }));
                 }
                 if (m_Doc.SelectNodes("//au-tw-phone").Count != m_Doc.SelectNodes("//authorized").Count)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030108", new String[] { "授權人" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030108", new String[] { "授權人" }));
                 }
                 if (m_Doc.SelectNodes("//toau-tw-phone").Count != m_Doc.SelectNodes("//toauthorized").Count)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030108", new String[] { "被授權人" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030108", new String[] { "被授權人" }));
                 }
                 if (m_Doc.SelectNodes("//op-tw-phone").Count != m_Doc.SelectNodes("//opposer").Count)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030108", new String[] { "異議人" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030108", new String[] { "異議人" }));
                 }
                 if (m_Doc.SelectNodes("//ra-tw-phone").Count != m_Doc.SelectNodes("//raters").Count)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030108", new String[] { "申請評定人" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030108", new String[] { "申請評定人" }));
                 }
                 if (m_Doc.SelectNodes("//ca-tw-phone").Count != m_Doc.SelectNodes("//canceler").Count)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030108", new String[] { "申請廢止人" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030108", new String[] { "申請廢止人" }));
                 }
                 if (m_Doc.SelectNodes("//chap-tw-phone").Count != m_Doc.SelectNodes("//changeapplicant").Count)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030108", new String[] { "申請變更人" }));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030108", new String[] { "申請變更人" }));
                 }
             }
         }
@@ -720,7 +720,7 @@ namespace DalvaTec.Validator
             if (applicantNumber > 0 & representativeNumber > 0)
             {
 
-                y(UserMessageHandler.getUserMessageERROR("ER10030109"));
+                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030109"));
             }
             // Sums the agent nodes of every kind, so one agent of any kind is enough to trigger
             // the rules below.
@@ -750,13 +750,13 @@ namespace DalvaTec.Validator
                 if (agentNumber + correspondenceNumber > 0 || applicantsNumber == 1)
                 {
                     
-                        y(UserMessageHandler.getUserMessageERROR("ER10030110"));
+                        raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030110"));
                 }
             }
             // An agent and a correspondence address cannot both be present.
             if (agentNumber > 0 && correspondenceNumber > 0)
             {
-                y(UserMessageHandler.getUserMessageERROR("ER10030111"));
+                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030111"));
             }
         }
 
@@ -773,8 +773,8 @@ namespace DalvaTec.Validator
             }
             else if (m_Doc.DocumentElement.SelectNodes(xPath).Count > 1)
             {
-                y(UserMessageHandler.getUserMessageERROR("ER10030134", new String[] { message }));
-                x(this, new Args_ValidEvent(message));
+                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030134", new String[] { message }));
+                raiseValidError(this, new Args_ValidEvent(message));
                 return m_Doc.DocumentElement.SelectNodes(xPath).Count;
             }
             return 1;
@@ -850,7 +850,7 @@ namespace DalvaTec.Validator
                         if (!dList.Contains(node.InnerText) && !node.InnerText.ToString().Trim().Equals("NA") 
                             && !node.InnerText.ToString().Trim().Equals("後補"))
                         {
-                            y(UserMessageHandler.getUserMessageERROR("ER10030112", new String[] { node.InnerText }));
+                            raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030112", new String[] { node.InnerText }));
                             dList.Add(node.InnerText);
                         }
                     }
@@ -867,7 +867,7 @@ namespace DalvaTec.Validator
             // A form is recognised as standard only by the presence of figure1 or figure8.
             if (m_Doc.SelectNodes("//figure1").Count + m_Doc.SelectNodes("//figure8").Count == 0)
             {
-                x(this, new Args_ValidEvent("您的表單不是使用標準的表單格式，請參考填表須知"));
+                raiseValidError(this, new Args_ValidEvent("您的表單不是使用標準的表單格式，請參考填表須知"));
             }
         }
 

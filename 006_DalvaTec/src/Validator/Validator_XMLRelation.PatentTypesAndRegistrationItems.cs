@@ -60,7 +60,7 @@ namespace DalvaTec.Validator
                                 errorAttNodeString += "【" + node.Name + "】";
                         }
                     }
-                    y(UserMessageHandler.getUserMessageERROR("ER10030074", errorAttNodeString));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030074", errorAttNodeString));
                 }
             }
             catch (Exception)
@@ -282,7 +282,7 @@ namespace DalvaTec.Validator
                 }
 
                 if (iChkCount < 1)
-                    y(UserMessageHandler.getUserMessageERROR("ER10030158"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030158"));
             }
             catch (Exception)
             {

@@ -330,7 +330,7 @@ namespace DalvaTec.Validator
                 // name. Any other spelling is not matched.
                 if (xNode.InnerText.Equals("TW中華民國"))
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030123"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030123"));
                 }
             }
         }
@@ -349,7 +349,7 @@ namespace DalvaTec.Validator
                 // never checked.
                 if (title.InnerText.Length > 200 || title.InnerText.Length < 1)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030001", name));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030001", name));
                 }
             }
 
@@ -357,7 +357,7 @@ namespace DalvaTec.Validator
             {
                 if (title.InnerText.Length > 1000 || title.InnerText.Length < 1)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030002", name));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030002", name));
                 }
             }
 
@@ -367,7 +367,7 @@ namespace DalvaTec.Validator
             {
                 if (title.InnerText.Length > 30 || title.InnerText.Length < 1)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030003", name));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030003", name));
                 }
             }
         }
@@ -455,7 +455,7 @@ namespace DalvaTec.Validator
             {
                 if (title.InnerText.Length > 200 || title.InnerText.Length < 1)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030114", name));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030114", name));
                 }
             }
 
@@ -463,7 +463,7 @@ namespace DalvaTec.Validator
             {
                 if (title.InnerText.Length > 1000 || title.InnerText.Length < 1)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030115", name));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030115", name));
                 }
             }
 
@@ -474,7 +474,7 @@ namespace DalvaTec.Validator
                 // reported.
                 if (title.InnerText.Length < 1)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030116"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030116"));
                 }
             }
 
@@ -482,7 +482,7 @@ namespace DalvaTec.Validator
             {
                 if (title.InnerText.Length < 1)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030117"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030117"));
                 }
             }
         }
@@ -495,7 +495,7 @@ namespace DalvaTec.Validator
                 // Each practice-for-commercial-purpose entry must be 1–5000 characters long.
                 if (xNode.InnerText.Length > 5000 || xNode.InnerText.Length < 1)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030004"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030004"));
                 }
             }
         }
@@ -517,12 +517,12 @@ namespace DalvaTec.Validator
                     // small numbers are not caught by this line.
                     if (m_Doc.SelectSingleNode("//start-year").InnerText == "NA" || m_Doc.SelectSingleNode("//start-year").InnerText == "後補" || m_Doc.SelectSingleNode("//start-year").InnerText == "" || m_Doc.SelectSingleNode("//start-year").InnerText == "1" || m_Doc.SelectSingleNode("//start-year").InnerText == "01")
                     {
-                        y(UserMessageHandler.getUserMessageERROR("ER10030033", "【繳納年度】【起年】", "，不能為「NA」或「後補」，且不能小於2"));
+                        raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030033", "【繳納年度】【起年】", "，不能為「NA」或「後補」，且不能小於2"));
                     }
                 }
                 else
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030033", "【繳納年度】【起年】", "，不能刪除"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030033", "【繳納年度】【起年】", "，不能刪除"));
                 }
 
                 // The finish year is only checked when a start year also exists. A missing start
@@ -531,7 +531,7 @@ namespace DalvaTec.Validator
                 {
                     if (m_Doc.SelectSingleNode("//finish-year").InnerText == "NA" || m_Doc.SelectSingleNode("//finish-year").InnerText == "後補" || m_Doc.SelectSingleNode("//finish-year").InnerText == "" || m_Doc.SelectSingleNode("//finish-year").InnerText == "1" || m_Doc.SelectSingleNode("//finish-year").InnerText == "01")
                     {
-                        y(UserMessageHandler.getUserMessageERROR("ER10030033", "【繳納年度】【迄年】", "，不能為「NA」或「後補」，且不能小於2"));
+                        raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030033", "【繳納年度】【迄年】", "，不能為「NA」或「後補」，且不能小於2"));
                     }
 
                     // Finish year must not be earlier than start year, and equal years pass. For
@@ -540,13 +540,13 @@ namespace DalvaTec.Validator
                     int caseStartYear, caseFinishYear;
                     if (m_Doc.SelectSingleNode("//start-year").InnerText != "" && m_Doc.SelectSingleNode("//finish-year").InnerText != "" && int.TryParse(m_Doc.SelectSingleNode("//start-year").InnerText, out caseStartYear) && int.TryParse(m_Doc.SelectSingleNode("//finish-year").InnerText, out caseFinishYear) && (caseFinishYear - caseStartYear) < 0)
                     {
-                        y(UserMessageHandler.getUserMessageERROR("ER10030034"));
+                        raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030034"));
                     }
                 }
                 else if (m_Doc.SelectNodes("//finish-year").Count < 1)
                 {
                     // Reached only when there is no finish-year element at all.
-                    y(UserMessageHandler.getUserMessageERROR("ER10030033", "【繳納年度】【迄年】", "，不能刪除"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030033", "【繳納年度】【迄年】", "，不能刪除"));
                 }
             }
 
@@ -558,12 +558,12 @@ namespace DalvaTec.Validator
                 {
                     if (m_Doc.SelectNodes("//reason").Count < 1)
                     {
-                        y(UserMessageHandler.getUserMessageERROR("ER10030035", "【符合年費減收資格】", "『中小企業』", "，請填寫【中小企業符合減收資格依據】"));
+                        raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030035", "【符合年費減收資格】", "『中小企業』", "，請填寫【中小企業符合減收資格依據】"));
                     }
                 }
                 else if (m_Doc.SelectNodes("//reason").Count > 0 && m_Doc.SelectSingleNode("//reason").InnerText != "NA")
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030035", "【符合年費減收資格】", "『自然人』或『學校』", "，不該填寫【中小企業符合減收資格依據】"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030035", "【符合年費減收資格】", "『自然人』或『學校』", "，不該填寫【中小企業符合減收資格依據】"));
                 }
             }
         }
@@ -576,26 +576,26 @@ namespace DalvaTec.Validator
             {
                 if (m_Doc.SelectNodes("//type-of-patent").Count < 1)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030031", "專利類別"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030031", "專利類別"));
                 }
 
                 if (m_Doc.SelectNodes("//patent-title-tw").Count < 1)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030031", "中文專利名稱"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030031", "中文專利名稱"));
                 }
             }
 
             // Every code except 24404 needs an application-content element.
             if (m_Doc.SelectSingleNode("//case-code").InnerText != "24404" && m_Doc.SelectNodes("//application-content").Count < 1)
             {
-                y(UserMessageHandler.getUserMessageERROR("ER10030032", "【申請內容】"));
+                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030032", "【申請內容】"));
             }
 
             // Code 21896 also requires an applicate-detial element, matched under that exact
             // element name.
             if (m_Doc.SelectSingleNode("//case-code").InnerText == "21896" && m_Doc.SelectNodes("//applicate-detial").Count < 1)
             {
-                y(UserMessageHandler.getUserMessageERROR("ER10030032", "【附送書件】【申請案明細表】"));
+                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030032", "【附送書件】【申請案明細表】"));
             }
         }
 
@@ -610,31 +610,31 @@ namespace DalvaTec.Validator
             {
                 if (m_Doc.SelectSingleNode("//start-year").InnerText == "NA" || m_Doc.SelectSingleNode("//start-year").InnerText == "後補" || m_Doc.SelectSingleNode("//start-year").InnerText == "")
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030067", "起年"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030067", "起年"));
                 }
             }
             else
             {
-                y(UserMessageHandler.getUserMessageERROR("ER10030068", "起年"));
+                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030068", "起年"));
             }
 
             if (m_Doc.SelectNodes("//finish-year").Count > 0 && m_Doc.SelectNodes("//start-year").Count > 0)
             {
                 if (m_Doc.SelectSingleNode("//finish-year").InnerText == "NA" || m_Doc.SelectSingleNode("//finish-year").InnerText == "後補" || m_Doc.SelectSingleNode("//finish-year").InnerText == "")
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030067", "迄年"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030067", "迄年"));
                 }
 
                 int feeStartYear, feeFinishYear;
                 if (m_Doc.SelectSingleNode("//start-year").InnerText != "" && m_Doc.SelectSingleNode("//finish-year").InnerText != "" && int.TryParse(m_Doc.SelectSingleNode("//start-year").InnerText, out feeStartYear) && int.TryParse(m_Doc.SelectSingleNode("//finish-year").InnerText, out feeFinishYear) && (feeFinishYear - feeStartYear) < 0)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030069"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030069"));
                     return;
                 }
             }
             else if (m_Doc.SelectNodes("//finish-year").Count < 1)
             {
-                y(UserMessageHandler.getUserMessageERROR("ER10030068", "迄年"));
+                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030068", "迄年"));
             }
         }
 
@@ -650,7 +650,7 @@ namespace DalvaTec.Validator
             {
                 if (xNode.InnerText.Length > 5000 || xNode.InnerText.Length < 1)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030036", "說明書修正之頁數及段落編號及行數及修正理由"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030036", "說明書修正之頁數及段落編號及行數及修正理由"));
                 }
             }
 
@@ -659,7 +659,7 @@ namespace DalvaTec.Validator
             {
                 if (xNode.InnerText.Length > 5000 || xNode.InnerText.Length < 1)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030036", "申請專利範圍修正之項號及修正理由"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030036", "申請專利範圍修正之項號及修正理由"));
                 }
             }
 
@@ -669,7 +669,7 @@ namespace DalvaTec.Validator
                 // other-addition is checked only in this method and has its own code, ER10030037.
                 if (xNode.InnerText.Length > 5000 || xNode.InnerText.Length < 1)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030037"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030037"));
                 }
             }
 
@@ -677,7 +677,7 @@ namespace DalvaTec.Validator
             {
                 if (xNode.InnerText.Length > 5000 || xNode.InnerText.Length < 1)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030036", "其他說明事項"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030036", "其他說明事項"));
                 }
             }
         }
@@ -689,7 +689,7 @@ namespace DalvaTec.Validator
             {
                 if (xNode.InnerText.Length > 5000 || xNode.InnerText.Length < 1)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030059", "說明書更正之頁數及段落編號及行數及更正理由"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030059", "說明書更正之頁數及段落編號及行數及更正理由"));
                 }
             }
 
@@ -698,7 +698,7 @@ namespace DalvaTec.Validator
             {
                 if (xNode.InnerText.Length > 5000 || xNode.InnerText.Length < 1)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030059", "申請專利範圍更正之項號及更正理由"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030059", "申請專利範圍更正之項號及更正理由"));
                 }
             }
 
@@ -707,7 +707,7 @@ namespace DalvaTec.Validator
             {
                 if (xNode.InnerText.Length > 5000 || xNode.InnerText.Length < 1)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030059", "圖式更正之圖號或圖式名稱及更正理由"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030059", "圖式更正之圖號或圖式名稱及更正理由"));
                 }
             }
 
@@ -716,7 +716,7 @@ namespace DalvaTec.Validator
             {
                 if (xNode.InnerText.Length > 5000 || xNode.InnerText.Length < 1)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030059", "其他說明事項"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030059", "其他說明事項"));
                 }
             }
         }
@@ -728,7 +728,7 @@ namespace DalvaTec.Validator
             {
                 if (xNode.InnerText.Length > 5000 || xNode.InnerText.Length < 1)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030060", "說明書修正之頁數-段落編號與行數-修正理由"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030060", "說明書修正之頁數-段落編號與行數-修正理由"));
                 }
             }
 
@@ -737,7 +737,7 @@ namespace DalvaTec.Validator
             {
                 if (xNode.InnerText.Length > 5000 || xNode.InnerText.Length < 1)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030060", "申請專利範圍修正之請求項-修正理由"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030060", "申請專利範圍修正之請求項-修正理由"));
                 }
             }
 
@@ -746,7 +746,7 @@ namespace DalvaTec.Validator
             {
                 if (xNode.InnerText.Length > 5000 || xNode.InnerText.Length < 1)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030060", "圖式修正之圖號或圖式名稱-修正理由"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030060", "圖式修正之圖號或圖式名稱-修正理由"));
                 }
             }
 
@@ -755,7 +755,7 @@ namespace DalvaTec.Validator
             {
                 if (xNode.InnerText.Length > 5000 || xNode.InnerText.Length < 1)
                 {
-                    y(UserMessageHandler.getUserMessageERROR("ER10030060", "其他說明事項"));
+                    raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030060", "其他說明事項"));
                 }
             }
         }
@@ -776,7 +776,7 @@ namespace DalvaTec.Validator
             if (m_Doc.SelectNodes("//foreign-summary").Count > 0 && !m_Doc.SelectSingleNode("//foreign-summary").InnerText.Equals("NA") && !m_Doc.SelectSingleNode("//foreign-summary").InnerText.Equals("後補") && m_Doc.SelectNodes("//foreign-specification").Count < 1)
             {
                 // A real foreign summary without any foreign-specification element is reported.
-                y(UserMessageHandler.getUserMessageERROR("ER10030006", "外文"));
+                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030006", "外文"));
             }
 
             // 外文/簡體字說明書資訊
@@ -790,7 +790,7 @@ namespace DalvaTec.Validator
             // 外文/簡體字摘要資訊
             if (m_Doc.SelectNodes("//simplified-summary").Count > 0 && !m_Doc.SelectSingleNode("//simplified-summary").InnerText.Equals("NA") && !m_Doc.SelectSingleNode("//simplified-summary").InnerText.Equals("後補") && m_Doc.SelectNodes("//simplified-specification").Count < 1)
             {
-                y(UserMessageHandler.getUserMessageERROR("ER10030006", "簡體字"));
+                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030006", "簡體字"));
             }
 
             // 外文/簡體字說明書資訊
@@ -798,7 +798,7 @@ namespace DalvaTec.Validator
             {
                 // A real simplified-character specification with no simplified-summary element is
                 // reported.
-                y(UserMessageHandler.getUserMessageERROR("ER10030005", "簡體字", "資訊"));
+                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030005", "簡體字", "資訊"));
             }
         }
 
@@ -810,7 +810,7 @@ namespace DalvaTec.Validator
         {
             if (m_Doc.SelectNodes("//foreign-description-lang").Count < 1)
             {
-                y(UserMessageHandler.getUserMessageERROR("ER10030005", "外文", "種類"));
+                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030005", "外文", "種類"));
             }
         }
 
@@ -822,7 +822,7 @@ namespace DalvaTec.Validator
         {
             if (m_Doc.SelectNodes("//foreign-summary").Count < 1)
             {
-                y(UserMessageHandler.getUserMessageERROR("ER10030005", "外文", "資訊"));
+                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030005", "外文", "資訊"));
             }
         }
     }

@@ -18,7 +18,7 @@ namespace DalvaTec.Validator
             {
                 // This message is built whenever no mistranslation-application-form exists
                 // anywhere, independent of the check-list test below.
-                y(UserMessageHandler.getUserMessageERROR("ER10030020"
+                raiseValidErrorCollect(UserMessageHandler.getUserMessageERROR("ER10030020"
                     , new string[] { "一併申請誤譯訂正", "專利誤譯訂正申請書" }));
             }
             // 一併申請誤譯訂正或一併申請修正或一併申請PPH修正是否至少勾選一個
@@ -75,19 +75,19 @@ namespace DalvaTec.Validator
               // the design items.
               if (m_Doc.SelectNodes("/reexam").Count > 0)
               {
-                   y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030023",
+                   raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030023",
                new string[] { "【一併申請修正】、【一併申請誤譯訂正】",
                "【訂正後修正無劃線之發明摘要】、【訂正後修正無劃線之發明說明書】、【訂正後修正無劃線之發明申請專利範圍】、【訂正後修正無劃線之發明圖式】、【訂正後修正無劃線之序列表】、【訂正後修正無劃線之設計說明書】、【訂正後修正無劃線之設計圖式】至少一種，或附送【修正後之發明摘要】、【修正後之發明說明書】、【修正後之發明申請專利範圍】、【修正後之發明圖式】、【修正後之設計說明書】、【修正後之設計圖式】、【修正後之序列表】及【訂正後無劃線之發明摘要】、【訂正後無劃線之發明說明書】、【訂正後無劃線之發明申請專利範圍】、【訂正後無劃線之發明圖式】、【訂正後無劃線之設計說明書】、【訂正後無劃線之設計圖式】、【訂正後無劃線之序列表】" }));
               }
               else if (m_Doc.SelectNodes("//with-pph-amendment").Count > 0)
               {
-                   y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030023",
+                   raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030023",
                new string[] { "【一併申請PPH修正】、【一併申請誤譯訂正】",
                "【訂正後修正無劃線之發明摘要】、【訂正後修正無劃線之發明說明書】、【訂正後修正無劃線之發明申請專利範圍】、【訂正後修正無劃線之發明圖式】、【訂正後修正無劃線之序列表】至少一種，或附送【修正後之發明摘要】、【修正後之發明說明書】、【修正後之發明申請專利範圍】、【修正後之發明圖式】、【修正後之序列表】及【訂正後無劃線之發明摘要】、【訂正後無劃線之發明說明書】、【訂正後無劃線之發明申請專利範圍】、【訂正後無劃線之發明圖式】、【訂正後無劃線之序列表】" }));
               }
               else
               {
-                  y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030023",
+                  raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030023",
               new string[] { "【一併申請修正】、【一併申請誤譯訂正】",
               "【訂正後修正無劃線之發明摘要】、【訂正後修正無劃線之發明說明書】、【訂正後修正無劃線之發明申請專利範圍】、【訂正後修正無劃線之發明圖式】、【訂正後修正無劃線之序列表】至少一種，或附送【修正後之發明摘要】、【修正後之發明說明書】、【修正後之發明申請專利範圍】、【修正後之發明圖式】、【修正後之序列表】及【訂正後無劃線之發明摘要】、【訂正後無劃線之發明說明書】、【訂正後無劃線之發明申請專利範圍】、【訂正後無劃線之發明圖式】、【訂正後無劃線之序列表】" }));
               }
@@ -103,7 +103,7 @@ namespace DalvaTec.Validator
             if (System.Convert.ToString(XMLUtil.GetOptionValue(m_Doc, "//reduction-annual", "")) == "中小企業"
             && m_Doc.SelectNodes("//reason").Count < 1)
             {
-                y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030070"
+                raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030070"
                     , new string[] { }));
             }
         }
@@ -114,7 +114,7 @@ namespace DalvaTec.Validator
             // mark-representation-type check.
             if (m_Doc.SelectSingleNode("//type-of-mark") == null)
             {
-                y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030077"
+                raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030077"
                     , new string[] { }));
                 return;
             }
@@ -130,17 +130,17 @@ namespace DalvaTec.Validator
                     {
                         if (node1.SelectNodes("./sequence").Count < 1)
                         {
-                            y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030078"
+                            raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030078"
                                 , new string[] { "分割序號" }));
                         }
                         if (node1.SelectNodes("./classnumber").Count < 1)
                         {
-                            y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030078"
+                            raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030078"
                                 , new string[] { "類別" }));
                         }
                         if (node1.SelectNodes("./items").Count < 1)
                         {
-                            y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030078"
+                            raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030078"
                                 , new string[] { "商品服務名稱" }));
                         }
                     }
@@ -150,12 +150,12 @@ namespace DalvaTec.Validator
                     {
                         if (node1.SelectNodes("./sequence").Count < 1)
                         {
-                            y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030078"
+                            raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030078"
                                 , new string[] { "分割序號" }));
                         }
                         if (node1.SelectNodes("./divisions-dtext").Count < 1)
                         {
-                            y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030078"
+                            raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030078"
                                 , new string[] { "證明標的及內容" }));
                         }
                     }
@@ -164,7 +164,7 @@ namespace DalvaTec.Validator
             // This is required for every mark type once type-of-mark exists.
             if (m_Doc.SelectSingleNode("//mark-representation-type") == null)
             {
-                y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030079"
+                raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030079"
                     , new string[] { }));
             }
         }
@@ -211,7 +211,7 @@ namespace DalvaTec.Validator
             }
             if (resulta != "")
             {
-                y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030141"
+                raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030141"
                    , new string[] { resulta }));
             }
         }
@@ -232,13 +232,13 @@ namespace DalvaTec.Validator
                         if (m_Doc.SelectNodes("//plan-reduction").Count !=
                             m_Doc.SelectNodes("//classnumber").Count)
                         {
-                            y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030126"
+                            raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030126"
                                 , new string[] { name }));
                         }
                         if (m_Doc.SelectNodes("//after-reduction").Count !=
                             m_Doc.SelectNodes("//af-classnumber").Count)
                         {
-                            y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030127"
+                            raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030127"
                                 , new string[] { name }));
                         }
                     }
@@ -247,7 +247,7 @@ namespace DalvaTec.Validator
                         if (m_Doc.SelectNodes("//items").Count !=
                           m_Doc.SelectNodes("//classnumber").Count)
                         {
-                            y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030128"
+                            raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030128"
                                 , new string[] { name }));
                         }
                     }
@@ -256,7 +256,7 @@ namespace DalvaTec.Validator
                         if (m_Doc.SelectNodes("//items").Count !=
                            m_Doc.SelectNodes("//classnumber").Count)
                         {
-                            y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030129"
+                            raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030129"
                                 , new string[] { name }));
                         }
                     }
@@ -273,7 +273,7 @@ namespace DalvaTec.Validator
                 // not checked at all.
                 if (node1.InnerText.Length > 5000 || node1.InnerText.Length < 1)
                 {
-                    y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030125"
+                    raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030125"
                         , new string[] { "【中文】" }));
                 }
             }
@@ -282,7 +282,7 @@ namespace DalvaTec.Validator
             {
                 if (node1.InnerText.Length > 5000 || node1.InnerText.Length < 1)
                 {
-                    y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030125"
+                    raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030125"
                         , new string[] { "【英文】" }));
                 }
             }
@@ -291,7 +291,7 @@ namespace DalvaTec.Validator
             {
                 if (node1.InnerText.Length > 5000 || node1.InnerText.Length < 1)
                 {
-                    y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030125"
+                    raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030125"
                         , new string[] { "【日文】" }));
                 }
             }
@@ -300,7 +300,7 @@ namespace DalvaTec.Validator
             {
                 if (node1.InnerText.Length > 5000 || node1.InnerText.Length < 1)
                 {
-                    y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030125"
+                    raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030125"
                         , new string[] { "【圖形】" }));
                 }
             }
@@ -309,7 +309,7 @@ namespace DalvaTec.Validator
             {
                 if (node1.InnerText.Length > 5000 || node1.InnerText.Length < 1)
                 {
-                    y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030125"
+                    raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030125"
                         , new string[] { "【其他】" }));
                 }
             }
@@ -318,7 +318,7 @@ namespace DalvaTec.Validator
             {
                 if (node1.InnerText.Length > 5000 || node1.InnerText.Length < 1)
                 {
-                    y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030125"
+                    raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030125"
                         , new string[] { "【主張條款】" }));
                 }
             }
@@ -332,7 +332,7 @@ namespace DalvaTec.Validator
             {
                 if (node1.InnerText.Length > 5000 || node1.InnerText.Length < 1)
                 {
-                    y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030125"
+                    raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030125"
                         , new string[] { "【據以評定商標或標章】" }));
                 }
             }
@@ -341,7 +341,7 @@ namespace DalvaTec.Validator
             {
                 if (node1.InnerText.Length > 5000 || node1.InnerText.Length < 1)
                 {
-                    y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030125"
+                    raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030125"
                         , new string[] { "【據以異議商標或標章】" }));
                 }
             }
@@ -350,7 +350,7 @@ namespace DalvaTec.Validator
             {
                 if (node1.InnerText.Length > 5000 || node1.InnerText.Length < 1)
                 {
-                    y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030125"
+                    raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030125"
                         , new string[] { "【據以廢止商標或標章】" }));
                 }
             }
@@ -362,7 +362,7 @@ namespace DalvaTec.Validator
             {
                 if (node1.InnerText.Length > 5000 || node1.InnerText.Length < 1)
                 {
-                    y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030080"
+                    raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030080"
                         , new string[] { "商標或標章名稱", "5000" }));
                 }
             }
@@ -370,7 +370,7 @@ namespace DalvaTec.Validator
             {
                 if (node1.InnerText.Length > 5000 || node1.InnerText.Length < 1)
                 {
-                    y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030080"
+                    raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030080"
                         , new string[] { "變更商標或標章名稱", "5000" }));
                 }
             }
@@ -378,7 +378,7 @@ namespace DalvaTec.Validator
             {
                 if (node1.InnerText.Length > 100 || node1.InnerText.Length < 1)
                 {
-                    y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030080"
+                    raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030080"
                         , new string[] { "中文", "100" }));
                 }
             }
@@ -387,7 +387,7 @@ namespace DalvaTec.Validator
             {
                 if (node1.InnerText.Length > 100 || node1.InnerText.Length < 1)
                 {
-                    y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030080"
+                    raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030080"
                         , new string[] { "內容", "100" }));
                 }
             }
@@ -396,7 +396,7 @@ namespace DalvaTec.Validator
             {
                 if (node1.InnerText.Length > 100 || node1.InnerText.Length < 1)
                 {
-                    y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030080"
+                    raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030080"
                         , new string[] { "中文字義", "100" }));
                 }
             }
@@ -405,7 +405,7 @@ namespace DalvaTec.Validator
             {
                 if (node1.InnerText.Length > 100 || node1.InnerText.Length < 1)
                 {
-                    y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030080"
+                    raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030080"
                         , new string[] { "圖形", "100" }));
                 }
             }
@@ -414,7 +414,7 @@ namespace DalvaTec.Validator
             {
                 if (node1.InnerText.Length > 100 || node1.InnerText.Length < 1)
                 {
-                    y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030080"
+                    raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030080"
                         , new string[] { "記號", "100" }));
                 }
             }
@@ -424,7 +424,7 @@ namespace DalvaTec.Validator
                 // Only an upper bound applies here, so an empty cl-mark-representation passes.
                 if (node1.InnerText.Length > 100)
                 {
-                    y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030080"
+                    raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030080"
                         , new string[] { "商標或標章圖樣", "100" }));
                 }
             }
@@ -433,7 +433,7 @@ namespace DalvaTec.Validator
             {
                 if (node1.InnerText.Length > 100 || node1.InnerText.Length < 1)
                 {
-                    y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030080"
+                    raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030080"
                         , new string[] { "聲明不專用", "100" }));
                 }
             }
@@ -441,7 +441,7 @@ namespace DalvaTec.Validator
             {
                 if (node1.InnerText.Length > 1000 || node1.InnerText.Length < 1)
                 {
-                    y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030080"
+                    raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030080"
                         , new string[] { "描述內容", "1000" }));
                 }
             }
@@ -450,7 +450,7 @@ namespace DalvaTec.Validator
             {
                 if (node1.InnerText.Length > 250 || node1.InnerText.Length < 1)
                 {
-                    y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030080"
+                    raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030080"
                         , new string[] { "證明內容", "250" }));
                 }
             }
@@ -459,7 +459,7 @@ namespace DalvaTec.Validator
             {
                 if (node1.InnerText.Length > 40 || node1.InnerText.Length < 1)
                 {
-                    y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030080"
+                    raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030080"
                         , new string[] { "團體標章表彰之內容", "40" }));
                 }
             }
@@ -468,7 +468,7 @@ namespace DalvaTec.Validator
             {
                 if (node1.InnerText.Length > 250 || node1.InnerText.Length < 1)
                 {
-                    y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030080"
+                    raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030080"
                         , new string[] { "證明標的及內容", "250" }));
                 }
             }
@@ -477,7 +477,7 @@ namespace DalvaTec.Validator
             {
                 if (node1.InnerText.Length > 250 || node1.InnerText.Length < 1)
                 {
-                    y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030080"
+                    raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030080"
                         , new string[] { "其他聲明事項", "250" }));
                 }
             }
@@ -492,7 +492,7 @@ namespace DalvaTec.Validator
                     if (m_Doc.SelectNodes("//recognizance2").Count == 0 &&
                          m_Doc.SelectNodes("//recognizance8").Count == 0)
                     {
-                        y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030081"
+                        raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030081"
                             , new string[] { }));
                     }
                 }
@@ -502,7 +502,7 @@ namespace DalvaTec.Validator
                     if (m_Doc.SelectNodes("//recognizance1").Count == 0 &&
                          m_Doc.SelectNodes("//recognizance7").Count == 0)
                     {
-                        y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030082"
+                        raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030082"
                             , new string[] { }));
                     }
                 }
@@ -528,7 +528,7 @@ namespace DalvaTec.Validator
                              )
                 {
                    
-                    y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030082"
+                    raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030082"
                         , new string[] { }));
                 }
 
@@ -540,7 +540,7 @@ namespace DalvaTec.Validator
                 m_Doc.SelectNodes("//recognizance1").Count == 0 &&
                 m_Doc.SelectNodes("//recognizance7").Count == 0)
                 {
-                    y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030082"
+                    raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030082"
                         , new string[] { }));
                 }
             }
@@ -560,7 +560,7 @@ namespace DalvaTec.Validator
                     m_Doc.SelectSingleNode("//classnumber").InnerText.Equals("後補")
                 )
                 {
-                    y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030132"
+                    raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030132"
                             , new string[] { }));
                 }
             }
@@ -590,7 +590,7 @@ namespace DalvaTec.Validator
                         // built per failing segment.
                         if (!r.IsMatch(str))
                         {
-                            y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030133"
+                            raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030133"
                             , new string[] { }));
                         }
 
@@ -608,7 +608,7 @@ namespace DalvaTec.Validator
                 )
             {
 
-                y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030131"
+                raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030131"
                         , new string[] { appName }));
             }
         }
@@ -621,7 +621,7 @@ namespace DalvaTec.Validator
                     m_Doc.SelectSingleNode("//classnumber").InnerText.Equals("後補")
                 )
                 {
-                    y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030015"
+                    raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030015"
                             , new string[] { }));
                 }
             }
@@ -641,7 +641,7 @@ namespace DalvaTec.Validator
                 {
                     if (m_Doc.SelectNodes("//simpleagent").Count < 1)
                     {
-                        y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030091"
+                        raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030091"
                             , new string[] { }));
                     }
                 }
@@ -659,7 +659,7 @@ namespace DalvaTec.Validator
                     // one satisfies every "其他" reason.
                     if (m_Doc.SelectNodes("//callaway-other-reason").Count < 1)
                     {
-                        y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030092"
+                        raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030092"
                             , new string[] { }));
                     }
                 }
@@ -705,14 +705,14 @@ namespace DalvaTec.Validator
               && !node.SelectSingleNode("./access-code").InnerText.Equals("NA")
               && !node.SelectSingleNode("./access-code").InnerText.Equals("後補"))
             {
-                y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030028"
+                raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030028"
                     , new string[] { "存取碼" }));
             }
             if (node.SelectNodes("./ip-type").Count > 0
               && !node.SelectSingleNode("./ip-type").InnerText.Equals("NA")
               && !node.SelectSingleNode("./ip-type").InnerText.Equals("後補"))
             {
-                y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030028"
+                raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030028"
                     , new string[] { "專利類別" }));
             }
 
@@ -754,14 +754,14 @@ namespace DalvaTec.Validator
               && !node.SelectSingleNode("./access-code").InnerText.Equals("NA")
               && !node.SelectSingleNode("./access-code").InnerText.Equals("後補"))
             {
-                y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030008"
+                raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030008"
                     , new string[] { "【存取碼】" }));
             }
             if (node.SelectNodes("./ip-type").Count > 0
               && !node.SelectSingleNode("./ip-type").InnerText.Equals("NA")
               && !node.SelectSingleNode("./ip-type").InnerText.Equals("後補"))
             {
-                y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030008"
+                raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030008"
                     , new string[] { "【專利類別】" }));
             }
         }
@@ -779,7 +779,7 @@ namespace DalvaTec.Validator
                   && !iptype.Equals("新型")
                   && !iptype.Equals("設計"))
                 {
-                    y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030009"
+                    raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030009"
                         , new string[] { }));
                 }
             }
@@ -793,7 +793,7 @@ namespace DalvaTec.Validator
                 // Japan needs access-code and ip-type in equal number; having neither is accepted.
                 if (node.SelectNodes("./access-code").Count != node.SelectNodes("./ip-type").Count)
                 {
-                    y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030010"
+                    raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030010"
                             , new string[] { }));
                 }
 
@@ -811,7 +811,7 @@ namespace DalvaTec.Validator
                 // Korea requires an access-code, and its value is then checked.
                 if (node.SelectNodes("./access-code").Count == 0)
                 {
-                    y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030011"
+                    raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030011"
                             , new string[] { }));
                 }
                 else
@@ -828,7 +828,7 @@ namespace DalvaTec.Validator
             {
                 if (node.SelectNodes("./access-code").Count != node.SelectNodes("./ip-type").Count)
                 {
-                    y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030010"
+                    raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030010"
                             , new string[] { }));
                 }
 
@@ -852,14 +852,14 @@ namespace DalvaTec.Validator
                    && !node.SelectNodes("./access-code").Item(0).InnerText.Equals("後補")
                   && !Regex.IsMatch(node.SelectNodes("./access-code").Item(0).InnerText, @"^[a-fA-F0-9]{4}$"))
                 {
-                    y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030012"
+                    raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030012"
                             , new string[] { }));
                 }
                 if (!node.SelectNodes("./pdoc-number").Item(0).InnerText.Equals("NA")
                   && !node.SelectNodes("./pdoc-number").Item(0).InnerText.Equals("後補")
                   && !Regex.IsMatch(node.SelectNodes("./pdoc-number").Item(0).InnerText, @"^[0-9]{4}-[0-9]{6}$"))
                 {
-                    y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030013"
+                    raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030013"
                             , new string[] { }));
                 }
 
@@ -870,7 +870,7 @@ namespace DalvaTec.Validator
                 if (!node.SelectNodes("./access-code").Item(0).InnerText.Equals("交換")
                   && !node.SelectNodes("./access-code").Item(0).InnerText.Equals("不交換"))
                 {
-                    y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030014"
+                    raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030014"
                              , new string[] { }));
                 }
 
@@ -893,7 +893,7 @@ namespace DalvaTec.Validator
                         // changes follow.
                         if (message <= 0)
                         {
-                            y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030025"
+                            raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030025"
                                     , new string[] { }));
                             message++;
                         }
@@ -918,7 +918,7 @@ namespace DalvaTec.Validator
              && m_Doc.SelectNodes("//elec-swap").Count < 1
              && XMLUtil.GetOptionValue(m_Doc, "//case-code", "") != "22304")
             {
-                y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030071"
+                raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030071"
                     , new string[] { }));
             }
             if (m_Doc.SelectNodes("//application-access-code").Count == 1
@@ -927,7 +927,7 @@ namespace DalvaTec.Validator
              && XMLUtil.GetOptionValue(m_Doc, "//case-code", "") != "22322")
             {
 
-                y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030072"
+                raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030072"
                     , new string[] { }));
             }
             if (m_Doc.SelectNodes("//elec-swap").Count > 0
@@ -936,7 +936,7 @@ namespace DalvaTec.Validator
                && XMLUtil.GetOptionValue(m_Doc, "//case-code", "") != "22324")
             {
 
-                y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030073"
+                raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030073"
                     , new string[] { }));
             }
 
@@ -945,12 +945,12 @@ namespace DalvaTec.Validator
             // request-num without paper.
             if (m_Doc.SelectNodes("//application-paper").Count > 0 && m_Doc.SelectNodes("//request-num").Count < 1)
             {
-                y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030075"
+                raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030075"
                     , new string[] { }));
             }
             else if (m_Doc.SelectNodes("//application-paper").Count == 0 && m_Doc.SelectNodes("//request-num").Count > 0)
             {
-                y(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030076"
+                raiseValidErrorCollect(DalvaTec.Service.UserMessageHandler.getUserMessageERROR("ER10030076"
                     , new string[] { }));
             }
         }
