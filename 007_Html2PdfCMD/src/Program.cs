@@ -61,10 +61,6 @@ namespace Html2PdfCMD
 				{
 					selType = args[0].ToUpper();
 					htmlPath = args[1];
-					if (args.Length == 3 && args[2].Equals("show=1", StringComparison.CurrentCultureIgnoreCase))
-					{
-						isShow = true;
-					}
 					if (fileTypes.ContainsKey(selType) && File.Exists(htmlPath))
 					{
 						RunHTML2XML();
