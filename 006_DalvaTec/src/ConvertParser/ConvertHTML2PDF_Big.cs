@@ -1841,14 +1841,14 @@ namespace ConvertParser
             iTextSharp.text.Document document = new iTextSharp.text.Document(reader.GetPageSizeWithRotation(1));
             try
             {
-                using var its = UglyToad.PdfPig.PdfDocument.Open(srcFilePath);
+                using var pdfDocument = UglyToad.PdfPig.PdfDocument.Open(srcFilePath);
                 int iFirstPage = 0;
                 int iLastPage = 0;
                 if (iFindStartPage <= 0) { iFindStartPage = 1; }
                 if (sWord.EndWord.Equals("")) { iLastPage = reader.NumberOfPages; }
                 for (int ii = iFindStartPage; ii <= reader.NumberOfPages; ii++)
                 {
-                    string strtemp = its.GetPage(ii).Text;
+                    string strtemp = pdfDocument.GetPage(ii).Text;
                     // Spaces are removed from the page text but not from StartWord or EndWord, so
                     // split words in mapping.xml must not contain spaces. Example: with the start
                     // word on page 3 and the end word on page 7, startPageNum is 3 and endPageNum
@@ -1909,7 +1909,7 @@ namespace ConvertParser
             int iSumPages = 0;
             try
             {
-                using var its = UglyToad.PdfPig.PdfDocument.Open(srcFilePath);
+                using var pdfDocument = UglyToad.PdfPig.PdfDocument.Open(srcFilePath);
                 iTextSharp.text.pdf.PdfImportedPage importPage;
                 int iFirstPage = 0;
                 int iLastPage = 0;
@@ -1921,7 +1921,7 @@ namespace ConvertParser
                 document.Open();
                 for (int ii = iFindStartPage; ii <= reader.NumberOfPages; ii++)
                 {
-                    string strtemp = its.GetPage(ii).Text;
+                    string strtemp = pdfDocument.GetPage(ii).Text;
                     if (iFirstPage.Equals(0) && strtemp.Replace(" ", "").IndexOf(sWord.StartWord) >= 0) { iFirstPage = ii; }
                     if (iLastPage.Equals(0) && strtemp.Replace(" ", "").IndexOf(sWord.EndWord) >= 0) { iLastPage = ii - 1; }
                     // This reduces to "an end page is known and this page is past it". Pages from
