@@ -576,8 +576,8 @@ namespace DalvaTec.Validator
                 foreach (XmlNode node1 in m_Doc.SelectNodes("//goodsandservicelist/items"))
                 {
                     // This rewrites the items inside m_Doc itself, so every later check and the
-                    // printed output see full-width "；" and no "。". The replace runs on InnerXml,
-                    // so any markup inside an item is rewritten as well.
+                    // printed output see full-width "；" and no "。". The replace runs on InnerXml and
+                    // keeps the ";" that ends an entity reference such as &amp;.
                     node1.InnerXml = Regex.Replace(node1.InnerXml, @"(?<!&#?[0-9A-Za-z]+);", "；");
                     node1.InnerXml = node1.InnerXml.Replace("。", "");
                     temp = node1.InnerXml.Split('；');
