@@ -238,7 +238,7 @@ namespace Microsoft.Office.Interop.Word
                 return m.Groups[1].Value + name + "\"";
             });
             Encoding encoding = System.Text.Encoding.GetEncoding((int)SaveEncoding);
-            html = Regex.Replace(html, "charset=utf-8", "charset=" + (encoding.CodePage == 1200 ? "unicode" : encoding.WebName), RegexOptions.IgnoreCase);
+            html = Regex.Replace(html, "charset=utf-8", "charset=" + (SaveEncoding == Microsoft.Office.Core.MsoEncoding.msoEncodingUnicodeLittleEndian ? "unicode" : encoding.WebName), RegexOptions.IgnoreCase);
             File.WriteAllText(target, html, encoding);
         }
 
