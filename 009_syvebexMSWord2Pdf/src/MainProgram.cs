@@ -117,7 +117,7 @@ namespace syvebex.MSWord2Pdf
                 p.Start();
                 WriteLog($"等10秒關閉視窗(開啟Html2Pdf.exe複製config.xml以及book.mdb)");
                 p.WaitForExit(10000);
-                p.Kill();
+                if (!p.HasExited) p.Kill();
             }
 
             loadMappingDoc();
@@ -605,12 +605,12 @@ namespace syvebex.MSWord2Pdf
                             {
                                 orgPath = System.IO.Path.GetDirectoryName(srcPath) + "\\" + srcName + ".pdf";
                             }
-                            // This overwrites any existing output, and copy failures are ignored.
+                            // This overwrites any existing output; a failed copy fails the conversion.
                             File.Copy(pdfFile, orgPath, true);
                         }
-                        catch (Exception)
+                        catch (Exception ex)
                         {
-
+                            throw new Exception($"【{orgPath}】:轉檔失敗!!!\n{ex.Message}");
                         }
                     }
                 }
@@ -1548,7 +1548,7 @@ namespace syvebex.MSWord2Pdf
 
         /// <summary>
         /// Same flow as Run, but output goes to the configured SavePath when that folder exists,
-        /// otherwise to filePath. Failures while copying and renaming are ignored.
+        /// otherwise to filePath. A failure while copying or renaming a PDF is thrown.
         /// </summary>
         public static void ToggleButtonOnToSyvebexDocument(string allTxt, string filePath, string fileName, bool isComb)
         {
@@ -1607,7 +1607,7 @@ namespace syvebex.MSWord2Pdf
                         WriteLog("轉檔文件欄位格式錯誤!!!");
                         throw new Exception("轉檔文件欄位格式錯誤!!!");
                     }
-                    List<HTML045> HTML045s = convert.HTML045s;
+                    List<HTML045> HTML045s = isComb ? convert.HTML045s : mp.m_HTML045s;
                     foreach (HTML045 hTML045 in HTML045s)
                     {
                         if (isComb && File.Exists(hTML045.thisPath))
@@ -1637,8 +1637,10 @@ namespace syvebex.MSWord2Pdf
                                     File.Move(finalPDF, origPDFPath);
                                 }
                             }
-                            catch (Exception)
-                            { }
+                            catch (Exception ex)
+                            {
+                                throw new Exception($"另存【{hTML045.docName}】為PDF發生問題{ex.Message}");
+                            }
                         }
                         else
                         {
@@ -1661,7 +1663,10 @@ namespace syvebex.MSWord2Pdf
                             {
                                 File.Copy(pdfFile, orgPath, true);
                             }
-                            catch (Exception) { }
+                            catch (Exception ex)
+                            {
+                                throw new Exception($"【{orgPath}】:轉檔失敗!!!\n{ex.Message}");
+                            }
                         }
                     }
                 }

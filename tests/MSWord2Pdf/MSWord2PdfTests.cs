@@ -85,6 +85,19 @@ namespace Tests.MSWord2Pdf
         }
 
         [Fact]
+        public void File_PdfCannotTakeItsName_GivesFailNotSuccess()
+        {
+            string doc = Word("trademark-application", "docx");
+            // a link left at the output name whose folder is gone: the copy cannot write through it
+            Run("ln", "-s /nonexistent/out.pdf \"trademark-application_[商標註冊申請書].pdf\"", "");
+
+            string output = MSWord2Pdf("\"" + doc + "\"");
+
+            Assert.Equal(0, Results(output, "SUCCESS"));
+            Assert.Equal(1, Results(output, "FAIL"));
+        }
+
+        [Fact]
         public void CombinedFile_GivesPdfOfEachPart()
         {
             string doc = Word("invention-application", "doc");
