@@ -148,6 +148,22 @@ namespace Tests.UpdateRollCheck
         }
 
         [Fact]
+        public void StartedAgainAtFlow30_AnEarlierPackageCorrupt_WaitsInsteadOfAsking()
+        {
+            const string second = "pkg/Html2Pdf_1.0.1-2.zip";
+            File.WriteAllBytes(Path.Combine(site, second), Zip);
+            Directory.CreateDirectory(inst + "UpdateZip");
+            File.WriteAllBytes(inst + "UpdateZip/Html2Pdf_1.0.1.zip", Encoding.UTF8.GetBytes("damaged"));
+            File.WriteAllBytes(inst + "UpdateZip/Html2Pdf_1.0.1-2.zip", Zip);
+            StartChecker("30", Queued("3").Replace("<MSG>", $"<URL>{server}{Package}</URL><URL>{server}{second}</URL><MSG>"));
+
+            string log = Path.Combine(temp, "log", "Html2PdfUpdaterCheck.log");
+            Assert.True(TestSupport.WaitFor(() => File.Exists(log) && (File.ReadAllText(log).Contains("比對相符，") || File.ReadAllText(log).Contains("比對不相符，")), 20), "the hashes compared");
+            Assert.Contains("hashcode比對不相符", File.ReadAllText(log));
+            Assert.DoesNotContain("詢問使用者", File.ReadAllText(log));
+        }
+
+        [Fact]
         public void Yes_ProcessEndedDuringTheWalk_KillProcessLogsAndGoesOn()
         {
             UpdateFolder.CopyToTemp(Queued("2"));

@@ -143,7 +143,7 @@ namespace UpdateRollCheck
                 if (File.Exists(localPath))
                 {
                     blchkHashcode = checkHashCode(sURI, localPath);
-                    
+                    if (!blchkHashcode) break;
                 }
             }
 
