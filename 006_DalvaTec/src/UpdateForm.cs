@@ -61,7 +61,7 @@ namespace DalvaTec
                     bool load = RoCheckUpdate();
                     if (!load)
                     {
-                        buttonyes.DialogResult = DialogResult.Cancel;
+                        DialogResult = DialogResult.Cancel;
                     }
                 }
             }

@@ -1,6 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
+using DalvaTec;
 using DalvaTec.Html2Pdf;
 using DalvaTec.util;
 using Xunit;
@@ -50,6 +54,39 @@ namespace Tests.Html2Pdf
             File.Delete(Record);
 
             Assert.Equal("未更新", Helpform.CheckUpdateStatus());
+        }
+
+        [Fact]
+        public void UpdateForm_UpdateThenNoToWaitingInTheBackground_AnswersCancel()
+        {
+            // the server queues this client: no URL yet
+            var form = new UpdateForm("<UPDATE><VERSION_NO>1.0.1</VERSION_NO><MSG>QUEUE</MSG><QUEUE_NO>2</QUEUE_NO><FLOW_TYPE>UpdateByHand</FLOW_TYPE></UPDATE>");
+            var texts = new List<string>();
+            bool clicked = false;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                    if (f != form)
+                    {
+                        texts.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
+                        f.DialogResult = DialogResult.No;
+                    }
+                    else if (!clicked && f.IsHandleCreated)
+                    {
+                        clicked = true;
+                        // 更新, after this tick: its question box is answered by the next ones
+                        var update = (Button)typeof(UpdateForm).GetField("buttonno", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+                        f.BeginInvoke(new Action(update.PerformClick));
+                    }
+            };
+            timer.Start();
+            DialogResult result;
+            try { result = form.ShowDialog(); }
+            finally { timer.Dispose(); form.Dispose(); }
+
+            Assert.Equal(DialogResult.Cancel, result);
+            Assert.Equal("目前等待更新人數過多，是否確認於背景等待下載更新檔?", texts.Single());
         }
     }
 }
