@@ -898,10 +898,9 @@ namespace DalvaTec.Validator
                             message++;
                         }
                     }
+                    // country keeps the last real country, so NA and 後補 entries are passed over.
+                    country = newCountry;
                 }
-                // country takes every entry's value, placeholders included, so each real country
-                // is compared with the entry just before it.
-                country = newCountry;
             }
         }
         #endregion
