@@ -50,6 +50,8 @@ namespace Tests.DrawingsEditor
             var texts = new List<string>();
             // an empty folder: Mono's dialog makes no thumbnails, whose thread fails when the dialog closes first
             ((FileDialog)Field(ed, "openFileDialog1")).InitialDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "DrawingsEditorTests-empty")).FullName;
+            // and no file name: Mono opens the folder of the last file chosen instead
+            ((FileDialog)Field(ed, "openFileDialog1")).FileName = "";
             var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
@@ -84,8 +86,11 @@ namespace Tests.DrawingsEditor
         public void Selecting_BadNamesOrDuplicateLabels_RejectsTheWholeBatchAndResetsBrowsing()
         {
             Select("TW-0001[圖1].jpg", "[圖2]TW-0001.tif");
+            System.Drawing.Image first = Control<PictureBox>("pictureBox1").Image;
             Call("btnNext_Click");
             Assert.Equal("[圖2]TW-0001.tif", Control<Label>("lbCurrentFileName").Text);
+            // the image shown before is released
+            Assert.Throws<ArgumentException>(() => first.Width);
 
             List<string> msg = Select("TW-0001[圖1].jpg", "TW-0002.jpg", "TW-0006[圖1].tif");
             Assert.Contains("\r\nTW-0002.jpg", msg.Single());
@@ -102,12 +107,13 @@ namespace Tests.DrawingsEditor
         [Fact]
         public void Selecting_LowDpiCmykOrNonJpegImages_ShowsEachInFmDrawingsValidAndListsNone()
         {
-            List<string> report = Select("TW-0001[圖1].jpg", "TW-0003[圖3]low.jpg", "TW-0004[圖4]cmyk.jpg", "TW-0005[圖5]png.jpg");
+            List<string> report = Select("TW-0001[圖1].jpg", "TW-0003[圖3]low.jpg", "TW-0004[圖4]cmyk.jpg", "TW-0005[圖5]png.jpg", "TW-0008[圖8]text.jpg");
 
             string[] rows = report.Single().Split('|');
             Assert.Equal(new[] { "TW-0003[圖3]low.jpg\n[長寬未達300dpi]", "TW-0004[圖4]cmyk.jpg\n[非RGB格式]" }, rows.Take(2));
             Assert.StartsWith("TW-0005[圖5]png.jpg", rows[2]);
             Assert.EndsWith("[非JPG或TIF格式]", rows[2]);
+            Assert.Equal("TW-0008[圖8]text.jpg\n[非JPG或TIF格式]", rows[3]);
             Assert.Empty(Listed());
             Assert.Empty(Select("TW-0001[圖1].jpg", "[圖2]TW-0001.tif"));
             Assert.Equal(new[] { "TW-0001[圖1].jpg", "[圖2]TW-0001.tif" }, Listed());
@@ -134,6 +140,13 @@ namespace Tests.DrawingsEditor
             Assert.Contains(@"alt=""【圖3】""  width=""675"" height=""675"" />", page);
             Assert.True(page.IndexOf(">【圖1】</font>") < page.IndexOf(">【圖2】</font>"));
             Assert.True(File.Exists(Path.Combine(dir, "image", "[圖2]TW-0001.tif")));
+
+            // images already in the export's image folder are exported again in place
+            Answering(() => Call("btnSelImgs_Click"), Directory.GetFiles(Path.Combine(dir, "image")));
+            Assert.Equal(new[] { "匯出成功!!!" }, Answering(() => Call("ExpHtml")));
+            // a folder that cannot be made beside the page
+            typeof(FmDrawingsEditor).GetField("htmlFullName", Any).SetValue(ed, Path.Combine(html, "draw.htm"));
+            Assert.Equal(new[] { "匯出失敗!!!" }, Answering(() => Call("ExpHtml")));
         }
 
         [Fact]

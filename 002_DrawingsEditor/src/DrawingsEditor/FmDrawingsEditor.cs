@@ -208,9 +208,10 @@ namespace DrawingsEditor
                 }
                 else
                 {
-                    Image image = Image.FromFile(ImgfullName);
+                    Image image = null;
                     try
                     {
+                        image = Image.FromFile(ImgfullName);
                         int iFormatPixel = (int)image.PixelFormat;
 
                         // 判斷格式是不是為RGB。
@@ -243,6 +244,12 @@ namespace DrawingsEditor
                             strData.AppendLine(getHtmlRowText(imgMsgData, ImgfullName));
                         }
 
+                    }
+                    catch (OutOfMemoryException)
+                    {
+                        // Image.FromFile throws this for a file that holds no image it can read.
+                        strData.AppendLine(getHtmlRowText(imgMsgData + "<br/>[非JPG或TIF格式]", ImgfullName));
+                        valid = false;
                     }
                     finally
                     {
@@ -377,6 +384,7 @@ namespace DrawingsEditor
         private void DrawToScale(FileInfo file)
         {
             Image roughImage = Image.FromFile(file.FullName);
+            pictureBox1.Image?.Dispose();
             pictureBox1.Image = roughImage;
         }
 
@@ -593,7 +601,7 @@ namespace DrawingsEditor
                         strData.AppendLine("<p align=center lang=\"zh-TW\" style=\"margin-bottom: 0cm\">");
                     strData.AppendLine("<font style=font-size:16.0pt face=\"新細明體\"  >【" + key + "】</font></p>");
 
-                    if (file.FullName != imgpath + @"\" + file.Name) File.Copy(file.FullName, imgpath + @"\" + file.Name, true);
+                    if (file.FullName != Path.GetFullPath(Path.Combine(imgpath, file.Name))) File.Copy(file.FullName, imgpath + @"\" + file.Name, true);
                     i++;
                 }
                 string htmltxt = DrawingsEditor.Properties.Resources.TEMP;
@@ -612,6 +620,10 @@ namespace DrawingsEditor
             catch (Exception exp)
             {
                 _logger.Error("------ 匯出HTML失敗!!" + "\n" + exp.Message + "\n" + exp.StackTrace);
+                if (pdfFullName.Equals(""))
+                {
+                    MessageBox.Show("匯出失敗!!!", "結果", MessageBoxButtons.OK);
+                }
             }
 
         }
@@ -662,8 +674,8 @@ namespace DrawingsEditor
                 htmlFullName = pdfFullName.Replace(".pdf", ".htm");
 
                 ExpHtml();
-                // ExpHtml only logs its failures, so the file's existence is the only success
-                // signal available here.
+                // ExpHtml shows its failure message only for a plain HTML export, so the file's
+                // existence is the only success signal available here.
                 if (!File.Exists(htmlFullName))
                 {
                     MessageBox.Show("匯出失敗!!!", "結果", MessageBoxButtons.OK);

@@ -38,8 +38,13 @@ public class FmDrawingsValid : Form
             string src = img == null ? null : img.GetAttributeValue("src", null);
             if (src != null && File.Exists(src))
             {
-                using (Image full = Image.FromFile(src))
-                    thumb = new Bitmap(full, 200, 200);
+                // A file that holds no readable image gets no picture, as a browser shows a broken one.
+                try
+                {
+                    using (Image full = Image.FromFile(src))
+                        thumb = new Bitmap(full, 200, 200);
+                }
+                catch (OutOfMemoryException) { }
             }
             int i = grid.Rows.Add(msg, thumb);
             grid.Rows[i].Height = thumb == null ? 40 : 204;
