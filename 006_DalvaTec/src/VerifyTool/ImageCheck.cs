@@ -182,6 +182,8 @@ namespace DalvaTec.VerifyTool
                                 if (!fileOldName.Equals(fileName))
                                     sbHtml.AppendLine(getHtmlRowText(fileName, src));
 
+                                bitmap.Dispose();
+                                imgData.Dispose();
                                 memo.Close();
                             }
                             finally
@@ -372,6 +374,8 @@ namespace DalvaTec.VerifyTool
                                 fileName += "<br/>[圖片必須正方形] ";
                                 flag = false;
                             }
+                            m.Dispose();
+                            imgData.Dispose();
                         }
                         catch
                         {
@@ -564,6 +568,8 @@ namespace DalvaTec.VerifyTool
                                     fileName += "<br/>[非JPG格式]"; ;
                                     flag = false;
                                 }
+                                bitmap.Dispose();
+                                imgData.Dispose();
 
                             }
                             catch
