@@ -94,6 +94,7 @@ namespace Tests.UpdateRollCheck
 
         string Flow() => File.ReadAllText(inst + "Config/UpdateRecord.xml");
         string Log() => File.Exists(Path.Combine(site, "UpdateVersionLog.txt")) ? File.ReadAllText(Path.Combine(site, "UpdateVersionLog.txt")) : "";
+        string CheckerLog() => File.Exists(Path.Combine(temp, "log", "Html2PdfUpdaterCheck.log")) ? File.ReadAllText(Path.Combine(temp, "log", "Html2PdfUpdaterCheck.log")) : "";
         int Served(string path) { lock (served) return served.Count(l => l.Contains(path)); }
 
         [Fact]
@@ -140,8 +141,7 @@ namespace Tests.UpdateRollCheck
             File.WriteAllBytes(inst + "UpdateZip/Html2Pdf_1.0.1.zip", Zip);
             StartChecker("30", Queued("3").Replace("<MSG>", $"<URL>{server}{Package}</URL><MSG>"));
 
-            Assert.True(TestSupport.WaitFor(() => File.Exists(Path.Combine(temp, "log", "Html2PdfUpdaterCheck.log"))
-                && File.ReadAllText(Path.Combine(temp, "log", "Html2PdfUpdaterCheck.log")).Contains("確認hashcode比對相符，詢問使用者"), 20), "asks after the hashes match");
+            Assert.True(TestSupport.WaitFor(() => CheckerLog().Contains("確認hashcode比對相符，詢問使用者"), 20), "asks after the hashes match");
             Assert.Equal(1, Served("checkOne"));
             Assert.Equal(0, Served("GET /" + Package));
             Assert.Equal("<UPDATE><FLOW>30</FLOW></UPDATE>", Flow());
@@ -157,10 +157,9 @@ namespace Tests.UpdateRollCheck
             File.WriteAllBytes(inst + "UpdateZip/Html2Pdf_1.0.1-2.zip", Zip);
             StartChecker("30", Queued("3").Replace("<MSG>", $"<URL>{server}{Package}</URL><URL>{server}{second}</URL><MSG>"));
 
-            string log = Path.Combine(temp, "log", "Html2PdfUpdaterCheck.log");
-            Assert.True(TestSupport.WaitFor(() => File.Exists(log) && (File.ReadAllText(log).Contains("比對相符，") || File.ReadAllText(log).Contains("比對不相符，")), 20), "the hashes compared");
-            Assert.Contains("hashcode比對不相符", File.ReadAllText(log));
-            Assert.DoesNotContain("詢問使用者", File.ReadAllText(log));
+            Assert.True(TestSupport.WaitFor(() => CheckerLog().Contains("比對相符，") || CheckerLog().Contains("比對不相符，"), 20), "the hashes compared");
+            Assert.Contains("hashcode比對不相符", CheckerLog());
+            Assert.DoesNotContain("詢問使用者", CheckerLog());
         }
 
         [Fact]
